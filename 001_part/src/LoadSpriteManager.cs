@@ -1,0 +1,161 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class LoadSpriteManager
+{
+    /// <summary>
+    /// The sprite prefabs live under Resources/LoadSprite and must carry a SpriteRenderer, whose
+    /// sprite is copied.
+    /// </summary>
+    private static string spritePath = "LoadSprite/";
+
+    //加载图片
+    public static void LoadSpriteByName(this Image img, string spName, bool isSnap = false)
+    {
+        // Each failure case logs an error and leaves the target unchanged.
+        if (img == null)
+        {
+            Debug.LogError("需要赋值的Image为空");
+        }
+        else if (string.IsNullOrEmpty(spName))
+        {
+            Debug.LogError("需要加载的Sprite名称错误：" + spName);
+        }
+        else
+        {
+            GameObject p = Resources.Load(spritePath + spName) as GameObject;           
+            if (p == null)
+            {
+                Debug.LogError("该路径下加载不到图片：" + spritePath + spName);
+            }
+            else
+            {
+                SpriteRenderer s = p.GetComponent<SpriteRenderer>();
+                if (s == null)
+                {
+                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + p);
+                }
+                else
+                {
+                    img.sprite = s.sprite;
+                    if (isSnap)
+                        img.SetNativeSize();
+                }
+            }
+        }
+    }
+    //加载图片不设置大小
+    public static void LoadSpriteByName(this SpriteRenderer img, string spName)
+    {
+        if (img == null)
+        {
+            Debug.LogError("需要赋值的Image为空");
+        }
+        else if (string.IsNullOrEmpty(spName))
+        {
+            Debug.LogError("需要加载的Sprite名称错误：" + spName);
+        }
+        else
+        {
+            GameObject p = Resources.Load(spritePath + spName) as GameObject;           
+            if (p == null)
+            {
+                Debug.LogError("该路径下加载不到图片：" + spritePath + spName);
+            }
+            else
+            {
+                SpriteRenderer s = p.GetComponent<SpriteRenderer>();
+                if (s == null)
+                {
+                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + p);
+                }
+                else
+                {
+                    img.sprite = s.sprite;
+                }
+            }
+        }
+    }
+
+	//加载图片并设置指定大小
+	public static void LoadSpriteSetWidth(this Image img, string spName, bool isSnap = false, bool isHightNative = false, float width = 130)
+	{
+        if (img == null)
+        {
+            Debug.LogError("需要赋值的Image为空");
+        }
+        else if (string.IsNullOrEmpty(spName))
+        {
+            Debug.LogError("需要加载的Sprite名称错误：" + spName);
+        }
+        else
+        {
+            GameObject p = Resources.Load(spritePath + spName) as GameObject;           
+            if (p == null)
+            {
+                Debug.LogError("该路径下加载不到图片：" + spritePath + spName);
+            }
+            else
+            {
+                SpriteRenderer s = p.GetComponent<SpriteRenderer>();
+                if (s == null)
+                {
+                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + p);
+                }
+                else
+                {
+                    img.sprite = s.sprite;
+                    // isSnap takes precedence, so isHightNative is ignored when both are set.
+                    if (isSnap)
+                        img.SetNativeSize();
+					else if (isHightNative) {
+						float swidth = s.sprite.rect.width;
+						float sheight = s.sprite.rect.height;
+						RectTransform rectTransform = img.GetComponent<RectTransform>();
+						if(swidth == sheight) 
+							rectTransform.sizeDelta = new Vector2(width, width);
+						else if(swidth > sheight) {
+							float scale0 = width / swidth;
+							float height =  sheight * scale0;
+							rectTransform.sizeDelta = new Vector2(width, height);
+						}
+						else {
+							float scale0 = width / sheight;
+							float swidth0 = swidth * scale0;
+							rectTransform.sizeDelta = new Vector2(swidth0, width);
+						}
+					}
+                }
+            }
+        }
+	}
+
+    //chang img gray
+    public static void ChangeSpriteGray(this Image img, bool isGray)
+    {
+        if (img == null)
+        {
+            Debug.LogError("图片为空");
+        }
+        else
+        {
+            Shader shader;
+            if (isGray)
+            {
+                shader = Shader.Find("Unlit/Transparent Grey");
+                if (shader != null)
+                {
+                    // Each gray call creates a new material; if the shader is not found, the
+                    // current material is kept.
+                    Material mat = new Material(shader);
+                    img.material = mat;
+                }
+            }
+            else
+            {
+                // A null material makes the Image fall back to its default material.
+                img.material = null;
+            }
+        }
+    }
+}

@@ -1,0 +1,243 @@
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+/// <summary>
+/// 自定义富文本
+/// </summary>
+public class MyRichText : Text
+{
+    public struct QuadProperty
+    {
+        public string imgName;
+        public float imgHight;
+        public float imgWeight;
+        public float hightOffSet;
+        public int startIndex;
+        public int quaLenght;
+    }
+    private List<GameObject> imgGoList = new List<GameObject>();
+    private List<QuadProperty> qualist = new List<QuadProperty>();
+    private List<Vector3> posList=  new List<Vector3>();
+    private bool m_isEmojiDirty = true;
+    private static readonly Regex s_RegexInline = new Regex(@"<quad emoji=(.+?) size=(\d*\.?\d+%?) width=(\d*\.?\d+%?) downOffset=(.+?)/>", RegexOptions.Singleline);
+
+    /// <summary>
+    /// The original Text is destroyed before AddComponent so that two Graphic components never sit
+    /// on one object. Only the listed properties are carried across, and rich text is always turned
+    /// on.
+    /// </summary>
+    public static MyRichText CreateAndReplaceRichText(Text txt)
+    {
+        if (txt == null)
+        {
+            return null;
+        }
+        string text = txt.text;
+        Font font = txt.font;
+        FontStyle fontStyle = txt.fontStyle;
+        int fontSize = txt.fontSize;
+        float lineSpacing = txt.lineSpacing;
+        TextAnchor alignment = txt.alignment;
+        bool alignByGeometry = txt.alignByGeometry;
+        HorizontalWrapMode horizontalOverflow = txt.horizontalOverflow;
+        VerticalWrapMode verticalOverflow = txt.verticalOverflow;
+        bool resizeTextForBestFit = txt.resizeTextForBestFit;
+        Color color = txt.color;
+        bool raycastTarget = txt.raycastTarget;
+        GameObject gameObject = txt.gameObject;
+        Object.DestroyImmediate(txt);
+        MyRichText myRichText = gameObject.AddComponent<MyRichText>();
+        myRichText.text = text;
+        myRichText.font = font;
+        myRichText.fontSize = fontSize;
+        myRichText.fontStyle = fontStyle;
+        myRichText.lineSpacing = lineSpacing;
+        myRichText.alignment = alignment;
+        myRichText.alignByGeometry = alignByGeometry;
+        myRichText.horizontalOverflow = horizontalOverflow;
+        myRichText.verticalOverflow = verticalOverflow;
+        myRichText.resizeTextForBestFit = resizeTextForBestFit;
+        myRichText.color = color;
+        myRichText.raycastTarget = raycastTarget;
+        myRichText.supportRichText = true;
+        return myRichText;
+    }
+
+    /// <summary>
+    /// Tags are re-parsed and images rebuilt on every vertex invalidation, so qualist matches the
+    /// text before OnPopulateMesh runs.
+    /// </summary>
+    public override void SetVerticesDirty()
+    {
+        base.SetVerticesDirty();
+        GetRegexMatchVal(this.text);
+        CreateRegexMatchImg();
+    }
+
+    private void GetRegexMatchVal(string text)
+    {
+        qualist.Clear();
+        if (s_RegexInline.IsMatch(text))
+        {
+            for (Match match = s_RegexInline.Match(text); match.Success; match = match.NextMatch())
+            {
+                int count = match.Groups.Count;
+                // Five groups means the whole match plus the four captures for emoji, size, width
+                // and downOffset.
+                if (count < 5)
+                {
+                    Debug.LogError("数值不匹配：" + count);
+                    break;
+                }
+                QuadProperty item = default(QuadProperty);
+                item.startIndex = match.Index;
+                item.imgName = match.Groups[1].Value;
+                // float.Parse uses the current culture and throws on input such as "50%", which
+                // the size pattern still accepts.
+                item.imgHight = float.Parse(match.Groups[2].Value);
+                item.imgWeight = float.Parse(match.Groups[3].Value);
+                item.hightOffSet = float.Parse(match.Groups[4].Value);
+                item.quaLenght = match.Length;
+                qualist.Add(item);
+            }
+        }
+    }
+
+    private void CreateRegexMatchImg()
+    {
+        if (qualist == null || qualist.Count <= 0)
+        {
+            for (int i = 0; i < imgGoList.Count; i++)
+            {
+                imgGoList[i].SetActive(false);
+            }
+            return;
+        }
+        if (this.transform == null)
+        {
+            return;
+        }
+        for (int j = 0; j < qualist.Count; j++)
+        {
+            GameObject gameObject = null;
+            if (j < imgGoList.Count)
+            {
+                gameObject = imgGoList[j];
+                gameObject.SetActive(true);
+            }
+            else
+            {
+                gameObject = new GameObject("RechImg");
+                RectTransform item = gameObject.AddComponent<RectTransform>();
+                gameObject.AddComponent<Image>();
+                gameObject.transform.SetParent(base.transform);
+                gameObject.transform.localScale = Vector3.one;
+                gameObject.transform.localPosition = Vector3.zero;
+                gameObject.transform.localRotation = Quaternion.identity;
+                imgGoList.Add(gameObject);
+            }
+            RectTransform component = gameObject.GetComponent<RectTransform>();
+            // The width value is a ratio of the height. For example, size 30 with width 1.5 gives
+            // a 45 x 30 box.
+            component.sizeDelta = new Vector2(qualist[j].imgWeight * qualist[j].imgHight, qualist[j].imgHight);
+            LoadSpriteManager.LoadSpriteByName(gameObject.GetComponent<Image>(), qualist[j].imgName, false);
+        }
+        // Images from earlier, longer texts are hidden rather than destroyed, so they can be
+        // reused.
+        for (int k = qualist.Count; k < imgGoList.Count; k++)
+        {
+            imgGoList[k].SetActive(false);
+        }
+    }
+
+    protected override void OnPopulateMesh(VertexHelper toFill)
+    {
+        posList.Clear();
+        base.OnPopulateMesh(toFill);
+            
+        if (qualist == null || qualist.Count <= 0)
+        {
+            return;
+        }
+        List<UIVertex> stream = new List<UIVertex>();
+        toFill.GetUIVertexStream(stream);
+        for (int i = 0; i < qualist.Count; i++)
+        {
+            QuadProperty quadProperty = qualist[i];
+            GameObject gameObject = imgGoList[i];
+            // Each character takes six vertices in the triangle stream, so the tag's first
+            // character starts at startIndex * 6. For example, a tag at string index 10 starts at
+            // vertex 60.
+            int num = quadProperty.startIndex * 6;
+            // This skips tags whose first glyph has no full six-vertex block, for example when the
+            // text is truncated by overflow.
+            if (num + 6 >= stream.Count)
+            {
+                continue;
+            }
+            for (int j = num; j < num + 6; j++)
+            {
+                UIVertex value = stream[j];
+                // Zeroing uv0 on the tag's first glyph makes it sample the font texture at the
+                // origin instead of a real glyph.
+                value.uv0 = Vector2.zero;
+                stream[j] = value;
+            }
+            // Vertices num and num+2 are opposite corners of the glyph quad, so their midpoint is
+            // its centre. downOffset is then added to y.
+            int num2 = num + 2;
+            if (num2 < stream.Count)
+            {
+                UIVertex uIVertex = stream[num2];
+                UIVertex uIVertex2 = stream[num];
+                float x = (uIVertex.position.x + uIVertex2.position.x) * 0.5f;
+                float y = (uIVertex.position.y + uIVertex2.position.y) * 0.5f + quadProperty.hightOffSet;
+                posList.Add(new Vector3(x, y, 0f));
+            }
+        }
+        // Removal runs from the last tag to the first so that removing a later range never shifts
+        // the vertex indices of earlier tags.
+        for (int num3 = qualist.Count - 1; num3 >= 0; num3--)
+        {
+            QuadProperty quadProperty2 = qualist[num3];
+            int num4 = quadProperty2.startIndex * 6;
+            int num5 = quadProperty2.quaLenght * 6;
+            // The range is only removed when the whole tag fits in the stream. Otherwise its
+            // vertices stay in the mesh.
+            if (num4 + num5 <= stream.Count)
+            {
+                stream.RemoveRange(num4, num5);
+            }
+        }
+        toFill.Clear();
+        toFill.AddUIVertexTriangleStream(stream);
+        // Positions are applied in LateUpdate rather than here, so image transforms are not moved
+        // during mesh population.
+        m_isEmojiDirty = true;
+    }
+
+    private void LateUpdate()
+    {
+        if (!m_isEmojiDirty)
+        {
+            return;
+        }
+        m_isEmojiDirty = false;
+        if (posList.Count <= 0)
+        {
+            return;
+        }
+        // posList[i] assumes every tag added a position. A tag skipped above shifts the later
+        // images onto earlier positions or runs past the end of posList.
+        for (int i = 0; i < qualist.Count; i++)
+        {
+            QuadProperty quadProperty = qualist[i];
+            GameObject gameObject = imgGoList[i];
+            RectTransform component = gameObject.GetComponent<RectTransform>();
+            component.localPosition = posList[i];
+        }
+    }
+}

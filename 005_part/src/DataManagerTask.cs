@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using UTools;
+
+/// <summary>
+/// Task table; FindTaskDataByType matches taskType and returns the first row found, or null.
+/// </summary>
+public class DataManagerTask
+{
+    private static List<UDataTask> taskList;
+    public static void Init()
+    {
+        taskList = UDataManager.Find<UDataTask>();
+    }
+
+    public static UDataTask FindTaskDataByType(int taskId)
+    {
+        for(int i = 0; i < taskList.Count; ++i)
+        {
+            if(taskList[i].taskType == taskId)
+            {
+                return taskList[i];
+            }
+        }
+        return null;
+    }
+
+    public static List<UDataTask> FindAllTaskData()
+    {
+        return taskList;
+    }
+}
