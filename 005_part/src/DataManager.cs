@@ -117,6 +117,8 @@ public static class DataManager
     /// <returns></returns>
     public static int getCount(int id)
     {
+        if (id == 2)
+            id = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter).chapterMoney;
         return UPlayerUtils.GetInt(KEY_COUNT + id, 0);
     }
 

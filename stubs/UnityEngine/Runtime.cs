@@ -1,0 +1,85 @@
+// Stand-in for the Unity engine: Time, Application, Debug, Screen and their enums (all driven by EngineHost).
+using System;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static int frameCount { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+
+        internal static void BeginFrame(float step)
+        {
+            frameCount++;
+            unscaledDeltaTime = step;
+            deltaTime = step * timeScale;
+            time += deltaTime;
+            unscaledTime += step;
+            realtimeSinceStartup += step;
+        }
+
+        internal static void Reset()
+        {
+            deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0;
+            frameCount = 0;
+            timeScale = 1f;
+        }
+    }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+        public static event LogCallback logMessageReceived;
+
+        // A desktop player: every iOS/Android branch takes its off-device path.
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
+        public static void OpenURL(string url) => Console.Error.WriteLine("[OpenURL] " + url);
+        public static void Quit() => quitRequested = true;
+
+        internal static bool quitRequested;
+        internal static void Log(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
+        internal static void ClearLogHandlers() => logMessageReceived = null;
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null", "");
+        public static void LogWarning(object message) => Write(LogType.Warning, message?.ToString() ?? "Null", "");
+        public static void LogError(object message) => Write(LogType.Error, message?.ToString() ?? "Null", "");
+        public static void LogException(Exception exception) =>
+            Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
+
+        // One console line per log (stderr), then the logMessageReceived handlers.
+        static void Write(LogType type, string text, string stack)
+        {
+            if (EngineHost.LogToConsole)
+                Console.Error.WriteLine($"[{type}] {text.Replace("\r", "").Replace("\n", "\\n")}");
+            Application.Log(text, stack, type);
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width => 1920;
+        public static int height => 1080;
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public float progress { get; internal set; }
+        public bool isDone { get; internal set; }
+        public bool allowSceneActivation { get; set; } = true;
+    }
+}
