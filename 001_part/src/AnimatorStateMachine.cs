@@ -1,6 +1,5 @@
 using UnityEngine;
 using Dortanor;
-using UTools;
 
 /// <summary>
 /// State hooks with empty bodies; the Animator calls them, but they do nothing.

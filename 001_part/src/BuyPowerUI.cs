@@ -85,7 +85,7 @@ public class BuyPowerUI : UPanelBase<BuyPowerUI> {
             HidePanelSelf(true);
             string content = 3 + "_" + 1;
             DataManager.addCount(3, 1);
-            AwardDisPlayUI.Show(content);                     
+            AwardDisPlayUI.Show(content, 0);                   
         });
     }
 }

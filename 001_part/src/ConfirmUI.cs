@@ -1,6 +1,4 @@
 using DG.Tweening;
-using GMGSDK;
-using Game;
 using USDKUtils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -88,7 +86,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
         // one of the two.
         m_type = (type == TypeVideo.Coin) ? TypeVideo.Coin : TypeVideo.Diamond;
         bool isGolderAward = (type == TypeVideo.Coin) ? true : false;
-        bool isVideo = GMGSDK.GMGSDK.hasAdType(PushType.Video);
+        bool isVideo = GMGSDK.hasAdType(PushType.Video);
         videoObj.SetActive(isVideo);
         goldVideoObj.SetActive(isGolderAward);
         GameStateType stateType = DortanorInstanceEasy<GameStateManger>.Instance.GetGameState;

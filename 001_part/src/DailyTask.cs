@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
-using DortanorCommon;
 using USDKUtils;
 using System.Collections.Generic;
 using System;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UTools;
 using DG.Tweening;
 using Dortanor;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Dortanor;
-using UTools;
 
 /// <summary>
 /// State hooks with empty bodies, so entering this state has no side effects.

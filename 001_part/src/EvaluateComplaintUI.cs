@@ -1,6 +1,4 @@
-using Data;
 using DG.Tweening;
-using GMGSDK;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;

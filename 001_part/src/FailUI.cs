@@ -1,12 +1,8 @@
 using System;
 using DG.Tweening;
-using Game_GMDefine;
-using GameData;
-using Game_DataDefine;
 using Dortanor;
 using UnityEngine;
 using UnityEngine.UI;
-using USDKTools;
 using USDKUtils;
 
 /// <summary>

@@ -1,10 +1,8 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Data;
 using DG.Tweening;
 using System;
-using GMGSDK;
 using Dortanor;
 
 public class GPCommentUI : UPanelBase<GPCommentUI>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Dortanor;
-using UTools;
 using System.Collections.Generic;
 using DG.Tweening;
 using System;

@@ -1,5 +1,4 @@
 using System;
-using HighLightAssetSys;
 using UnityEngine;
 using UnityEngine.UI;
 

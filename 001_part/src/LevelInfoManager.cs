@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DR;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,6 @@
-using Dortanor.UI;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
-using Dortanor.Common;
 using UnityEngine.Events;
 using System.Collections.Generic;
 

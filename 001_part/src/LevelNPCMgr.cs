@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using USDKUtils;
-using GMGSDK;
 using Dortanor;
 using DG.Tweening;
 

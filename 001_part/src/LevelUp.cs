@@ -6,7 +6,6 @@ using DG.Tweening;
 
 using Dortanor;
 
-using UDataExt;
 
 using UnityEngine;
 using UnityEngine.UI;
@@ -14,7 +13,6 @@ using UnityEngine.Events;
 
 using USDKUtils;
 
-using UTools;
 
 /// <summary>
 /// Upgrade screen for one chapter's ingredients, with one tab per ingredient type and one card per

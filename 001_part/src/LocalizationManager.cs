@@ -1,4 +1,3 @@
-using DortanorCommon;
 using UnityEngine.UI;
 using USDKUtils;
 

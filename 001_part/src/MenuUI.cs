@@ -1,14 +1,9 @@
 using DG.Tweening;
-using Dortanor.Log;
-using DortanorFramework.Data;
-using DortanorFramework.Singleton;
-using DortanorFramework.UI;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
-using UTools;
 using USDKUtils;
 
 public class MenuUI : UPanelBase<MenuUI>

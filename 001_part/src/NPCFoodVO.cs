@@ -1,8 +1,6 @@
 using UnityEngine;
-using Data;
 using DG.Tweening;
 using Dortanor;
-using UTools;
 using UnityEngine.UI;
 using System;
 

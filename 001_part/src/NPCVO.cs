@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Data;
 using DG.Tweening;
 using UnityEngine.UI;
-using UTools;
 
 /// <summary>
 /// One customer slot. It moves from Start to End, waits while its patience bar drains, and leaves
@@ -127,7 +125,7 @@ public class NPCVO
     //获取加速技能添加时间顾客可等待时间
     float CalculateSkillAddWaitTime(float initTime)
     {
-        UDataSkill addWaitTimeSkillData = DortanorInstanceEasy<LevelInfoManager>.Instance.GetGameSkillData(Data.SkillType.Add_WaitTime);
+        UDataSkill addWaitTimeSkillData = DortanorInstanceEasy<LevelInfoManager>.Instance.GetGameSkillData(SkillType.Add_WaitTime);
         if (addWaitTimeSkillData == null)
             return initTime;
         // effectVal is a fractional bonus; 0.2 turns 10s into 12s.
@@ -558,7 +556,7 @@ public class NPCVO
                 goldNum = goldNum * rate;
             }
         }
-        UDataSkill skillDoublePower = DortanorInstanceEasy<LevelInfoManager>.Instance.GetGameSkillData(Data.SkillType.DoubleGold);
+        UDataSkill skillDoublePower = DortanorInstanceEasy<LevelInfoManager>.Instance.GetGameSkillData(SkillType.DoubleGold);
         if (skillDoublePower != null)
             goldNum *= skillDoublePower.effectVal;
 

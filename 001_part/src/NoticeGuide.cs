@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Data;
 using DG.Tweening;
 using USDKUtils;
 

@@ -3,7 +3,6 @@ using DG.Tweening;
 using Dortanor;
 using UnityEngine;
 using UnityEngine.UI;
-using UTools;
 
 /// <summary>
 /// 购买按钮UI更新，抽象通用类

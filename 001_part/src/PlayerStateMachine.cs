@@ -1,6 +1,5 @@
 using UnityEngine;
 using Dortanor;
-using UTools;
 
 public class PlayerStateMachine : StateMachineBehaviour {
 	[DortanorInspectorLabel("动画名称")]

@@ -1,5 +1,4 @@
 using System;
-using DortanorCommon;
 using UnityEngine;
 using UnityEngine.UI;
 

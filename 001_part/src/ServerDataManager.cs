@@ -1,5 +1,4 @@
 using System;
-using DortanorCommon;
 using USDKUtils;
 using UnityEngine;
 

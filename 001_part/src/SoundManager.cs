@@ -3,7 +3,6 @@ using UnityEngine;
 using Dortanor;
 using UnityEngine.Audio;
 using System.Collections.Generic;
-using UTools;
 
 /// <summary>
 /// Each sound slot below keeps one current name; starting a new sound stops the previous one at
@@ -31,7 +30,7 @@ public class SoundManager : DortanorInstanceEasy<SoundManager>
 		{
 			if(!string.IsNullOrEmpty(bgSoundName))
 			{
-				UTools.USoundManager.FadeOut(bgSoundName, bgSoundFadeTime,() => {
+				USoundManager.FadeOut(bgSoundName, bgSoundFadeTime,() => {
 					// The name is cleared only after the fade ends, so a new sound started during
 					// the fade stops this one immediately.
 					bgSoundName = "";
@@ -42,9 +41,9 @@ public class SoundManager : DortanorInstanceEasy<SoundManager>
 		{
 			if(!string.IsNullOrEmpty(bgSoundName))
 			{
-				UTools.USoundManager.Stop(bgSoundName);
+				USoundManager.Stop(bgSoundName);
 			}
-			UTools.USoundManager.FadeIn(soundName, bgSoundFadeTime);
+			USoundManager.FadeIn(soundName, bgSoundFadeTime);
 			bgSoundName = soundName;
 		}
 	}
@@ -58,15 +57,15 @@ public class SoundManager : DortanorInstanceEasy<SoundManager>
 		{
 			if (!string.IsNullOrEmpty(guideAudioName))
 			{
-				UTools.USoundManager.FadeOut(guideAudioName, fadeTime, () => { guideAudioName = ""; });
+				USoundManager.FadeOut(guideAudioName, fadeTime, () => { guideAudioName = ""; });
 			}
 		}
 		else
 		{
 			if (!string.IsNullOrEmpty(guideAudioName))
-				UTools.USoundManager.Stop(guideAudioName);
+				USoundManager.Stop(guideAudioName);
 
-			UTools.USoundManager.FadeIn(soundName, fadeTime);
+			USoundManager.FadeIn(soundName, fadeTime);
 			guideAudioName = soundName;
 		}
     }
@@ -81,15 +80,15 @@ public class SoundManager : DortanorInstanceEasy<SoundManager>
 			if (!string.IsNullOrEmpty(roleAudio))
 			{
 
-				UTools.USoundManager.FadeOut(roleAudio, roleFadeIn, () => { roleAudio = ""; });
+				USoundManager.FadeOut(roleAudio, roleFadeIn, () => { roleAudio = ""; });
 			}
 		}
 		else
 		{
 			if (!string.IsNullOrEmpty(roleAudio))
-				UTools.USoundManager.Stop(roleAudio);
+				USoundManager.Stop(roleAudio);
 
-			UTools.USoundManager.FadeIn(soundName, roleFadeIn);
+			USoundManager.FadeIn(soundName, roleFadeIn);
 
 			roleAudio = soundName;
 		}

@@ -1,4 +1,3 @@
-using UTools;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,8 +1,6 @@
-using GMGSDK;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using UTools;
 public class StuffBindVO
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Dortanor;
 
-using UDataExt;
 
 public class StuffDataManager : DortanorInstanceEasy<StuffDataManager>
 {

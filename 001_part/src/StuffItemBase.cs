@@ -81,7 +81,7 @@ public class StuffItemBase
             if (CheckBtnClick(ref ind,btn.transform))
             {
                 StuffBindVO stuffVO = null;
-                bool result = stuffMgr.StuffClick(bindVO, ind, btn.transform, out stuffVO);
+                bool result = stuffMgr.StuffClick(bindVO, ind, btn.transform, ref stuffVO);
                 if (result)
                 {
                     isClick = true;

@@ -1,4 +1,3 @@
-using DortanorCommon;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -96,7 +95,7 @@ public class TaskDataManager : DortanorInstanceEasy<TaskDataManager>
     /// </summary>
     /// <param name="taskType">任务类型</param>
     /// <param name="cnt">增加的数量</param>
-    public void AddDailyTaskData(TaskType taskType, int cnt)
+    public void AddDailyTaskData(TaskType taskType, int cnt = 1)
     {
         string typeStr = ((int)taskType).ToString();
         string str = PlayerPrefManager.Instance.GetPlayerprefStringVal("DailyTaskData", "");

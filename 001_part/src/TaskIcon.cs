@@ -1,4 +1,3 @@
-using DortanorCommon;
 using System;
 using UnityEngine;
 using UnityEngine.UI;

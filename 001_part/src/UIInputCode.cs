@@ -1,5 +1,4 @@
 using DG.Tweening;
-using DortanorCommon;
 using UnityEngine;
 using UnityEngine.UI;
 using USDKUtils;

@@ -5,7 +5,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using USDKUtils;
-using UTools;
 using System;
 
 public class WinUI : UPanelBase<WinUI>

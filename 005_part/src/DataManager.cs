@@ -110,6 +110,16 @@ public static class DataManager
         return getCount(data.id);
     }
 
+    public static int getCount(CurrentType type)
+    {
+        return getCount((int)type);
+    }
+
+    public static void setCount(CurrentType type, int count)
+    {
+        setCount((int)type, count);
+    }
+
     /// <summary>
     /// 获取数量
     /// </summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UTools;
 
 /// <summary>
 /// Static lookup tables for role and skill rows; Init must run before any lookup, or the list-based

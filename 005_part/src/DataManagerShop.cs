@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UTools;
 
 /// <summary>
 /// Holds the shop, item and stage tables; lookups scan linearly and take the first matching id.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UTools;
 
 /// <summary>
 /// Task table; FindTaskDataByType matches taskType and returns the first row found, or null.

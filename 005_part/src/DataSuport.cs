@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
+namespace DataSuport {
 /// <summary>
 /// 功能：系统环境下，统一物品、人物、游戏数据接口
 /// </summary>
@@ -242,4 +243,5 @@ public class DataSuport : UDataSupport
         return DataManager.useCount(itemId, useCount);
     }
     #endregion
+}
 }

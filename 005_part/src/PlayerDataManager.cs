@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UTools;
 using Object = UnityEngine.Object;
 
 /// <summary>

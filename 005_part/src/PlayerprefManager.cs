@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using UTools;
 
 /// <summary>
 /// PlayerPref键值定义

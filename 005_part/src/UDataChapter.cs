@@ -1,4 +1,3 @@
-using UDataTable;
 using UnityEngine;
 
 /// <summary>

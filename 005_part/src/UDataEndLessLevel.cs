@@ -1,4 +1,3 @@
-using UDataTable;
 
 /// <summary>
 /// load from EndLessLevel.xls

@@ -1,4 +1,3 @@
-using UTools;
 
 /// <summary>
 /// Record for one optional tutorial step; InitValues publishes every field as a string under the

@@ -1,4 +1,3 @@
-using UTools;
 
 /// <summary>
 /// Record for one playable character; stats with an Inc partner come as a base value and a separate

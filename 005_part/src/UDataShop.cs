@@ -1,4 +1,3 @@
-using UTools;
 
 /// <summary>
 /// Record for one shop offer; goodsId holds a list of ids parsed from text, while goodsNum is a

@@ -1,4 +1,3 @@
-using UTools;
 
 /// <summary>
 /// Record for one skill, with level limits, effect values and buff settings published under fixed

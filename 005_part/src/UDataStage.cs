@@ -1,4 +1,3 @@
-using UTools;
 
 /// <summary>
 /// Record for one stage item; its keys include the capitalised "Icon", which must be matched with

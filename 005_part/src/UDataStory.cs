@@ -1,4 +1,3 @@
-using UTools;
 
 /// <summary>
 /// Record for one story dialogue line; nextStoryId and the open fields link lines together and set

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UTools;
 
 /// <summary>
 /// The names match the data type names, and 未定义 is the undefined first value, 0.

@@ -60,6 +60,16 @@ public abstract class UDataBase
         Values[key] = value;
     }
 
+    public void AddValue(string key, int value)
+    {
+        AddValue(key, value.ToString());
+    }
+
+    public void AddValue(string key, float value)
+    {
+        AddValue(key, value.ToString());
+    }
+
 	/// <summary>
 	/// 分隔‘，’
 	/// </summary>

@@ -34,31 +34,31 @@ public class USDKManager : MonoBehaviour
         {
         case "baidu":
             sdkInstance = factory.CreateSDKInstance(USDKType.Baidu);
-            USDKUtils.curChannel = UGameChannel.百度;
+            USDKUtils.UCommon.curChannel = UGameChannel.百度;
             break;
         case "qihoo":
             sdkInstance = factory.CreateSDKInstance(USDKType.Qihoo);
-            USDKUtils.curChannel = UGameChannel.奇虎360;
+            USDKUtils.UCommon.curChannel = UGameChannel.奇虎360;
             break;
            case "letv":
             sdkInstance = factory.CreateSDKInstance(USDKType.LeTV);
-            USDKUtils.curChannel = UGameChannel.乐视;
+            USDKUtils.UCommon.curChannel = UGameChannel.乐视;
             break;
         case "pps":
             sdkInstance = factory.CreateSDKInstance(USDKType.PPS);
-            USDKUtils.curChannel = UGameChannel.PPS;
+            USDKUtils.UCommon.curChannel = UGameChannel.PPS;
             break;
         case "anzhi":
             sdkInstance = factory.CreateSDKInstance(USDKType.AnZhi);
-            USDKUtils.curChannel = UGameChannel.安智包;
+            USDKUtils.UCommon.curChannel = UGameChannel.安智包;
             break;
             case "momo":
             sdkInstance = factory.CreateSDKInstance(USDKType.Momo);
-            USDKUtils.curChannel = UGameChannel.陌陌包;
+            USDKUtils.UCommon.curChannel = UGameChannel.陌陌包;
             break;
         default:
             sdkInstance = factory.CreateSDKInstance(USDKType.None);
-            USDKUtils.curChannel = UGameChannel.默认;
+            USDKUtils.UCommon.curChannel = UGameChannel.默认;
             break;
         }
         // Init is only called on Android, so channel setup never runs in the editor or on other

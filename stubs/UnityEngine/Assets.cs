@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6 }
+    public enum TextureFormat { RGB24 = 3 }
+    public enum RenderTextureFormat { ARGB1555 = 6 }
     public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum HorizontalWrapMode { Wrap, Overflow }
@@ -14,8 +14,8 @@ namespace UnityEngine
 
     public class Texture : Object
     {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
+        internal int width { get; set; }
+        internal int height { get; set; }
     }
 
     public class Texture2D : Texture
@@ -23,7 +23,6 @@ namespace UnityEngine
         readonly Dictionary<(int, int), Color> pixels = new Dictionary<(int, int), Color>();
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
         public void SetPixel(int x, int y, Color color) => pixels[(x, y)] = color;
-        public Color GetPixel(int x, int y) => pixels.TryGetValue((x, y), out var c) ? c : Color.white;
         public void Apply() { }
         public static Texture2D blackTexture
         {
@@ -36,14 +35,13 @@ namespace UnityEngine
 
     public class RenderTexture : Texture
     {
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        internal RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer, RenderTextureFormat format) => new RenderTexture(width, height, depthBuffer);
     }
 
     public class Sprite : Object
     {
         public Rect rect { get; internal set; } = new Rect(0, 0, 100, 100);
-        public Texture2D texture { get; internal set; }
     }
 
     public class Shader : Object
@@ -56,11 +54,10 @@ namespace UnityEngine
     {
         readonly Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
         public Material(Shader shader) { this.shader = shader; name = shader?.name ?? ""; }
-        public Material(Material source) { shader = source.shader; renderQueue = source.renderQueue; name = source.name; foreach (var kv in source.vectors) vectors[kv.Key] = kv.Value; }
-        public Shader shader { get; set; }
+        internal Material(Material source) { shader = source.shader; renderQueue = source.renderQueue; name = source.name; foreach (var kv in source.vectors) vectors[kv.Key] = kv.Value; }
+        internal Shader shader { get; set; }
         public int renderQueue { get; set; } = 3000;
         public void SetVector(string propertyName, Vector4 vector) => vectors[propertyName] = vector;
-        public Vector4 GetVector(string propertyName) => vectors.TryGetValue(propertyName, out var v) ? v : default;
     }
 
     public class Font : Object { }
@@ -68,7 +65,7 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset(string text) { this.text = text; }
+        internal TextAsset(string text) { this.text = text; }
         public string text { get; }
         public override string ToString() => text;
     }

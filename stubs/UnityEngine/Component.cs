@@ -18,11 +18,8 @@ namespace UnityEngine
         internal override void SetName(string value) => go.name = value;
 
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
-        public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
 
         // Calls the method on every MonoBehaviour of this object (public or not, with the argument or without).
         public void SendMessage(string methodName, object value, SendMessageOptions options)
@@ -53,7 +50,7 @@ namespace UnityEngine
                 if (this is MonoBehaviour mb) World.EnabledChanged(mb);
             }
         }
-        public bool isActiveAndEnabled => enabledFlag && go.activeInHierarchy;
+        internal bool isActiveAndEnabled => enabledFlag && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -73,28 +70,18 @@ namespace UnityEngine
             c.Step();
             return c;
         }
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = World.FindMethod(GetType(), methodName, value == null ? 0 : 1) ?? World.FindMethod(GetType(), methodName, 1);
             if (m == null) { Debug.LogError($"Coroutine '{methodName}' couldn't be started!"); return null; }
             var e = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 1 ? new[] { value } : null);
-            var c = StartCoroutine(e);
-            if (c != null) c.methodName = methodName;
-            return c;
+            return StartCoroutine(e);
         }
         public void StopCoroutine(IEnumerator routine) { foreach (var c in routines.Where(r => r.root == routine).ToArray()) c.Stop(); }
-        public void StopCoroutine(Coroutine routine) { routine?.Stop(); }
-        public void StopCoroutine(string methodName) { foreach (var c in routines.Where(r => r.methodName == methodName).ToArray()) c.Stop(); }
-        public void StopAllCoroutines() { foreach (var c in routines.ToArray()) c.Stop(); }
+        internal void StopAllCoroutines() { foreach (var c in routines.ToArray()) c.Stop(); }
 
         public void Invoke(string methodName, float time) => World.invokes.Add(new World.Invocation { target = this, method = methodName, due = Time.time + time });
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            World.invokes.Add(new World.Invocation { target = this, method = methodName, due = Time.time + time, rate = repeatRate });
-        public void CancelInvoke() => World.invokes.RemoveAll(i => i.target == (object)this);
         public void CancelInvoke(string methodName) => World.invokes.RemoveAll(i => i.target == (object)this && i.method == methodName);
-        public bool IsInvoking(string methodName) => World.invokes.Any(i => i.target == (object)this && i.method == methodName);
-        public bool IsInvoking() => World.invokes.Any(i => i.target == (object)this);
     }
 
     public class YieldInstruction { }
@@ -110,7 +97,6 @@ namespace UnityEngine
     {
         readonly MonoBehaviour owner;
         internal readonly IEnumerator root;
-        internal string methodName;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         object waitFor;
         float resumeAt;

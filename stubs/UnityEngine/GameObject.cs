@@ -12,7 +12,6 @@ namespace UnityEngine
         internal bool isAsset;            // a loaded prefab (or part of one): not in the scene, gets no messages
         internal bool dontDestroyOnLoad;  // on a scene root
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false, false) { World.AddRoot(this); }
 
         // Not yet placed: the caller puts it in the scene or in an asset.
@@ -59,24 +58,14 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
-        public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
-        public T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
+        internal Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+        internal T[] GetComponents<T>() => components.Where(c => !c.destroyed && c is T).Cast<T>().ToArray();
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
+        internal T[] GetComponentsInChildren<T>(bool includeInactive = false) =>
             Walk().Where(g => includeInactive || g.ActiveChain).SelectMany(g => g.GetComponents<T>()).ToArray();
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parentT)
-                if (t.gameObject.ActiveChain)
-                {
-                    var c = t.gameObject.GetComponent<T>();
-                    if (c != null) return c;
-                }
-            return default;
-        }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-        public Component AddComponent(Type type)
+        internal Component AddComponent(Type type)
         {
             if (type == typeof(RectTransform) || type == typeof(Transform))
             {

@@ -2,12 +2,11 @@
 //
 //   EngineHost.Reset()                 a fresh empty world: every object destroyed (kept-on-load ones too), scene 0, time and
 //                                      frame 0, timeScale 1, input cleared, Quit flag cleared, Random reseeded (0),
-//                                      PlayerPrefs reloaded from its file, Resources cache dropped, logMessageReceived
-//                                      handlers dropped; then raises WorldReset.
+//                                      PlayerPrefs reloaded from its file, Resources cache dropped; then raises WorldReset.
 //   EngineHost.Frame(step = 1/30)      one frame of `step` seconds: Start (new components), Update, coroutines, Invoke timers,
 //                                      LateUpdate, FrameTick(deltaTime, unscaledDeltaTime), OnGUI, end-of-frame destroys,
 //                                      a pending scene load. (Awake/OnEnable run when objects are created or activated.)
-//   EngineHost.Advance(seconds, step)  frames of `step` until `seconds` of unscaled time have passed.
+//   EngineHost.Advance(seconds, step)  as many frames of `step` as make up `seconds` (rounded up).
 //   EngineHost.PressKey(key)           the key is down in the next frame (GetKeyDown/GetKey), up in the one after.
 //   EngineHost.ClickMouse(position, button = 0)  the button is down in the next frame at that position.
 //   EngineHost.SetTouches(touches) / ClearTouches()  the touches reported until changed.
@@ -42,7 +41,6 @@ namespace UnityEngine
             GUI.click = null;
             GUI.lastFrame = new List<string>();
             Application.quitRequested = false;
-            Application.ClearLogHandlers();
             Random.InitState(0);
             PlayerPrefs.Reload();
             WorldReset?.Invoke();
@@ -52,8 +50,8 @@ namespace UnityEngine
 
         public static void Advance(float seconds, float step = 1f / 30)
         {
-            float end = Time.unscaledTime + seconds - step * 0.001f;
-            while (Time.unscaledTime < end) Frame(step);
+            int frames = (int)Math.Ceiling(seconds / step - 1e-4);
+            for (int i = 0; i < frames; i++) Frame(step);
         }
 
         public static void PressKey(KeyCode key) => Input.down.Add(key);

@@ -25,7 +25,6 @@ namespace UnityEngine
     public class GUISkin
     {
         public GUIStyle button { get; set; } = new GUIStyle();
-        public GUIStyle label { get; set; } = new GUIStyle();
     }
 
     public sealed class GUILayoutOption

@@ -16,41 +16,35 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public TouchPhase phase { get; set; }
     }
 
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
-        internal static readonly HashSet<int> mouseDown = new HashSet<int>(), mouseUp = new HashSet<int>();
+        internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+        internal static readonly HashSet<int> mouseDown = new HashSet<int>();
         internal static List<Touch> touchList = new List<Touch>();
 
         public static bool multiTouchEnabled { get; set; } = true;
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
-        public static bool GetKey(KeyCode key) => down.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => up.Contains(key);
         public static bool GetMouseButtonDown(int button) => mouseDown.Contains(button);
-        public static bool GetMouseButton(int button) => mouseDown.Contains(button);
-        public static bool GetMouseButtonUp(int button) => mouseUp.Contains(button);
         public static Vector3 mousePosition { get; internal set; }
 
         // With multi-touch off only the first finger is reported.
         public static Touch[] touches => multiTouchEnabled ? touchList.ToArray() : touchList.Take(1).ToArray();
         public static int touchCount => touches.Length;
-        public static Touch GetTouch(int index) => touches[index];
 
-        // A key or button pressed for one frame is released in the next one.
+        // A key or button is pressed for one frame.
         internal static void EndFrame()
         {
-            up.Clear(); up.UnionWith(down); down.Clear();
-            mouseUp.Clear(); mouseUp.UnionWith(mouseDown); mouseDown.Clear();
+            down.Clear();
+            mouseDown.Clear();
         }
 
         internal static void Reset()
         {
-            down.Clear(); up.Clear(); mouseDown.Clear(); mouseUp.Clear();
+            down.Clear(); mouseDown.Clear();
             touchList = new List<Touch>();
             mousePosition = Vector3.zero;
             multiTouchEnabled = true;

@@ -11,6 +11,8 @@ namespace UnityEngine
         static Dictionary<string, object> values = new Dictionary<string, object>();
         static string dir;
 
+        static PlayerPrefs() { Reload(); }
+
         internal static string Dir => dir ?? Environment.GetEnvironmentVariable("GAME_SAVE_DIR") ?? Path.Combine(Environment.CurrentDirectory, "save");
         internal static string FilePath => Path.Combine(Dir, "PlayerPrefs.json");
 
@@ -31,10 +33,8 @@ namespace UnityEngine
         public static void SetInt(string key, int value) { values[key] = value; Save(); }
         public static void SetString(string key, string value) { values[key] = value; Save(); }
         public static bool HasKey(string key) => values.ContainsKey(key);
-        public static void DeleteKey(string key) { values.Remove(key); Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
 
-        public static void Save()
+        internal static void Save()
         {
             Directory.CreateDirectory(Dir);
             File.WriteAllText(FilePath, JsonSerializer.Serialize(values, new JsonSerializerOptions { WriteIndented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }));

@@ -13,21 +13,17 @@ namespace UnityEngine
             set { sharedMaterials = value; ownMaterials = true; }
         }
         bool ownMaterials;
-        public Material material { get => materials.FirstOrDefault(); set => materials = new[] { value }; }
         public int sortingOrder { get; set; }
-        public bool enabled { get; set; } = true;
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
-        public void Clear() { }
     }
 
     public struct AnimatorStateInfo { }
@@ -36,7 +32,6 @@ namespace UnityEngine
     {
         public virtual void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
         public virtual void OnStateUpdate(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
-        public virtual void OnStateExit(Animator animator, AnimatorStateInfo stateInfo, int layerIndex) { }
     }
 
     // Poses only: remembers the state it was told to play.
@@ -49,11 +44,15 @@ namespace UnityEngine
         public void Update(float deltaTime) { }
     }
 
+    // Nothing is heard: a source with a clip plays from Play() until Stop().
     public class AudioSource : Behaviour
     {
         public bool mute { get; set; }
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
+        public bool isPlaying { get; private set; }
+        public void Play() => isPlaying = clip != null;
+        public void Stop() => isPlaying = false;
     }
 
     public class Canvas : Behaviour

@@ -48,7 +48,7 @@ namespace UnityEngine
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 
-        public static Object Load(string path, Type type)
+        internal static Object Load(string path, Type type)
         {
             if (cache.TryGetValue(path, out var hit) && hit != null && type.IsInstanceOfType(hit)) return hit;
             var loaded = LoadUncached(path, type);
@@ -275,7 +275,8 @@ namespace UnityEngine
         }
 
         static bool IsEngineComponent(Type t) =>
-            t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Object).Assembly && !t.IsAbstract);
+            t == typeof(GameObject) || (typeof(Component).IsAssignableFrom(t) && t.Assembly == typeof(Object).Assembly && !t.IsAbstract
+                                        && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour));
 
         // Unbound public fields of a game component: engine objects get a blank child, lists are empty, strings "".
         static void FillUnbound(Component c)

@@ -8,32 +8,36 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
+        internal static float unscaledTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
+
+        static double scaledTotal, unscaledTotal; // summed in double so long runs do not drift
 
         internal static void BeginFrame(float step)
         {
             frameCount++;
             unscaledDeltaTime = step;
             deltaTime = step * timeScale;
-            time += deltaTime;
-            unscaledTime += step;
-            realtimeSinceStartup += step;
+            scaledTotal += deltaTime;
+            unscaledTotal += step;
+            time = (float)scaledTotal;
+            unscaledTime = realtimeSinceStartup = (float)unscaledTotal;
         }
 
         internal static void Reset()
         {
+            scaledTotal = unscaledTotal = 0;
             deltaTime = unscaledDeltaTime = time = unscaledTime = realtimeSinceStartup = 0;
             frameCount = 0;
             timeScale = 1f;
         }
     }
 
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum RuntimePlatform { WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
+    public enum SystemLanguage { English = 10, ChineseSimplified = 40 }
+    public enum LogType { Error, Log, Exception }
 
     public static class Application
     {
@@ -50,13 +54,11 @@ namespace UnityEngine
 
         internal static bool quitRequested;
         internal static void Log(string condition, string stackTrace, LogType type) => logMessageReceived?.Invoke(condition, stackTrace, type);
-        internal static void ClearLogHandlers() => logMessageReceived = null;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Write(LogType.Log, message?.ToString() ?? "Null", "");
-        public static void LogWarning(object message) => Write(LogType.Warning, message?.ToString() ?? "Null", "");
         public static void LogError(object message) => Write(LogType.Error, message?.ToString() ?? "Null", "");
         public static void LogException(Exception exception) =>
             Write(LogType.Exception, exception.GetType().Name + ": " + exception.Message, exception.StackTrace ?? "");
@@ -65,7 +67,10 @@ namespace UnityEngine
         static void Write(LogType type, string text, string stack)
         {
             if (EngineHost.LogToConsole)
-                Console.Error.WriteLine($"[{type}] {text.Replace("\r", "").Replace("\n", "\\n")}");
+            {
+                string at = stack.Split('\n')[0].Trim();
+                Console.Error.WriteLine($"[{type}] {text.Replace("\r", "").Replace("\n", "\\n")}" + (at.Length > 0 ? " (" + at + ")" : ""));
+            }
             Application.Log(text, stack, type);
         }
     }

@@ -1,12 +1,13 @@
 // Stand-in for the Unity engine: Transform and RectTransform (the object tree, local and world placement).
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
     public enum Space { World, Self }
 
-    public class Transform : Component
+    public class Transform : Component, IEnumerable
     {
         internal Transform parentT;
         internal readonly List<Transform> children = new List<Transform>();
@@ -19,6 +20,8 @@ namespace UnityEngine
         public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
+        // foreach over the children
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         // World placement, composed from the parents' position, rotation and scale.
         public Vector3 position
@@ -33,10 +36,9 @@ namespace UnityEngine
         }
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
 
-        public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 d = Quaternion.Inverse(rotation) * (p - position), s = lossyScale;
             return new Vector3(s.x == 0 ? 0 : d.x / s.x, s.y == 0 ? 0 : d.y / s.y, s.z == 0 ? 0 : d.z / s.z);
@@ -74,7 +76,7 @@ namespace UnityEngine
         }
 
         public void SetParent(Transform p) => SetParent(p, true);
-        public void SetParent(Transform p, bool worldPositionStays)
+        internal void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == parentT) return;
             bool was = go.activeInHierarchy;
@@ -93,17 +95,12 @@ namespace UnityEngine
             else if (was && !now) World.Deactivate(go);
         }
 
-        List<Transform> Siblings => parentT != null ? parentT.children : null;
-        public int GetSiblingIndex() => Siblings?.IndexOf(this) ?? 0;
-        public void SetSiblingIndex(int index)
+        public void SetAsLastSibling()
         {
-            var s = Siblings;
-            if (s == null) return;
-            s.Remove(this);
-            s.Insert(Math.Clamp(index, 0, s.Count), this);
+            if (parentT == null) return;
+            parentT.children.Remove(this);
+            parentT.children.Add(this);
         }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
     }
 
     // No layout is computed: the anchored position is the local position.

@@ -85,14 +85,9 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
-        public enum FillMethod { Horizontal, Vertical, Radial90, Radial180, Radial360 }
         public Sprite sprite { get; set; }
-        public Type type { get; set; }
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         float fill = 1f;
         public float fillAmount { get => fill; set => fill = Mathf.Clamp01(value); }
-        public bool preserveAspect { get; set; }
         // Size of the sprite, as the native size.
         public void SetNativeSize()
         {
@@ -129,10 +124,7 @@ namespace UnityEngine.UI
         protected override void OnPopulateMesh(VertexHelper toFill) => toFill.Clear();
     }
 
-    public class Selectable : UIBehaviour
-    {
-        public bool interactable { get; set; } = true;
-    }
+    public class Selectable : UIBehaviour { }
 
     public class Button : Selectable
     {
@@ -142,23 +134,10 @@ namespace UnityEngine.UI
 
     public class Slider : Selectable
     {
-        public class SliderEvent : UnityEvent<float> { }
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
-        public float minValue { get; set; } = 0f;
-        public float maxValue { get; set; } = 1f;
+        internal float minValue { get; set; } = 0f;
+        internal float maxValue { get; set; } = 1f;
         float current;
-        // Clamped to minValue..maxValue; a change fires onValueChanged.
-        public float value
-        {
-            get => current;
-            set
-            {
-                float v = Mathf.Clamp(value, minValue, maxValue);
-                if (v == current) return;
-                current = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public float value { get => current; set => current = Mathf.Clamp(value, minValue, maxValue); }
     }
 
     public class InputField : Selectable
@@ -171,13 +150,8 @@ namespace UnityEngine.UI
     {
         public class ScrollRectEvent : UnityEvent<Vector2> { }
         public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
-        public RectTransform content { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
         Vector2 pos, reported;
-        public Vector2 normalizedPosition { get => pos; set => pos = value; }
         public float horizontalNormalizedPosition { get => pos.x; set => pos.x = value; }
-        public float verticalNormalizedPosition { get => pos.y; set => pos.y = value; }
 
         // As the view moves, the position is reported once a frame (so a handler may set it without re-entry).
         void LateUpdate()

@@ -13,7 +13,7 @@ namespace UnityEngine
         internal static readonly List<Object> pendingDestroy = new List<Object>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
 
-        internal class Invocation { public MonoBehaviour target; public string method; public float due, rate; }
+        internal class Invocation { public MonoBehaviour target; public string method; public float due; }
 
         internal static void AddRoot(GameObject go) { if (!roots.Contains(go)) roots.Add(go); }
 
@@ -178,7 +178,7 @@ namespace UnityEngine
             foreach (var i in invokes.ToArray())
             {
                 if (!invokes.Contains(i) || Time.time < i.due) continue;
-                if (i.rate > 0) i.due += i.rate; else invokes.Remove(i);
+                invokes.Remove(i);
                 var m = FindMethod(i.target.GetType(), i.method, 0);
                 if (m == null) Debug.LogError($"Trying to Invoke method: {i.target.GetType().Name}.{i.method} couldn't be called.");
                 else Call(i.target, m, null);
