@@ -171,6 +171,7 @@ namespace UnityEngine
         internal static float value => (float)(rng.Next(0, 1 << 24) / (double)((1 << 24) - 1));
     }
 
+    [Serializable]
     public class AnimationCurve
     {
         // A curve authored in the inspector; none is authored here, so it is flat at 0.

@@ -12,8 +12,8 @@
 //   Name [-] [: Component, Component(member=value, member=value), ...]
 //   - `-` after the name: the node starts inactive. Every node has a RectTransform.
 //   - Component: a class deriving from Component, by simple name (or full name with namespace), from any loaded assembly
-//     (the game's own classes are in assembly Game). `RectTransform(...)` sets values on the node's own transform.
-//   - member: a field or settable property, public or not. value is one of:
+//     (the game's own classes are in assembly Game). Listing RectTransform or Transform names the node's own transform.
+//   - member: of a game class, a public field; of an engine class, a field or settable property. value is one of:
 //       12, -1.5, true, false, null, "text" (with \" and \\ escapes), an enum member name,
 //       a node path inside this view ("." = the root, "a/b" = below the root, as Transform.Find) binding that node's
 //       GameObject, its Transform, or its component of the member's type,
@@ -21,7 +21,8 @@
 //       [v, v, ...] for an array or List.
 //   - Public fields of engine types (GameObject, Transform, RectTransform, Text, Image, Button...) of the game's components
 //     that the view leaves unbound get a blank child node named after the field, carrying that type (missing art).
-//     Fields of the game's own types stay null unless bound; unbound arrays/Lists are empty, unbound strings "".
+//     Fields typed as the game's own components stay null unless bound; unbound arrays/Lists are empty, unbound strings "",
+//     unbound [Serializable] plain classes (AnimationCurve...) a new instance.
 //   - Blank lines and lines starting with # are skipped.
 // Example:
 //   LoginUI : LoginUI(startBtn=Bg/Start, tips=[Bg/Tip1, Bg/Tip2], version="1.0")
@@ -210,6 +211,13 @@ namespace UnityEngine
             for (Type t = comp.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(member, Members | BindingFlags.DeclaredOnly);
+                // A game class keeps only public fields through Instantiate, so only those are bound.
+                if (t.Assembly != typeof(Object).Assembly && (f == null || !Cloner.Serialized(f)))
+                {
+                    if (f != null || t.GetProperty(member, Members | BindingFlags.DeclaredOnly) != null)
+                        throw new FormatException($"line {line}: {t.Name}.{member} is not a public field");
+                    continue;
+                }
                 if (f != null) { f.SetValue(comp, Parse(value, f.FieldType, root, line)); return; }
                 var p = t.GetProperty(member, Members | BindingFlags.DeclaredOnly);
                 if (p != null && p.CanWrite) { p.SetValue(comp, Parse(value, p.PropertyType, root, line)); return; }
@@ -297,6 +305,8 @@ namespace UnityEngine
                     else if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ElementType(ft) != null) f.SetValue(c, Activator.CreateInstance(ft));
                     else if (ft == typeof(string)) f.SetValue(c, "");
+                    else if (Cloner.Serializable(ft) && ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && !typeof(Events.UnityEventBase).IsAssignableFrom(ft))
+                        f.SetValue(c, Activator.CreateInstance(ft, true));
                 }
         }
     }

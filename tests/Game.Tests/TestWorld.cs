@@ -1,0 +1,34 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Starts the game as the Player does: a fresh engine world on an empty save, the boot class,
+/// then frames; taps and waits as the Player's commands do.
+/// </summary>
+public static class TestWorld
+{
+    public static void Start(bool emptySave = true)
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests-save");
+        if (emptySave && Directory.Exists(dir)) Directory.Delete(dir, true);
+        EngineHost.LogToConsole = false;
+        EngineHost.SetSaveDir(dir);
+        EngineHost.Reset();
+        new GameObject("GameBoot").AddComponent<GameBoot>();
+        Wait(1);
+    }
+
+    public static void Wait(float seconds) => EngineHost.Advance(seconds);
+
+    public static void Tap(string path)
+    {
+        GameObject.Find(path).GetComponent<Button>().onClick.Invoke();
+        Wait(0.5f);
+    }
+
+    public static GameObject Panel(string name) => GameObject.Find("UIScene/Canvas/_NormalRoot/" + name);
+
+    public static bool IsOpen(string name) => Panel(name) != null && Panel(name).activeInHierarchy;
+}
