@@ -8,6 +8,9 @@ using UnityEngine;
 /// </summary>
 public class GameBoot : MonoBehaviour
 {
+    // The tables fill static lists once per process, as the first scene loads once.
+    private static bool tablesLoaded;
+
     void Awake()
     {
         GameObject uiScene = new GameObject("UIScene");
@@ -29,7 +32,8 @@ public class GameBoot : MonoBehaviour
         managers.AddComponent<UJavaInterface>();
         managers.AddComponent<LogCheck>();
 
-        DataManager.Init();
+        if (!tablesLoaded) DataManager.Init();
+        tablesLoaded = true;
         USDKManager.Instance.Initialize();
         GMGSDK.SetIsVIP(PlayerDataManager.IsVip());
         string today = DateTime.Now.ToString("yyyy-MM-dd");
