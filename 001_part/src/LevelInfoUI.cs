@@ -314,6 +314,7 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
 
     private void OnBuyChallengeSuccess()
     {
+        OnUseItemBack(4);
     }
 
     void EnterGame()

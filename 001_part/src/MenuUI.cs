@@ -843,6 +843,7 @@ public class MenuUI : UPanelBase<MenuUI>
             // will not call these again.
             _Awake();
             Start();
+            _OnEnable();
         }
     }
     #endregion

@@ -18,6 +18,15 @@ public class NPCModelControl : MonoBehaviour
     //Npc设置层级函数
     Action<int> OrldInLayer = null;
 
+    //模型自带的动画机播放身体与表情(第1层)，画布按层级排序
+    void Awake()
+    {
+        Animator animator = GetComponent<Animator>();
+        SetSkeletonAnimFunc((animName, loop) => animator.Play(animName));
+        InitFaceEmoji(faceEmoji => animator.Play(faceEmoji, 1));
+        InitNPCLayer(layer => GetComponent<Canvas>().sortingOrder = layer);
+    }
+
     //设置spine动画对应的方法
     public void SetSkeletonAnimFunc(Action<string, bool> Func)
     {

@@ -218,6 +218,12 @@ public class ShopUI : UPanelBase<ShopUI>
 
     public void MoveGrid(bool isLeft = true)
     {
+        if (!isCanSldier)
+            return;
+        isCanSldier = false;
+        ScrollRect scroll = iconParentTran.parent.GetComponent<ScrollRect>();
+        DOTween.To(() => scroll.horizontalNormalizedPosition, o => scroll.horizontalNormalizedPosition = o, isLeft ? 1 : 0, 0.3f);
+        StartCoroutine(CheckSlider());
     }
 
 

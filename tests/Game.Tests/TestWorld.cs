@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -16,6 +17,10 @@ public static class TestWorld
         EngineHost.LogToConsole = false;
         EngineHost.SetSaveDir(dir);
         EngineHost.Reset();
+        // A new process would make the game's plain singletons anew.
+        foreach (Type type in typeof(GameBoot).Assembly.GetTypes())
+            if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(DortanorInstanceEasy<>))
+                type.BaseType.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         new GameObject("GameBoot").AddComponent<GameBoot>();
         Wait(1);
     }
