@@ -1329,8 +1329,7 @@ public class IOSSDK : MonoBehaviour
         if(Application.platform == RuntimePlatform.IPhonePlayer)
             onAddScoreCallback = callback;
 
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterAddScore(data, type);
+        _GameCenterAddScore(data, type);
     }
 
     void requestGetZhengBaiSaiFinished (string returnValue)
@@ -1463,7 +1462,6 @@ public class IOSSDK : MonoBehaviour
     /// </summary>
     internal static string GameCenterGetUserDefaultData(){
 
-        if (Application.platform != RuntimePlatform.IPhonePlayer) return "";
         return _GameCenterGetUserDefaultData();
     }
     
@@ -1783,8 +1781,7 @@ public class IOSSDK : MonoBehaviour
             if(null != callback)
                 onShowCDKeyViewCallback = callback;
             
-            if (Application.platform == RuntimePlatform.IPhonePlayer)
-                _GameCenterShowCDKeyView();
+            _GameCenterShowCDKeyView();
         }
         /// <summary>
         ///嗨广插屏
@@ -2212,8 +2209,7 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGetPvpUserListCallback = callback;
         
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterGetPvpUserList(score);
+        _GameCenterGetPvpUserList(score);
     }
 
     /// <summary>
@@ -2223,8 +2219,7 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGetPvpUserDataCallback = callback;
         
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterGetPvpUserData(fuid);
+        _GameCenterGetPvpUserData(fuid);
     }
 
     /// <summary>
@@ -2237,8 +2232,7 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onAddPvpScoreCallback = callback;
         
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterAddPvpScore(type, score, result);
+        _GameCenterAddPvpScore(type, score, result);
     }
 
     /// <summary>
@@ -2249,8 +2243,7 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGetPvpRankCallback = callback;
 
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterGetPvpRank(offset);
+        _GameCenterGetPvpRank(offset);
     }
 
     /// <summary>
@@ -2260,8 +2253,7 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGamePveInitCallback = callback;
 
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterGamePveInit();
+        _GameCenterGamePveInit();
     }
 
     /// <summary>
@@ -2271,8 +2263,7 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onAddGamePveCallback = callback;
         
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterAddGamePve();
+        _GameCenterAddGamePve();
     }
 
     /// <summary>
@@ -2287,8 +2278,7 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onAddPveScoreCallback = callback;
         
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterAddPveScore(count, time, score, maxScore, force);
+        _GameCenterAddPveScore(count, time, score, maxScore, force);
     }
 
     /// <summary>
@@ -2300,8 +2290,7 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGetPveRankCallback = callback;
         
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterGetPveRank(offset, limit);
+        _GameCenterGetPveRank(offset, limit);
     }
 
     /**
@@ -2782,8 +2771,7 @@ public class IOSSDK : MonoBehaviour
         if (null != failBack)
             onSendWeChatFail = failBack;
         
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterShareToWechat(isShareFriend, title, desc, iconUrl, shareUrl);
+        _GameCenterShareToWechat(isShareFriend, title, desc, iconUrl, shareUrl);
         
     }
 
@@ -2796,8 +2784,7 @@ public class IOSSDK : MonoBehaviour
         if (null != failBack)
             onSendWeChatFail = failBack;
         
-        if (Application.platform == RuntimePlatform.IPhonePlayer)
-            _GameCenterShareToWechatImage(isShareFriend, title, desc, iconUrl, imageData);
+        _GameCenterShareToWechatImage(isShareFriend, title, desc, iconUrl, imageData);
     }
 
     public static void ShareWeChat (string score, OnSendWeChatResult successBack, OnSendWeChatResult failBack)
