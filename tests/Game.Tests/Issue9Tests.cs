@@ -279,13 +279,13 @@ public class Issue9Tests
             }
             catch (TargetInvocationException e) when (e.InnerException is DllNotFoundException)
             {
-                unguarded++; // the wrappers that the code leaves without an off-device path
+                unguarded++; // reaches a wrapper that the code leaves without an off-device path
                 continue;
             }
             if (m.DeclaringType == typeof(IOSSDK) && m.ReturnType != typeof(void))
                 Assert.Equal(m.Name == "GetChannelID" ? "8000000" : m.ReturnType == typeof(string) ? "" : Activator.CreateInstance(m.ReturnType), result);
         }
-        Assert.Equal(13, unguarded);
+        Assert.Equal(26, unguarded); // 13 wrappers and the 13 manager calls that reach them
         Assert.Null(manager.GetUid());
     }
 
