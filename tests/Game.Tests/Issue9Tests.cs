@@ -285,7 +285,7 @@ public class Issue9Tests
             if (m.DeclaringType == typeof(IOSSDK) && m.ReturnType != typeof(void))
                 Assert.Equal(m.Name == "GetChannelID" ? "8000000" : m.ReturnType == typeof(string) ? "" : Activator.CreateInstance(m.ReturnType), result);
         }
-        Assert.Equal(26, unguarded); // 13 wrappers and the 13 manager calls that reach them
+        Assert.Equal(26, unguarded); // the 13 unguarded wrappers and the manager calls that reach them
         Assert.Null(manager.GetUid());
     }
 
