@@ -35,7 +35,6 @@ public class GameBoot : MonoBehaviour
         if (!tablesLoaded) DataManager.Init();
         tablesLoaded = true;
         USDKManager.Instance.Initialize();
-        GMGSDK.SetIsVIP(PlayerDataManager.IsVip());
         string today = DateTime.Now.ToString("yyyy-MM-dd");
         if (PlayerDataManager.GetGameLastLoginTime() != today)
         {
