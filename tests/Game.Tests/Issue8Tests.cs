@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -21,18 +20,10 @@ public class Issue8Tests
     static string Nums(Transform data) => data.Find("starNum").GetComponent<Text>().text + ">" + data.Find("endNum").GetComponent<Text>().text;
     static string LastTip() => GameObject.Find("UIScene/Canvas/_TipRoot").transform.GetComponentsInChildren<Text>().Last().text;
 
-    /// <summary>A new game: a fresh world, and the game's plain singletons (tip pool, game state...) made anew too.</summary>
-    static void NewGame(bool emptySave = true)
-    {
-        foreach (var type in typeof(GameBoot).Assembly.GetTypes().Where(t => t.BaseType != null && t.BaseType.IsGenericType && t.BaseType.GetGenericTypeDefinition() == typeof(DortanorInstanceEasy<>)))
-            type.BaseType.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-        TestWorld.Start(emptySave);
-    }
-
     /// <summary>A new game on the map, with the levels up to passed won with 3 stars (as the SDK's level opening does).</summary>
     static void OpenMap(int passed = 0, bool emptySave = true)
     {
-        NewGame(emptySave);
+        TestWorld.Start(emptySave);
         if (passed > 0) UDataSupport.Instance.OpenLevel(passed);
         LoginUI.Instance.OnStartGameClick();
         TestWorld.Wait(1.5f);
@@ -216,7 +207,7 @@ public class Issue8Tests
     [Fact]
     public void TheDailyRollAndSwapDrawDistinctTypes()
     {
-        NewGame();
+        TestWorld.Start();
         for (int seed = 0; seed < 40; seed++)
         {
             Random.InitState(seed);
@@ -299,13 +290,13 @@ public class Issue8Tests
     {
         try
         {
-            NewGame();
+            TestWorld.Start();
             ChapterDataManager.Instance.SetChapter = 1;
             PlayerDataManager.AddChapterLevel(1, 5);
             Level(1).SetPassLevelStar(3);
             Level(2).SetPassLevelStar(3);
             Assert.False(ChapterDataManager.Instance.CheckIsOpenNextChapter());    // 6 stars, level 5
-            NewGame();
+            TestWorld.Start();
             ChapterDataManager.Instance.SetChapter = 1;
             PlayerDataManager.AddChapterLevel(1, 6);
             Level(1).SetPassLevelStar(3);
