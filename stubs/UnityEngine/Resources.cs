@@ -19,6 +19,7 @@
 //       GameObject, its Transform, or its component of the member's type,
 //       "name" for an asset member (Sprite, Texture, Material, AudioClip, Font...): a blank asset so named,
 //       [v, v, ...] for an array or List.
+//       (field=v, field=v) for an object of a [Serializable] class, e.g. an element of such a list.
 //   - Public fields of engine types (GameObject, Transform, RectTransform, Text, Image, Button...) of the game's components
 //     that the view leaves unbound get a blank child node named after the field, carrying that type (missing art).
 //     Fields typed as the game's own components stay null unless bound; unbound arrays/Lists are empty, unbound strings "",
@@ -242,6 +243,18 @@ namespace UnityEngine
                 var list = (IList)Activator.CreateInstance(type);
                 foreach (var item in items) list.Add(item);
                 return list;
+            }
+            if (s.StartsWith("(") && s.EndsWith(")"))
+            {
+                object o = Activator.CreateInstance(type, true);
+                foreach (var arg in SplitTop(s.Substring(1, s.Length - 2), ','))
+                {
+                    int eq = arg.IndexOf('=');
+                    var f = eq < 0 ? null : type.GetField(arg.Substring(0, eq).Trim(), Members);
+                    if (f == null) throw new FormatException($"line {line}: '{arg}' is not a field=value of {type.Name}");
+                    f.SetValue(o, Parse(arg.Substring(eq + 1).Trim(), f.FieldType, root, line));
+                }
+                return o;
             }
             if (s.StartsWith("\""))
             {

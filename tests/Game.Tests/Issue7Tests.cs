@@ -29,8 +29,6 @@ public class Issue7Tests
         TestWorld.Wait(2); // the gold key's first flight holds the buttons
         LevelInfoUI.Instance.OnBattleClick();
         TestWorld.Wait(9);
-        // The combo gold rates of the GameUI prefab, which a view cannot give yet.
-        GameUI.Instance.doubleDataArr = new[] { 1f, 1.2f, 1.4f, 1.6f, 2f }.Select((r, i) => new DoubleData { doubleNum = i + 1, percentAdd = r }).ToArray();
     }
 
     static void Play(int level)
