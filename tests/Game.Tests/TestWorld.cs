@@ -17,10 +17,11 @@ public static class TestWorld
         EngineHost.LogToConsole = false;
         EngineHost.SetSaveDir(dir);
         EngineHost.Reset();
-        // A new process would make the game's plain singletons anew.
+        // A new process would make the game's plain singletons and its chapter anew.
         foreach (Type type in typeof(GameBoot).Assembly.GetTypes())
             if (type.BaseType != null && type.BaseType.IsGenericType && type.BaseType.GetGenericTypeDefinition() == typeof(DortanorInstanceEasy<>))
                 type.BaseType.GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        PlayerDataManager.curChapter = 1;
         new GameObject("GameBoot").AddComponent<GameBoot>();
         Wait(1);
     }
