@@ -52,6 +52,12 @@ public class Issue7Tests
         Press(Guide + "10002/ClickBtn");
         TestWorld.Wait(4.5f);
         Press(Guide + "Num_1/ClickBtn");
+        WinWithWAndGoBack();
+    }
+
+    /// <summary>The code's own shortcut: W wins at once; then back to the map.</summary>
+    static void WinWithWAndGoBack()
+    {
         EngineHost.PressKey(KeyCode.W);
         TestWorld.Wait(1);
         Assert.True(WinUI.Instance.winTitleObj.activeSelf);
@@ -175,11 +181,7 @@ public class Issue7Tests
             TestWorld.Wait(4);
             Assert.Equal(run == 0, TestWorld.IsOpen("StoryUI"));
             TestWorld.Wait(16);
-            EngineHost.PressKey(KeyCode.W);
-            TestWorld.Wait(1);
-            Assert.True(WinUI.Instance.winTitleObj.activeSelf);
-            WinUI.Instance.OnBgClick();
-            TestWorld.Wait(1);
+            WinWithWAndGoBack();
         }
     }
 
