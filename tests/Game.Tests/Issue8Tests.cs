@@ -288,39 +288,32 @@ public class Issue8Tests
     [Fact]
     public void TheNextChapterNeedsItsStarsAndLevelAndTheLastIsComingSoon()
     {
-        try
-        {
-            TestWorld.Start();
-            ChapterDataManager.Instance.SetChapter = 1;
-            PlayerDataManager.AddChapterLevel(1, 5);
-            Level(1).SetPassLevelStar(3);
-            Level(2).SetPassLevelStar(3);
-            Assert.False(ChapterDataManager.Instance.CheckIsOpenNextChapter());    // 6 stars, level 5
-            TestWorld.Start();
-            ChapterDataManager.Instance.SetChapter = 1;
-            PlayerDataManager.AddChapterLevel(1, 6);
-            Level(1).SetPassLevelStar(3);
-            Level(2).SetPassLevelStar(2);
-            Assert.False(ChapterDataManager.Instance.CheckIsOpenNextChapter());    // 5 stars, level 6
-            Level(2).SetPassLevelStar(3);
-            Assert.True(ChapterDataManager.Instance.CheckIsOpenNextChapter());
-            Assert.Equal(2, PlayerDataManager.GetChapterNum());
-            Assert.Equal(6, PlayerDataManager.GetChapterLevel(2));
+        TestWorld.Start();
+        ChapterDataManager.Instance.SetChapter = 1;
+        PlayerDataManager.AddChapterLevel(1, 5);
+        Level(1).SetPassLevelStar(3);
+        Level(2).SetPassLevelStar(3);
+        Assert.False(ChapterDataManager.Instance.CheckIsOpenNextChapter());    // 6 stars, level 5
+        TestWorld.Start();
+        ChapterDataManager.Instance.SetChapter = 1;
+        PlayerDataManager.AddChapterLevel(1, 6);
+        Level(1).SetPassLevelStar(3);
+        Level(2).SetPassLevelStar(2);
+        Assert.False(ChapterDataManager.Instance.CheckIsOpenNextChapter());    // 5 stars, level 6
+        Level(2).SetPassLevelStar(3);
+        Assert.True(ChapterDataManager.Instance.CheckIsOpenNextChapter());
+        Assert.Equal(2, PlayerDataManager.GetChapterNum());
+        Assert.Equal(6, PlayerDataManager.GetChapterLevel(2));
 
-            LoginUI.Instance.OnStartGameClick();
-            TestWorld.Wait(1.5f);
-            Assert.Equal("Sunny Street", MenuUI.Instance.chapterNameTxt.text);
-            MenuUI.Instance.EnterNextChapter();
-            Assert.NotNull(GameObject.Find(Root + "MenuUI/Map/Chapter2"));
-            Assert.Equal("Harbour Market", MenuUI.Instance.chapterNameTxt.text);
-            UDataSupport.Instance.OpenLevel(8);
-            MenuUI.Instance.EnterNextChapter();
-            Assert.Equal("Coming soon", LastTip());
-        }
-        finally
-        {
-            ChapterDataManager.Instance.SetChapter = 1;
-        }
+        LoginUI.Instance.OnStartGameClick();
+        TestWorld.Wait(1.5f);
+        Assert.Equal("Sunny Street", MenuUI.Instance.chapterNameTxt.text);
+        MenuUI.Instance.EnterNextChapter();
+        Assert.NotNull(GameObject.Find(Root + "MenuUI/Map/Chapter2"));
+        Assert.Equal("Harbour Market", MenuUI.Instance.chapterNameTxt.text);
+        UDataSupport.Instance.OpenLevel(8);
+        MenuUI.Instance.EnterNextChapter();
+        Assert.Equal("Coming soon", LastTip());
     }
 
     [Fact]
