@@ -31,6 +31,17 @@ public class GameBoot : MonoBehaviour
         managers.AddComponent<PushControl>();
         managers.AddComponent<UJavaInterface>();
         managers.AddComponent<LogCheck>();
+        // The objects that the native layer answers to, as IOSSDKManager's editor menu lays them
+        // out, and the one that holds the ranks.
+        GameObject ios = new GameObject("IOSSDKManager");
+        ios.AddComponent<IOSSDKManager>();
+        ios.AddComponent<IOSSDK>();
+        GameObject storeKit = new GameObject("StoreKitManager");
+        DontDestroyOnLoad(storeKit);
+        storeKit.AddComponent<StoreKitManager>();
+        storeKit.AddComponent<StoreKitBinding>();
+        storeKit.AddComponent<IOSPaymentManager>();
+        DontDestroyOnLoad(new GameObject("SDKLinkUI"));
 
         if (!tablesLoaded) DataManager.Init();
         tablesLoaded = true;
@@ -44,6 +55,24 @@ public class GameBoot : MonoBehaviour
             PlayerPrefManager.Instance.SavePlayerprefIntVal("LevelUpWatchFailTime", 0);
             PlayerDataManager.SetGameLastLoginTime(today);
         }
+        RestorePower();
         LoginUI.Show();
+    }
+
+    /// <summary>
+    /// The stamina earned while the game was closed: a point for each whole 900 s since the saved
+    /// moment of the last refill or first spend, which moves on by the points given; the countdown
+    /// goes on with what is left of the current 900 s.
+    /// </summary>
+    private static void RestorePower()
+    {
+        string used = PlayerDataManager.GetUsePowerTime();
+        int power = PlayerDataManager.GetGamePower();
+        if (power >= 5 || string.IsNullOrEmpty(used)) return;
+        long seconds = (DateTime.Now.Ticks - long.Parse(used)) / TimeSpan.TicksPerSecond;
+        int earned = (int)(seconds / 900);
+        PlayerDataManager.AddGamePower(earned);
+        PlayerDataManager.SetUsePowerTime(power + earned < 5 ? (long.Parse(used) + earned * 900 * TimeSpan.TicksPerSecond).ToString() : string.Empty);
+        PowerTimeManager.instance.SetStartTime(900 - (int)(seconds % 900));
     }
 }

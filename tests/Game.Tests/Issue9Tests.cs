@@ -251,12 +251,8 @@ public class Issue9Tests
         Assert.Equal(2, DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapter);
     }
 
-    static GameObject IosBridge()
-    {
-        var go = new GameObject("IOSSDKManager");
-        go.AddComponent<IOSSDKManager>().SendMessage("CheckFramework", null, SendMessageOptions.RequireReceiver);
-        return go;
-    }
+    /// <summary>The bridge objects that the start lays out, as the editor menu CheckFramework does.</summary>
+    static GameObject IosBridge() => GameObject.Find("IOSSDKManager");
 
     [Fact]
     public void BridgeOffIosTakesEachCallsOffDevicePath()
@@ -443,7 +439,6 @@ public class Issue9Tests
     public void RankWrappersAnswerASetScoreBackInTheRank()
     {
         TestWorld.Start();
-        new GameObject("SDKLinkUI");
         object rank = typeof(GameBoot).Assembly.GetType("UCommonRank").GetProperty("Instance").GetValue(null);
         object set = null;
         Call(rank, "UCommonRank", "SetRanks", "issue9", 30f, "", (Action<float, float, string>)((score, ext, reply) => set = (score, ext, reply)));

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -61,5 +62,27 @@ public class StartTests
         TestWorld.Tap(Map + "Slot1/Level");
         Assert.True(TestWorld.IsOpen("LevelInfoUI"));
         Assert.Equal("Level 1", LevelInfoUI.Instance.levelTxt.text);
+    }
+
+    [Theory]
+    [InlineData(2, 1000, 3, 800)] // a whole 900 s earns a point; 100 s of the next are gone
+    [InlineData(4, 3000, 5, 0)]   // three earned, capped at 5: the moment is cleared
+    public void StaminaEarnedWhileClosedIsGivenAtTheNextStartOnce(int power, int age, int restored, int left)
+    {
+        TestWorld.Start();
+        PlayerDataManager.SetGamePower(power);
+        PlayerDataManager.SetUsePowerTime((DateTime.Now.Ticks - age * TimeSpan.TicksPerSecond).ToString());
+        for (int launch = 0; launch < 2; launch++)
+        {
+            TestWorld.Start(emptySave: false);
+            Assert.Equal(restored, PlayerDataManager.GetGamePower());
+        }
+        Assert.Equal(left == 0, PlayerDataManager.GetUsePowerTime() == "");
+        LoginUI.Instance.OnStartGameClick();
+        TestWorld.Wait(1);
+        Assert.Equal(left > 0, MenuUI.Instance.downTimeTxt.gameObject.activeSelf);
+        if (left == 0) return;
+        string[] clock = MenuUI.Instance.downTimeTxt.text.Split(':');
+        Assert.InRange(int.Parse(clock[0]) * 60 + int.Parse(clock[1]), left - 5, left);
     }
 }
