@@ -74,8 +74,8 @@ public class DailyTask : UPanelBase<DailyTask>
             UDataTask taskData = DataManagerTask.FindTaskDataByType(taskType);
             TaskIcon taskIcon = null;
 
-            // Icons are reused across openings. A new one is loaded only when more types are saved
-            // than icons exist.
+            // Icons are reused. A new one is loaded only when more types are saved than icons
+            // exist.
             if (taskIconList.Count > i)
             {
                 taskIcon = taskIconList[i];

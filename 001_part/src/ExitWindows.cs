@@ -12,7 +12,7 @@ public class ExitWindows : UPanelBase<ExitWindows>
     }
 
     /// <summary>
-    /// Confirming exits through the SDK. Closing only hides this panel.
+    /// Confirming exits through the SDK.
     /// </summary>
     public void ClickSure()
     {

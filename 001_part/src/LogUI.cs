@@ -95,6 +95,6 @@ public class LogUI : UPanelBase<LogUI> {
 
     public void OnCloseUICLick()
     {
-        HidePanelSelf();
+        HidePanelSelf(false);
     }
 }

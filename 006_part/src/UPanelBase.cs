@@ -35,9 +35,10 @@ public class UPanelBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Hides this panel; true also destroys it, so the next OpenPanel makes it anew.
+    /// Closes this panel for good, so the next OpenPanel makes it anew; false only hides it, to be
+    /// shown again as it is.
     /// </summary>
-    public void HidePanelSelf(bool isDestroy = false)
+    public void HidePanelSelf(bool isDestroy = true)
     {
         USingletonMono<UPanelManager>.Instance.HidePanel(name, isDestroy);
     }

@@ -67,7 +67,7 @@ public class Issue9Tests
 
         int confirmed = 0;
         RoleDisPlayUI.Show(1001, () => confirmed++);
-        Assert.Equal("role_1 joined your kitchen!", RoleDisPlayUI.Instance.modelName.text);
+        Assert.Equal("Chef Tom joined your kitchen!", RoleDisPlayUI.Instance.modelName.text);
         Assert.Equal("role_1(Clone)", RoleDisPlayUI.Instance.modelParent.GetChild(0).name);
         Assert.False(RoleDisPlayUI.Instance.effectObj.activeSelf);
         TestWorld.Wait(1.1f);
