@@ -31,16 +31,10 @@ public class GameBoot : MonoBehaviour
         managers.AddComponent<PushControl>();
         managers.AddComponent<UJavaInterface>();
         managers.AddComponent<LogCheck>();
-        // The objects that the native layer answers to, as IOSSDKManager's editor menu lays them
-        // out, and the one that holds the ranks.
-        GameObject ios = new GameObject("IOSSDKManager");
-        ios.AddComponent<IOSSDKManager>();
-        ios.AddComponent<IOSSDK>();
-        GameObject storeKit = new GameObject("StoreKitManager");
-        DontDestroyOnLoad(storeKit);
-        storeKit.AddComponent<StoreKitManager>();
-        storeKit.AddComponent<StoreKitBinding>();
-        storeKit.AddComponent<IOSPaymentManager>();
+        // The objects that the native layer answers to, laid out by IOSSDKManager's editor menu,
+        // and the one that holds the ranks.
+        new GameObject("IOSSDKManager").AddComponent<IOSSDKManager>().SendMessage("CheckFramework", null, SendMessageOptions.RequireReceiver);
+        DontDestroyOnLoad(GameObject.Find("StoreKitManager"));
         DontDestroyOnLoad(new GameObject("SDKLinkUI"));
 
         if (!tablesLoaded) DataManager.Init();
@@ -69,10 +63,11 @@ public class GameBoot : MonoBehaviour
         string used = PlayerDataManager.GetUsePowerTime();
         int power = PlayerDataManager.GetGamePower();
         if (power >= 5 || string.IsNullOrEmpty(used)) return;
-        long seconds = (DateTime.Now.Ticks - long.Parse(used)) / TimeSpan.TicksPerSecond;
+        long moment = long.Parse(used);
+        long seconds = (DateTime.Now.Ticks - moment) / TimeSpan.TicksPerSecond;
         int earned = (int)(seconds / 900);
         PlayerDataManager.AddGamePower(earned);
-        PlayerDataManager.SetUsePowerTime(power + earned < 5 ? (long.Parse(used) + earned * 900 * TimeSpan.TicksPerSecond).ToString() : string.Empty);
+        PlayerDataManager.SetUsePowerTime(power + earned < 5 ? (moment + earned * 900 * TimeSpan.TicksPerSecond).ToString() : string.Empty);
         PowerTimeManager.instance.SetStartTime(900 - (int)(seconds % 900));
     }
 }

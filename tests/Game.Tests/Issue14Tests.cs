@@ -6,18 +6,10 @@ using Xunit;
 /// </summary>
 public class Issue14Tests
 {
-    static void OpenMap()
-    {
-        TestWorld.Start();
-        LoginUI.Instance.OnStartGameClick();
-        TestWorld.Wait(1);
-    }
-
     [Fact]
     public void AnOpenBoosterNoneOwnedOffersTheShopAndCancelCloses()
     {
-        OpenMap();
-        PlayerDataManager.AddChapterLevel(1, 1);
+        Issue8Tests.OpenMap(passed: 1);
         LevelInfoUI.Show(2);
         TestWorld.Wait(2);
         GameObject booster = TestWorld.Panel("LevelInfoUI/Bg/Items/2002");
@@ -37,7 +29,7 @@ public class Issue14Tests
     [Fact]
     public void APanelClosedAndOpenedAgainShowsTheProgressMadeMeanwhile()
     {
-        OpenMap();
+        Issue8Tests.OpenMap();
         ChapterUI.Show();
         ChapterUI.Instance.OnCloseUI();
         TestWorld.Wait(1);

@@ -21,7 +21,7 @@ public class Issue8Tests
     static string LastTip() => GameObject.Find("UIScene/Canvas/_TipRoot").transform.GetComponentsInChildren<Text>().Last().text;
 
     /// <summary>A new game on the map, with the levels up to passed won with 3 stars (as the SDK's level opening does).</summary>
-    static void OpenMap(int passed = 0, bool emptySave = true)
+    internal static void OpenMap(int passed = 0, bool emptySave = true)
     {
         TestWorld.Start(emptySave);
         if (passed > 0) UDataSupport.Instance.OpenLevel(passed);
