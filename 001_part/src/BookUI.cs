@@ -174,11 +174,14 @@ public class BookUI : UPanelBase<BookUI>
             {
                 leftStuffIcon.gameObject.SetActive(false);
                 LoadSpriteManager.LoadSpriteByName(leftFoodIcon, wenhao);
+                // A page turned meanwhile shows another food, which the reveal leaves alone.
                 DOVirtual.DelayedCall(effectTime, () =>
                 {
+                    if (foodIndex != pageIndex) return;
                     leftEffectObj.SetActive(true);
                     DOVirtual.DelayedCall(0.5f, () =>
                     {
+                        if (foodIndex != pageIndex) return;
                         leftStuffIcon.gameObject.SetActive(foodIconArr.Length > 1);
                         ShowFoodIcon(foodIconArr, leftFoodIcon, leftStuffIcon);
                     });
@@ -249,9 +252,9 @@ public class BookUI : UPanelBase<BookUI>
     {
         rightEffectObj.SetActive(false);
         // Past the end of the list, or with no food, the page shows the "ComingSoon" placeholder.
-        // The level text is not cleared on this path.
         if (pageIndex >= totleCnt || foodData == null)
         {
+            rightLevelOpenTxt.text = string.Empty;
             LoadSpriteManager.LoadSpriteByName(rightFoodIcon, wenhao);
             rightStuffIcon.gameObject.SetActive(false);
             DortanorInstanceEasy<LocalizationManager>.Instance.SetTextLocalization(rightFoodDesTxt, "ComingSoon");
@@ -274,9 +277,11 @@ public class BookUI : UPanelBase<BookUI>
                     LoadSpriteManager.LoadSpriteByName(rightFoodIcon, wenhao);
                     DOVirtual.DelayedCall(effectTime, () =>
                     {
+                        if (foodIndex + 1 != pageIndex) return;
                         rightEffectObj.SetActive(true);
                         DOVirtual.DelayedCall(0.5f, () =>
                         {
+                            if (foodIndex + 1 != pageIndex) return;
                             rightStuffIcon.gameObject.SetActive(foodIconArr.Length > 1);
                             ShowFoodIcon(foodIconArr, rightFoodIcon, rightStuffIcon);
                         });

@@ -32,9 +32,7 @@ public class ButtonShakeCmpt : MonoBehaviour
         }
         seq = DOTween.Sequence();
 
-        // This path omits shakeRandomness, so DOTween's default randomness applies instead of the
-        // field.
-        twn = ShortcutExtensions.DOShakeRotation(transform, duration, new Vector3(ShackX, ShackY, ShackZ), shakeVibrato);
+        twn = ShortcutExtensions.DOShakeRotation(transform, duration, new Vector3(ShackX, ShackY, ShackZ), shakeVibrato, shakeRandomness);
         seq.Append(twn);
         seq.AppendInterval(intervalTime);       
         // A loop count of -1 repeats the shake and the pause forever.
@@ -56,6 +54,12 @@ public class ButtonShakeCmpt : MonoBehaviour
             // transform 就是跟隨摇晃的物体，duration时间，震动幅度，vibrato 振动次数，randomness摇摆震动的随机角度
         }
         seq.Play();
+    }
+    void OnDestroy()
+    {
+        // The endless sequence goes with the button.
+        if (seq != null)
+            seq.Kill();
     }
     void StopAni()
     {

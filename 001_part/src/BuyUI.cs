@@ -144,8 +144,7 @@ public class BuyUI : UPanelBase<BuyUI>
     {
         HidePanelSelf();
         int addCnt = itemId == 3 ? powerAward : itemAward;
-        // setCount is given the reward amount, not added to a current count.
-        DataManager.setCount(itemId, addCnt);
+        DataManager.addCount(itemId, addCnt);
         if (BuyBackFunc != null)
             BuyBackFunc();
     }

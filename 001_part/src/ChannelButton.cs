@@ -14,13 +14,13 @@ public class ChannelButton : MonoBehaviour
 
 	public static void RefreshButton()
 	{
-		// A saved login flag of 1 hides all registered buttons.
+		// A saved login flag of 1 hides all registered buttons; otherwise each shows as in Awake.
 		bool hide = PlayerPrefManager.Instance.GetPlayerprefIntVal("Is360Login", 0) == 1;
 		foreach (ChannelButton channelButton in s_listChannelButton)
 		{
 			if (channelButton != null)
 			{
-                channelButton.gameObject.SetActive(!hide);
+                channelButton.gameObject.SetActive(!hide && channelButton.m_type == TypeChannel.Type360 && UCommon.curChannel == UGameChannel.TW360超时空逃离);
 			}
 		}
 	}

@@ -216,8 +216,10 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
     //章节货币的图片
     public void SetChapterMoneyImage(Image img)
     {
-        // GetChapterMoneyItemData may return null, and the icon is read without a check.
+        // GetChapterMoneyItemData returns null for no chapter or a bad currency; the image is kept.
         UDataItem itemData = GetChapterMoneyItemData();
+        if (itemData == null)
+            return;
         string iconName = itemData.icon;
         LoadSpriteManager.LoadSpriteByName(img, iconName, false);
     }
@@ -225,6 +227,8 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
     public string GetChapterMoneyImage()
     {
         UDataItem itemData = GetChapterMoneyItemData();
+        if (itemData == null)
+            return string.Empty;
         string iconName = itemData.icon;
         return iconName;
     }

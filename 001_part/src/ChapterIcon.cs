@@ -74,9 +74,8 @@ public class ChapterIcon : MonoBehaviour
         int curStarNum = DortanorInstanceEasy<GameCommonLogicMgr>.Instance.CalculateChapterStarNum(chapterData.chapter);
         int totalStarNum = DortanorInstanceEasy<GameCommonLogicMgr>.Instance.CalculateChapterAllStarNum(chapterData.chapter);
         starNumTxt.text = curStarNum + "/" + totalStarNum;
-        // No guard against a zero total here, unlike the icon fill below, which keeps 0 when there
-        // are no stars.
-        starSld.value = (float)curStarNum / (float)totalStarNum;
+        // A chapter with no stars, like the icon fill below, keeps 0.
+        starSld.value = totalStarNum > 0 ? (float)curStarNum / (float)totalStarNum : 0;
 
         float curStarFloat = 0;
         // Each star icon covers an equal share of the progress. With 3 icons and 50% progress the

@@ -111,8 +111,8 @@ public class CopyrightDataManager : DortanorInstanceEasy<CopyrightDataManager>
     private void SetLevel(UDataStuff data, int level)
     {
         int curLv = PlayerDataManager.GetStuffLv(data);
-        // Stuff already at levelMax is left untouched, count included.
-        if (curLv >= data.levelMax)
+        // Stuff already at levelMax or above the given level is left untouched, count included.
+        if (curLv >= data.levelMax || curLv > level)
         {
             return;
         }

@@ -193,11 +193,12 @@ public class DailyTask : UPanelBase<DailyTask>
         if (chapterData == null)
         {
             Debug.LogError("查找不到数据：" + chapterNum);
+            return;
         }
         int chapterMoneyId = chapterData.chapterMoney;
-        DataManager.addCount(chapterMoneyId, 100);
-
-        string str = 1 + "_" + 50;
+        // The chest holds 100 of the chapter's coins and 50 diamonds; the award panel shows them
+        // and grants them on its get button, together with the taken flag.
+        string str = chapterMoneyId + "_" + 100 + ";" + 1 + "_" + 50;
         AwardDisPlayUI.Show(str, 1, (int costType) =>
         {
             // 拿到奖励
@@ -219,7 +220,9 @@ public class DailyTask : UPanelBase<DailyTask>
     {
         int isGet = PlayerPrefManager.Instance.GetPlayerprefIntVal("DailyTaskBoxAward");
         if (isGet == 1) return;
-        string str = 1 + "_" + 50;
+        UDataChapter chapterData = DataManagerLevel.GetChapterDataById(PlayerDataManager.GetChapterNum());
+        if (chapterData == null) return;
+        string str = chapterData.chapterMoney + "_" + 100 + ";" + 1 + "_" + 50;
         AwardDisPlayUI.Show(str, 1);
     }
 

@@ -48,9 +48,8 @@ public class DoTweenJellyAnim : MonoBehaviour
 				});
 			});
 		}
-		else {
-			// The z scale is written as zero here and at the y step.
-			this.transform.localScale= new Vector3(xScale, this.transform.localScale.y, 0);
+		else if(xIndex == 0) {
+			this.transform.localScale= new Vector3(xScale, this.transform.localScale.y, this.transform.localScale.z);
 		}
 		Debug.LogError(xScale);
 		float yScale = yCurve.Evaluate(time) * (targetScale.y - initYScale) + initYScale;
@@ -61,7 +60,7 @@ public class DoTweenJellyAnim : MonoBehaviour
 				isStart = false;
 			});
 		}
-		else
-			this.transform.localScale = new Vector3(this.transform.localScale.x, yScale, 0);
+		else if(yIndex == 0)
+			this.transform.localScale = new Vector3(this.transform.localScale.x, yScale, this.transform.localScale.z);
 	}
 }

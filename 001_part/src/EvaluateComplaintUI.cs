@@ -62,8 +62,8 @@ public class EvaluateComplaintUI : UPanelBase<EvaluateComplaintUI>
     {
         for (int i = 0; i < brightStar.Length; i++)
         {
-            // currentIndex counts lit stars, so stars with index below it are lit.
-            if (i < currentIndex)
+            // currentIndex is the highest lit star, as in ShowFiveStarAnima.
+            if (i <= currentIndex)
             {
                 brightStar[i].enabled = true;
             }

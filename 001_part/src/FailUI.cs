@@ -103,6 +103,8 @@ public class FailUI : UPanelBase<FailUI>
     /// </summary>
     private void CLoseUI()
     {
+        // A back press closes before the timer, which then must not close a second time.
+        CancelInvoke("CLoseUI");
         HidePanelSelf();
 
         if (OnCloseUI != null)

@@ -25,6 +25,9 @@ public class GameLevelMgr
         conDiffrenetList.Clear();
         muchFoodList.Clear();
         thiredFoodList.Clear();
+        singleFoodList = null;
+        endlessTwoList.Clear();
+        endlessThiredList.Clear();
     }
 
     /// <summary>
@@ -340,6 +343,7 @@ public class GameLevelMgr
         float wTargetLv = 0;
         // Each entry's chance moves from start toward end and stops there; chances add up so entry
         // i is chosen when a 0..99 roll falls within the running total.
+        int wGet = UnityEngine.Random.Range(0, 100);
         for (int i = 0; i < startProp.Length; i++)
         {
             float wStart = float.Parse(startProp[i].Split('_')[1]);
@@ -356,7 +360,6 @@ public class GameLevelMgr
                 if (wTarget > wEnd) wTarget = wEnd;
             }
             wRandomNum += wTarget;
-            int wGet = UnityEngine.Random.Range(0, 100);
             if (wGet <= wRandomNum)
             {
                 wTargetLv = i + 1;

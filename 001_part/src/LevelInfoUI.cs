@@ -139,11 +139,15 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
         }
     }
 
+    public override void _OnEnable()
+    {
+        // Added on each showing and removed in _OnDisable, so item counts shown in the slots
+        // update while the panel is enabled.
+        DataManager.addListener(OnItemCountChange);
+    }
+
     public override void _Awake()
     {
-        // The listener is removed in _OnDisable, so item counts shown in the slots update only
-        // while the panel is enabled.
-        DataManager.addListener(OnItemCountChange);
         specialBackFunction = CloseLevelInfo;
         isCanClick = true;
         powerObj.SetActive(false);
@@ -292,8 +296,8 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
                 if(count >0)
                 {
                     UDataItem itemData = DataManagerShop.GetItemDataById(4);
-                    // OnUseItemBack takes one from the item count and then goes on to EnterGame,
-                    // so energy is still checked after the item is spent.
+                    // OnUseItemBack goes on to EnterGame and takes one from the item count only
+                    // when the level starts.
                     OnUseItemBack(itemData.id);
                     return;
                 }
@@ -410,9 +414,13 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
 
     void OnUseItemBack(int itemId)
     {
+        EnterGame();
+        // The item is spent only once the level starts, which blocks the buttons; short of
+        // stamina, EnterGame opens the stamina offer and the item stays.
+        if (isCanClick)
+            return;
         int count = DataManager.getCount(itemId);
         DataManager.setCount(itemId, (count - 1));
-        EnterGame();
     }
 
     /// <summary>

@@ -438,7 +438,8 @@ public class LevelNPCMgr
         AddNPC(dt);
         //更新NPC处理事务
         UpdateNPCVO(dt);
-        if (Input.GetKeyDown(KeyCode.W))
+        // W wins at once, a shortcut for testing in the editor only.
+        if (Application.isEditor && Input.GetKeyDown(KeyCode.W))
         {
             UPanelBase<GameUI>.Instance.SetGameSate(GameStateType.Over, false, false);
             WinUI.Show(levelMgr, 9999, true, this);

@@ -145,7 +145,8 @@ public class LevelStuffMgr
             {
                 StuffBindVO bindVO = new StuffBindVO(id, tran);
                 bindVO.item = this.CreatStuffItem(bindVO.modelType);
-                bindVO.item.Init(bindVO, bindVO.modelType);
+                if (bindVO.item != null)
+                    bindVO.item.Init(bindVO, bindVO.modelType);
                 // Dictionary.Add throws if two children share the same id name.
                 this.stuffdic.Add(id, bindVO);
                 this.bindVOList.Add(bindVO);
@@ -173,8 +174,7 @@ public class LevelStuffMgr
     {
         switch (modelType)
         {
-            // The empty type and any unknown type return null, and the caller then calls Init on
-            // that null item.
+            // The empty type and any unknown type return null, and the caller then skips Init.
             case StuffModelType.空:
                 break;
             case StuffModelType.单品:
@@ -443,6 +443,7 @@ public class LevelStuffMgr
     private List<NPCFoodFavorVO> favorList = new List<NPCFoodFavorVO>();
     private void InitFoodGroup()
     {
+        this.groupList.Clear();
         this.goldList.Clear();
         this.favorList.Clear();
         this.foodGroupRoot = GameUI.Instance.transform.Find("NPCFoodGroup");
@@ -552,10 +553,9 @@ public class LevelStuffMgr
         }
         if (foodlist == null || foodlist.Count <= 0)
             DortanorLog.Error("没有随机到食物列表:" + createNum);
-        // The caller gets the same list instance, not a copy; it may be null here, which makes the
-        // loop below throw.
+        // The caller gets the same list instance, not a copy, and null when none was found.
         foodArr = foodlist;
-        for (int i = 0; i < foodlist.Count; i++)
+        for (int i = 0; foodlist != null && i < foodlist.Count; i++)
         {
             // Each dish is shown in slot i, with the total count passed so the group can lay them
             // out.

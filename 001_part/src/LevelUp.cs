@@ -156,9 +156,9 @@ public class LevelUp : UPanelBase<LevelUp>
     /// <param name="index"></param>
     private void ShowTitleSelect(int index)
     {
-        // This loop covers every pooled title, including hidden ones. btnList only holds the
-        // active titles, so once a later call shrinks the list it is shorter than titleBtnList.
-        for (int i = 0; i < titleBtnList.Count; i++)
+        // btnList holds the active titles, the first entries of titleBtnList; hidden ones are
+        // skipped.
+        for (int i = 0; i < btnList.Count; i++)
         {
             int indexTemp = titleDic[titleBtnList[i]];
             bool isShow = indexTemp == index;
@@ -353,9 +353,8 @@ public class LevelUp : UPanelBase<LevelUp>
     {
         // 检测今天是否有是否有视频任务
         bool isHaveVideoTask = GMGSDK.hasAdType(PushType.UNLOCK_INGREDIENT);
-        // With no video task today, the inspector field is overwritten with 0 for the rest of this
-        // instance's life. The button then stays hidden even if a task appears later.
-        if (!isHaveVideoTask) dailyWatchCnt = 0;
+        // With no video task today the button stays hidden; a task that appears later shows it.
+        if (!isHaveVideoTask) return false;
 
         int todayLevelWatchCnt = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal(
             "LevelUpWatchTimes", 0);

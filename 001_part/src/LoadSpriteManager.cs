@@ -130,6 +130,8 @@ public static class LoadSpriteManager
         }
 	}
 
+    private static Material s_grayMat = null;
+
     //chang img gray
     public static void ChangeSpriteGray(this Image img, bool isGray)
     {
@@ -145,10 +147,11 @@ public static class LoadSpriteManager
                 shader = Shader.Find("Unlit/Transparent Grey");
                 if (shader != null)
                 {
-                    // Each gray call creates a new material; if the shader is not found, the
+                    // All gray images share one material; if the shader is not found, the
                     // current material is kept.
-                    Material mat = new Material(shader);
-                    img.material = mat;
+                    if (s_grayMat == null)
+                        s_grayMat = new Material(shader);
+                    img.material = s_grayMat;
                 }
             }
             else

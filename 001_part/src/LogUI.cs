@@ -46,6 +46,11 @@ public class LogUI : UPanelBase<LogUI> {
     {
         CreateErrorLogInfo();
     }
+
+    private void OnDestroy()
+    {
+        Application.logMessageReceived -= OnLogMessageResv;
+    }
     
 
     /// <summary>

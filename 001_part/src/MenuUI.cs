@@ -359,6 +359,8 @@ public class MenuUI : UPanelBase<MenuUI>
             levelOpenEffObj.transform.localPosition = Vector3.zero;
             levelOpenEffObj.SetActive(true);
             Transform keyTran = curLevelTran.Find("Key");
+            if (keyTran == null)
+                return;
             Canvas canvas = keyTran.GetComponent<Canvas>();
             if (canvas == null)
                 canvas = keyTran.gameObject.AddComponent<Canvas>();
@@ -1096,8 +1098,8 @@ public class MenuUI : UPanelBase<MenuUI>
     public override void _OnEnable()
     {
         base._OnEnable();
-        // _OnEnable also runs again after a shop purchase, so this listener and the scroll
-        // listener can be added more than once.
+        // _OnEnable also runs again after a shop purchase or a chapter switch; both listeners are
+        // kept once.
         DataManager.addListener(new System.Action<int>(OnBuyItemBack));
         chapterRedObj.SetActive(false);
         bool passEndLess = DortanorInstanceEasy<RedDotManager>.Instance.CheckEndLessLevelRedPoint();
@@ -1107,6 +1109,7 @@ public class MenuUI : UPanelBase<MenuUI>
         goldTxt.text = DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapterMoney().ToString();
         diamondTxt.text = DataManager.getCount(1).ToString();
         ShowPowerData();
+        s_rect.onValueChanged.RemoveListener(new UnityAction<Vector2>(OnScrollRectChanged));
         s_rect.onValueChanged.AddListener(new UnityAction<Vector2>(OnScrollRectChanged));
         //显示章节信息
         InitChapterStarData(curChapterId);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -95,11 +96,11 @@ public class MyRichText : Text
                 QuadProperty item = default(QuadProperty);
                 item.startIndex = match.Index;
                 item.imgName = match.Groups[1].Value;
-                // float.Parse uses the current culture and throws on input such as "50%", which
-                // the size pattern still accepts.
-                item.imgHight = float.Parse(match.Groups[2].Value);
-                item.imgWeight = float.Parse(match.Groups[3].Value);
-                item.hightOffSet = float.Parse(match.Groups[4].Value);
+                // Numbers are read in the invariant culture; a trailing '%', which the size pattern
+                // accepts, is dropped.
+                item.imgHight = float.Parse(match.Groups[2].Value.TrimEnd('%'), CultureInfo.InvariantCulture);
+                item.imgWeight = float.Parse(match.Groups[3].Value.TrimEnd('%'), CultureInfo.InvariantCulture);
+                item.hightOffSet = float.Parse(match.Groups[4].Value, CultureInfo.InvariantCulture);
                 item.quaLenght = match.Length;
                 qualist.Add(item);
             }
@@ -230,12 +231,15 @@ public class MyRichText : Text
         {
             return;
         }
-        // posList[i] assumes every tag added a position. A tag skipped above shifts the later
-        // images onto earlier positions or runs past the end of posList.
+        // Tags come in text order, so the ones skipped above (cut off by overflow) are the last;
+        // their images have no position and are hidden.
         for (int i = 0; i < qualist.Count; i++)
         {
             QuadProperty quadProperty = qualist[i];
             GameObject gameObject = imgGoList[i];
+            gameObject.SetActive(i < posList.Count);
+            if (i >= posList.Count)
+                continue;
             RectTransform component = gameObject.GetComponent<RectTransform>();
             component.localPosition = posList[i];
         }

@@ -22,6 +22,7 @@ public class NPCFoodGroupVO
     private List<Vector3> foodPosList = new List<Vector3>();
     private Transform doubleHitTran = null;
     private Text doubleHitTxt = null;
+    private Tween doubleHitHide = null;
     private Transform sliderParent =null;
     public Transform GetSliderParent() {
         return sliderParent;
@@ -218,7 +219,9 @@ public class NPCFoodGroupVO
         if (num <= 1) return;
         doubleHitTxt.text = "+" + num;
         doubleHitTran.gameObject.SetActive(true);
-        DOVirtual.DelayedCall(0.8f,()=> {
+        // A new combo restarts the 0.8 seconds.
+        if (doubleHitHide != null) doubleHitHide.Kill();
+        doubleHitHide = DOVirtual.DelayedCall(0.8f,()=> {
             doubleHitTran.gameObject.SetActive(false);
         });
     }

@@ -246,7 +246,7 @@ public class NPCFoodVO
     //获取食物Id
     public int GetFoodId()
     {
-        if (data == null || isComplete != FoodState.unfinished)
+        if (!hasFood || data == null || isComplete != FoodState.unfinished)
             return 0;
         return data.id;
     }

@@ -276,6 +276,7 @@ public class NPCVO
         }
         else if (this.state == NPCState.ENTER)
         {
+            curGoldNum = 0;
             curWaitTime = 0;
             stateTime = 0;
             NpcCanLeave = true;

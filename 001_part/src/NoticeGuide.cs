@@ -90,6 +90,8 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
     private string roleName = string.Empty;
     //用于缓存角色的对象
     private GameObject modelObj = null;
+    //等待展示步骤的计时
+    private Tween waitTween = null;
     #endregion 
 
     #region frame
@@ -182,6 +184,8 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
             Debug.LogError("配置的步骤数据查找不到:" + curStep);
             return;
         }
+        if (waitTween != null)
+            waitTween.Kill();
         tipsTxt.gameObject.SetActive(false);
         emptyClick.gameObject.SetActive(true);
         effectObj1.SetActive(false);
@@ -199,9 +203,8 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
             fingerTran.gameObject.SetActive(false);
 
             float waitTime = guideStep.waitTime;
-            // The delayed call still fires if the panel closes or the step changes meanwhile, and
-            // it uses whatever guideStep is current at that moment.
-            DOVirtual.DelayedCall(waitTime, () => { ShowNoticeGuide(); });
+            // A new step kills the wait, and a closed panel shows nothing when it ends.
+            waitTween = DOVirtual.DelayedCall(waitTime, () => { if (gameObject.activeInHierarchy) ShowNoticeGuide(); });
         }
     }
 
@@ -324,13 +327,16 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
             PlayerDataManager.guideData = guideStep;
             GameObject path2Obj = null;
             GameObject path1Obj = InitClickPathTran(guideStep);
+            if (path1Obj == null)
+            {
+                Debug.LogError("查找路径失败");
+                return;
+            }
             if (string.IsNullOrEmpty(guideStep.clickBtn))
                 path2Obj = path1Obj;
             else
                 path2Obj = path1Obj.transform.Find(guideStep.clickBtn).gameObject;
 
-            if (path1Obj == null)
-                Debug.LogError("查找路径失败");
             InitParentTrans(guideStep);
 
             if (guideStep.flyTime <= 0f)
@@ -393,7 +399,10 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
         if (path1Tran != null)
         {
             if (oldParentTran1 != null)
+            {
                 path1Tran.SetParent(oldParentTran1);
+                path1Tran.localScale = tran1Scale;
+            }
             else
                 Destroy(path1Tran.gameObject);
         }
@@ -465,7 +474,10 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
             string targetPath2 = startPath + guide.targetPath;
             GameObject path2Obj = GameObject.Find(targetPath2);
             if (path2Obj == null)
+            {
                 Debug.LogError("路径查找失败：" + targetPath2);
+                return;
+            }
             oldParentTran2 = path2Obj.transform.parent;
             path2Tran = path2Obj.transform;
             path2Obj.transform.SetParent(guideParent);
@@ -485,7 +497,10 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
             Debug.Log("======>" + targetPath);
             GameObject txtObj = GameObject.Find(targetPath);
             if (txtObj == null)
+            {
                 Debug.LogError("路径查找失败：" + targetPath);
+                return null;
+            }
             oldParentTran1 = txtObj.transform.parent;
             path1Tran = txtObj.transform;
             // The original scale and position are kept so the animation can return the object to

@@ -224,6 +224,7 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
             if (!stuffVoDic.TryGetValue(stuffId, out vo))
             {
                 DortanorLog.Error("查找不到素材的数值：" + stuffId);
+                continue;
             }
             voV = vo;
             UDataStuff stuffData = vo.stuffData;
@@ -245,6 +246,7 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
             if (!stuffVoDic.TryGetValue(tempid, out voV1))
             {
                 DortanorLog.Error("查找不到素材的数值：" + tempid);
+                continue;
             }
 
             stuffData = DataManagerFood.GetStuff(tempid);

@@ -43,12 +43,15 @@ public class OptionalGuideUI : UPanelBase<OptionalGuideUI>
         if (posObj == null)
         {
             DortanorLog.Error("当前路径下查找不到组件：" + str);
+            guideData = null;
+            base.HidePanelSelf();
             return;
         }
         // The 0.3 s delay lets the opened UI lay out before the target position is read. z is then
-        // zeroed so the finger stays on the canvas plane.
+        // zeroed so the finger stays on the canvas plane. A guide hidden meanwhile is left alone.
         DOVirtual.DelayedCall(0.3f, () =>
         {
+            if (guideData == null) return;
             fingerTran.position = posObj.transform.position;
             fingerTran.localPosition = new Vector3(fingerTran.localPosition.x, fingerTran.localPosition.y, 0);
             fingerTran.localPosition += GetStringArrPos(guideData.fingerPos);

@@ -154,6 +154,8 @@ public class PauseUI : UPanelBase<PauseUI>
     {
         int itemId = int.Parse(itemObj.name);
         UDataSkill skillData = DataManagerRole.FindSkillDataById(itemId);
+        if (skillData == null)
+            return;
         int chapterCur = PlayerDataManager.GetChapterLevel(levelInfo.chapter);
         // Locked skills ignore clicks; chapter progress must reach levelOpen.
         if (chapterCur < skillData.levelOpen)

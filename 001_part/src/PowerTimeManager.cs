@@ -92,7 +92,7 @@ public class PowerTimeManager : MonoBehaviour
             // The refill moment is saved as DateTime ticks.
             PlayerDataManager.SetUsePowerTime(DateTime.Now.Ticks.ToString());
 
-            if (curPower >= 5)
+            if (PlayerDataManager.GetGamePower() >= 5)
             {
                 startTime = 0;
                 if (showTxt != null && endlessTime <= 0) showTxt.gameObject.SetActive(false);
@@ -138,6 +138,8 @@ public class PowerTimeManager : MonoBehaviour
         timeText = txt;
         timeText.gameObject.SetActive(true);
         endlessTime = allTime;
+        if (onPowerAdd != null)
+            OnAddPower = onPowerAdd;
     }
     /// <summary>
     /// 新增无限时间，如果已经初始化了就可以直接加

@@ -103,7 +103,8 @@ public class RedDotManager : DortanorInstanceEasy<RedDotManager>
     public bool CheckDailyTaskRedDot()
     {
         string wReadTask = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefStringVal("DailyTaskData", "");
-        // Stored task types are '_'-joined; an empty string makes int.Parse throw.
+        // Stored task types are '_'-joined; none saved yet means no dot.
+        if (string.IsNullOrEmpty(wReadTask)) return false;
         string[] wReadArray = wReadTask.Split('_');
         int wInt = 0;
         for (int i = 0; i < wReadArray.Length; i++)

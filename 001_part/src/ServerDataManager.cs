@@ -11,8 +11,12 @@ public class ServerDataManager : MonoBehaviour
 
     private void Awake()
     {
-        if (instance == null) instance = this;
-        DontDestroyOnLoad(this);
+        // Only the first is kept across scene loads; a copy in a reloaded scene goes with it.
+        if (instance == null)
+        {
+            instance = this;
+            DontDestroyOnLoad(this);
+        }
     }
 
     /// <summary>

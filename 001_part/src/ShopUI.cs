@@ -89,8 +89,7 @@ public class ShopUI : UPanelBase<ShopUI>
 
     void CreateShopIcon()
     {
-        // When a tab has no entries, the function returns early and the icons from the previous
-        // tab are still visible.
+        // When a tab has no entries, the function hides the icons of the previous tab and returns.
         List<UDataShop> shopList = totleShopList.FindAll(o => o.tag == (int)curShopType);
 
         itemImgObj.SetActive(curShopType == shopType.eItem);
@@ -100,6 +99,8 @@ public class ShopUI : UPanelBase<ShopUI>
         if (shopList == null || shopList.Count <= 0)
         {
             DortanorLog.Log("数值查找失败");
+            for (int i = 0; i < iconList.Count; i++)
+                iconList[i].gameObject.SetActive(false);
             return;
         }
 

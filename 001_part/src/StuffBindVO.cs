@@ -98,6 +98,10 @@ public class StuffBindVO
     {
         this.itemVOList.Add(itemVO);
     }
+    public void ClearItemVO()
+    {
+        this.itemVOList.Clear();
+    }
 
     public StuffItemVO GetItemVO(int ind)
     {

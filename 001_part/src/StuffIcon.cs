@@ -169,8 +169,8 @@ public class StuffIcon : MonoBehaviour
         if (addNum <= 0)
             addNum = 1;
         int stuffNumNext = stuffNum + addNum;
-        if (stuffNum >= stuffData.countMax)
-            stuffNumNext = stuffNum;
+        if (stuffNumNext > stuffData.countMax)
+            stuffNumNext = Mathf.Max(stuffNum, stuffData.countMax);
         if (stuffNumNext == stuffNum)
             data1Num.gameObject.SetActive(false);
         else
@@ -184,8 +184,9 @@ public class StuffIcon : MonoBehaviour
 
         // 时间
         string[] timeStr = stuffData.makeTime.Split(';');
-        // A single "0" entry means the item has no cooking time, so the row is hidden.
-        if (timeStr.Length == 1 && int.Parse(timeStr[0]) == 0)
+        // A single entry, such as "0" for no cooking time, has no next level to show, so the row
+        // is hidden.
+        if (timeStr.Length == 1)
             data1Time.gameObject.SetActive(false);
         else
         {

@@ -22,8 +22,8 @@ public class StuffSingle : StuffItemBase
     {
         int level = GetLevel();
 
-        // Every call appends a new item VO for the current level, so an upgrade adds one more
-        // entry instead of replacing the earlier one.
+        // The item VO for the current level replaces the one of the level before an upgrade.
+        bindVO.ClearItemVO();
         for (int i = 1; i <= bindVO.stuffData.levelMax; i++)
         {
             Transform no = trans.Find(TAG_LV + i);

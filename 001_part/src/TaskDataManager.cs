@@ -82,7 +82,7 @@ public class TaskDataManager : DortanorInstanceEasy<TaskDataManager>
             if (!serverData.Contains(taskType.ToString()) && dailyType != taskType)
             {
                 randomNum = taskType;
-                str = str.Replace(dailyType.ToString(), taskType.ToString());
+                str = string.Join("_", serverData.Select(t => t == dailyType.ToString() ? taskType.ToString() : t));
                 break;
             }
         }

@@ -76,6 +76,7 @@ public class TaskIcon : MonoBehaviour
         if (chapterData == null)
         {
             Debug.LogError("查找不到数据：" + chapterNum);
+            return;
         }
         int chapterMoneyId = chapterData.chapterMoney;
 
@@ -114,6 +115,14 @@ public class TaskIcon : MonoBehaviour
         int isSavedAward = PlayerPrefManager.Instance.GetStringPlayerPrefVal("DailyTaskTypeAward", taskData.taskType);
         // Each task type can be claimed once. The flag is stored as "type;1".
         if (isSavedAward == 1) return;
+        // 发放奖励: with no chapter to pay in, nothing is claimed.
+        int chapterNum = PlayerDataManager.GetChapterNum();
+        UDataChapter chapterData = DataManagerLevel.GetChapterDataById(chapterNum);
+        if (chapterData == null)
+        {
+            Debug.LogError("查找不到数据：" + chapterNum);
+            return;
+        }
         string saveAwardData = taskData.taskType + ";" + 1;
         PlayerPrefManager.Instance.SetStringPlayerPrefVal("DailyTaskTypeAward", saveAwardData);
         // The UI switches to claimed before the currency is added.
@@ -121,13 +130,6 @@ public class TaskIcon : MonoBehaviour
         completeTran.gameObject.SetActive(true);
         CanGetAward.gameObject.SetActive(false);
 
-        // 发放奖励
-        int chapterNum = PlayerDataManager.GetChapterNum();
-        UDataChapter chapterData = DataManagerLevel.GetChapterDataById(chapterNum);
-        if (chapterData == null)
-        {
-            Debug.LogError("查找不到数据：" + chapterNum);
-        }
         int chapterMoneyId = chapterData.chapterMoney;
         DataManager.addCount(chapterMoneyId, taskData.awardNum);
         // Tells the panel to play the coin particles.

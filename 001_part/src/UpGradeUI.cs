@@ -78,8 +78,8 @@ public class UpGradeUI : UPanelBase<UpGradeUI>
         if (addNum <= 0)
             addNum = 1;
         int stuffNumNext = stuffNum + addNum;
-        if (stuffNum >= stuffData.countMax)
-            stuffNumNext = stuffNum;
+        if (stuffNumNext > stuffData.countMax)
+            stuffNumNext = Mathf.Max(stuffNum, stuffData.countMax);
         if( stuffNumNext == stuffNum )
         {
             NumObj.SetActive(false);
@@ -95,7 +95,8 @@ public class UpGradeUI : UPanelBase<UpGradeUI>
 
         // 时间
         string[] timeStr = stuffData.makeTime.Split(';');
-        if (timeStr.Length == 1 && int.Parse(timeStr[0]) == 0)
+        // A single entry, such as "0" for no cooking time, has no next level to show, so the row hides.
+        if (timeStr.Length == 1)
             timeObj.SetActive(false);
         else
         {

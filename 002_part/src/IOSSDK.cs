@@ -1327,9 +1327,10 @@ public class IOSSDK : MonoBehaviour
     /// </summary>
     internal static void AddScore(string data, string type, OnServerCallback callback) {
         if(Application.platform == RuntimePlatform.IPhonePlayer)
+        {
             onAddScoreCallback = callback;
-
-        _GameCenterAddScore(data, type);
+            _GameCenterAddScore(data, type);
+        }
     }
 
     void requestGetZhengBaiSaiFinished (string returnValue)
@@ -1461,8 +1462,9 @@ public class IOSSDK : MonoBehaviour
     /// 获取个人默认数据 BoardNo:用户uuid CutOutPicture:用户头像 Nickname:用户昵称 Phone:用户手机号
     /// </summary>
     internal static string GameCenterGetUserDefaultData(){
-
-        return _GameCenterGetUserDefaultData();
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            return _GameCenterGetUserDefaultData();
+        else return "";
     }
     
     /// <summary>
@@ -1781,7 +1783,8 @@ public class IOSSDK : MonoBehaviour
             if(null != callback)
                 onShowCDKeyViewCallback = callback;
             
-            _GameCenterShowCDKeyView();
+            if (Application.platform == RuntimePlatform.IPhonePlayer)
+                _GameCenterShowCDKeyView();
         }
         /// <summary>
         ///嗨广插屏
@@ -2209,7 +2212,8 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGetPvpUserListCallback = callback;
         
-        _GameCenterGetPvpUserList(score);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterGetPvpUserList(score);
     }
 
     /// <summary>
@@ -2219,7 +2223,8 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGetPvpUserDataCallback = callback;
         
-        _GameCenterGetPvpUserData(fuid);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterGetPvpUserData(fuid);
     }
 
     /// <summary>
@@ -2232,7 +2237,8 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onAddPvpScoreCallback = callback;
         
-        _GameCenterAddPvpScore(type, score, result);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterAddPvpScore(type, score, result);
     }
 
     /// <summary>
@@ -2243,7 +2249,8 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGetPvpRankCallback = callback;
 
-        _GameCenterGetPvpRank(offset);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterGetPvpRank(offset);
     }
 
     /// <summary>
@@ -2253,7 +2260,8 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGamePveInitCallback = callback;
 
-        _GameCenterGamePveInit();
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterGamePveInit();
     }
 
     /// <summary>
@@ -2263,7 +2271,8 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onAddGamePveCallback = callback;
         
-        _GameCenterAddGamePve();
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterAddGamePve();
     }
 
     /// <summary>
@@ -2278,7 +2287,8 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onAddPveScoreCallback = callback;
         
-        _GameCenterAddPveScore(count, time, score, maxScore, force);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterAddPveScore(count, time, score, maxScore, force);
     }
 
     /// <summary>
@@ -2290,7 +2300,8 @@ public class IOSSDK : MonoBehaviour
         if (null != callback)
             onGetPveRankCallback = callback;
         
-        _GameCenterGetPveRank(offset, limit);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterGetPveRank(offset, limit);
     }
 
     /**
@@ -2771,7 +2782,8 @@ public class IOSSDK : MonoBehaviour
         if (null != failBack)
             onSendWeChatFail = failBack;
         
-        _GameCenterShareToWechat(isShareFriend, title, desc, iconUrl, shareUrl);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterShareToWechat(isShareFriend, title, desc, iconUrl, shareUrl);
         
     }
 
@@ -2784,7 +2796,8 @@ public class IOSSDK : MonoBehaviour
         if (null != failBack)
             onSendWeChatFail = failBack;
         
-        _GameCenterShareToWechatImage(isShareFriend, title, desc, iconUrl, imageData);
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+            _GameCenterShareToWechatImage(isShareFriend, title, desc, iconUrl, imageData);
     }
 
     public static void ShareWeChat (string score, OnSendWeChatResult successBack, OnSendWeChatResult failBack)

@@ -613,7 +613,9 @@ public class IOSSDKManager : MonoBehaviour
         Debug.Log("SetAudioState : " + pause);
         if (pause)
         {
-            this.audios = new List<AudioSource>();
+            // A second pause before the resume adds to the sources already muted.
+            if (this.audios == null)
+                this.audios = new List<AudioSource>();
             // Finds only loaded, active sources; a source that becomes active during the ad is
             // neither muted nor restored.
             AudioSource[] allAudios = FindObjectsOfType<AudioSource>();

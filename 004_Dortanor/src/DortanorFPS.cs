@@ -62,10 +62,10 @@ public class DortanorFPS : MonoBehaviour
     void UpdateSpeed()
     {
         count++;
-        time += Time.deltaTime;
+        time += Time.unscaledDeltaTime;
 
-        // Counts frames over half a second and doubles them; subtracting 0.5 keeps the leftover
-        // time for the next window.
+        // Counts frames over half a real second, whatever the time scale, and doubles them;
+        // subtracting 0.5 keeps the leftover time for the next window.
         if (time >= 0.5f)
         {
             fpsNum = count * 2;
@@ -97,10 +97,10 @@ public class DortanorFPS : MonoBehaviour
         btnSty = new GUIStyle();
 
         // Sizes are rounded down to even numbers.
-        Texture2D speedbg = Texture2D.CreateExternalTexture(
+        Texture2D speedbg = new Texture2D(
             Mathf.RoundToInt(speedRect.width * 0.9f) / 2 * 2,
             Mathf.RoundToInt(speedRect.height * 0.9f) / 2 * 2, TextureFormat.RGB24,
-            false, true, System.IntPtr.Zero);
+            false, true);
         btnSty.normal.background = speedbg;
         btnSty.fontSize = sty.fontSize;
         btnSty.normal.textColor = fontColor;

@@ -180,8 +180,13 @@ public class PlayerPrefManager : DortanorInstanceEasy<PlayerPrefManager>
     {
         string dataStr = GetPlayerprefStringVal(key);
 
+        // With nothing stored yet, a positive count is the first entry.
         if (string.IsNullOrEmpty(dataStr))
+        {
+            if (num > 0)
+                PlayerPrefManager.Instance.SavePlayerprefStringVal(key, keyId + ";" + num);
             return;
+        }
 
         // A count of zero or less removes the id instead of storing it.
         if (num <= 0)

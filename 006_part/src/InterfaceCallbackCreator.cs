@@ -12,8 +12,8 @@ public class InterfaceCallbackCreator
     {
         if (callback == null)
                 return "";
-        // The current tick count keeps names from repeating across calls.
-        string random = DateTime.Now.Ticks + "";
+        // A new GUID keeps names from repeating across calls, even within one clock tick.
+        string random = Guid.NewGuid().ToString("N");
         UTools_StringCallback resultCallback = new GameObject(tag + "_Result_Callback_" + random).AddComponent<UTools_StringCallback>();
         resultCallback.callback = (result) => {
             callback(result);

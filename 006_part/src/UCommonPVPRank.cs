@@ -20,14 +20,14 @@ class UCommonPVPRank : MonoBehaviour
             }
             
             // The component is added to the "SDKLinkUI" object. If that object is missing, it logs
-            // an error and falls back to a plain new instance, not one attached to a GameObject.
+            // an error and makes one.
             if (_instance == null)
             {
                 GameObject holder = GameObject.Find("SDKLinkUI");
                 if (holder == null)
                 {
                     Debug.LogError("你的场景中必须要有一个SDKLinkUI对象");
-                    _instance = new UCommonPVPRank();
+                    _instance = new GameObject("SDKLinkUI").AddComponent<UCommonPVPRank>();
                 }
                 else
                 {

@@ -17,15 +17,14 @@ class UCommonRank : MonoBehaviour
                 _instance = FindObjectOfType<UCommonRank>() as UCommonRank; 
             }
             
-            // Without an "SDKLinkUI" object in the scene, this logs an error and falls back to a
-            // plain new instance, not one attached to a GameObject.
+            // Without an "SDKLinkUI" object in the scene, this logs an error and makes one.
             if (_instance == null)
             { 
                 GameObject holder = GameObject.Find("SDKLinkUI");
                 if (holder == null)
                 {
                     Debug.LogError("你的场景中必须要有一个SDKLinkUI对象");
-                    _instance = new UCommonRank();
+                    _instance = new GameObject("SDKLinkUI").AddComponent<UCommonRank>();
                 }
                 else
                 {

@@ -24,7 +24,9 @@ public class UGameEventDispatcher
             if (evt == null)
                 return;
             // Handlers that call addListener or removeListener during dispatch see this flag and
-            // queue their change instead of editing the list being looped over.
+            // queue their change instead of editing the list being looped over. A dispatch from
+            // inside a handler leaves the flag and the queue to the outermost one.
+            bool wasDispatching = isDispatching;
             isDispatching = true;
             if (events.ContainsKey(evt._TAG))
             {
@@ -48,7 +50,7 @@ public class UGameEventDispatcher
 
             // Queued adds are applied before queued removes, so an add and a remove of the same
             // handler in one dispatch ends with it removed.
-            if (cacheadd.Count > 0)
+            if (!wasDispatching && cacheadd.Count > 0)
             {
                 foreach (var keyValuePair in cacheadd)
                 {
@@ -63,7 +65,7 @@ public class UGameEventDispatcher
                 }
                 cacheadd.Clear();
             }
-            if (cacheRemove.Count > 0)
+            if (!wasDispatching && cacheRemove.Count > 0)
             {
                 foreach (var keyValuePair in cacheRemove)
                 {
@@ -73,7 +75,7 @@ public class UGameEventDispatcher
                 }
                 cacheRemove.Clear();
             }
-            isDispatching = false;
+            isDispatching = wasDispatching;
         }
     }
 

@@ -29,8 +29,9 @@ public class UJavaInterface : MonoBehaviour {
     internal   void  handleResult(string result)
     {
        
-        int iResult = -1;
-        int.TryParse(result, out iResult);
+        int iResult;
+        if (!int.TryParse(result, out iResult))
+            iResult = -1;
 
         DortanorLog.Log(  "handleResult|||||||||||||||| : " + result+"__"+iResult+"__"+OnPayResultHandle  );
 

@@ -28,9 +28,8 @@ namespace UnityEngine
         {
             get { var t = new Texture2D(4, 4) { name = "blackTexture" }; for (int i = 0; i < 16; i++) t.SetPixel(i % 4, i / 4, Color.black); return t; }
         }
-        // A texture made elsewhere (native); here a blank one of that size.
-        public static Texture2D CreateExternalTexture(int width, int height, TextureFormat format, bool mipChain, bool linear, System.IntPtr nativeTex) =>
-            new Texture2D(width, height);
+        // The format, mipmaps and colour space keep no state here: nothing is drawn.
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain, bool linear) : this(width, height) { }
     }
 
     public class RenderTexture : Texture

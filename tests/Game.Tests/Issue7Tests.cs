@@ -52,13 +52,17 @@ public class Issue7Tests
         Press(Guide + "10002/ClickBtn");
         TestWorld.Wait(4.5f);
         Press(Guide + "Num_1/ClickBtn");
-        WinWithWAndGoBack();
+        WinAndGoBack();
     }
 
-    /// <summary>The code's own shortcut: W wins at once; then back to the map.</summary>
-    static void WinWithWAndGoBack()
+    /// <summary>A win as the code's W shortcut makes it, which a player build leaves to the editor; then back to the map.</summary>
+    internal static void WinAndGoBack()
     {
         EngineHost.PressKey(KeyCode.W);
+        TestWorld.Wait(1);
+        Assert.False(TestWorld.IsOpen("WinUI"));
+        GameUI.Instance.SetGameSate(GameStateType.Over, false, false);
+        WinUI.Show(GameUI.Instance.levelMgr, 9999, true, Npcs);
         TestWorld.Wait(1);
         Assert.True(WinUI.Instance.winTitleObj.activeSelf);
         WinUI.Instance.OnBgClick();
@@ -169,7 +173,7 @@ public class Issue7Tests
     }
 
     [Fact]
-    public void StoryShowsOnceAndTheWKeyWins()
+    public void StoryShowsOnceAndTheWKeyWinsOnlyInTheEditor()
     {
         TestWorld.Start();
         WinLevel1WithTheGuideAndW();
@@ -181,7 +185,7 @@ public class Issue7Tests
             TestWorld.Wait(4);
             Assert.Equal(run == 0, TestWorld.IsOpen("StoryUI"));
             TestWorld.Wait(16);
-            WinWithWAndGoBack();
+            WinAndGoBack();
         }
     }
 

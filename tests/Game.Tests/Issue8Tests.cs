@@ -353,7 +353,8 @@ public class Issue8Tests
     {
         OpenMap(4);
         PlayLevel(5);
-        EngineHost.PressKey(KeyCode.W);
+        GameUI.Instance.SetGameSate(GameStateType.Over, false, false);
+        WinUI.Show(GameUI.Instance.levelMgr, 9999, true, GameUI.Instance.npcMgr);
         TestWorld.Wait(3);
         Assert.True(TestWorld.IsOpen("GPCommentUI"));
         int diamonds = DataManager.getCount(1);

@@ -91,7 +91,7 @@ public class Issue9Tests
         GPCommentUI.Show();
         EvaluateComplaintUI.Show(b => answers.Add(b));
         var ui = EvaluateComplaintUI.Instance;
-        Assert.Equal(new[] { true, false, false, false, false }, ui.brightStar.Select(i => i.enabled));
+        Assert.Equal(new[] { true, true, false, false, false }, ui.brightStar.Select(i => i.enabled));
         ui.OnClickFiveStar(4);
         TestWorld.Wait(0.6f);
         Assert.All(ui.brightStar, i => Assert.True(i.enabled));
@@ -281,7 +281,7 @@ public class Issue9Tests
             if (m.DeclaringType == typeof(IOSSDK) && m.ReturnType != typeof(void))
                 Assert.Equal(m.Name == "GetChannelID" ? "8000000" : m.ReturnType == typeof(string) ? "" : Activator.CreateInstance(m.ReturnType), result);
         }
-        Assert.Equal(26, unguarded); // the 13 unguarded wrappers and the manager calls that reach them
+        Assert.Equal(0, unguarded);
         Assert.Null(manager.GetUid());
     }
 
