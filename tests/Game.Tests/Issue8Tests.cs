@@ -197,6 +197,11 @@ public class Issue8Tests
         Assert.DoesNotContain(types[2].ToString(), Prefs.GetPlayerprefStringVal("DailyTaskData").Split('_'));
 
         int coins = DataManager.getCount(201);
+        DailyTask.Instance.OnGetAwardClick();                   // shows what it gives, and gives it on get alone
+        Assert.Equal(new[] { "100", "50" }, AwardDisPlayUI.Instance.iconParent.GetComponentsInChildren<ItemIcon>().Select(i => i.numTxt.text));
+        AwardDisPlayUI.Instance.OnCloseUI();
+        TestWorld.Wait(1);
+        Assert.Equal(coins, DataManager.getCount(201));
         DailyTask.Instance.OnGetAwardClick();
         AwardDisPlayUI.Instance.OnGetAwardClick();
         DailyTask.Instance.OnGetAwardClick();
@@ -323,11 +328,19 @@ public class Issue8Tests
         MenuUI.Instance.OnCookGameClick();
         Assert.Equal("Opens after level 3", LastTip());
         PlayerDataManager.AddChapterLevel(1, 3);
-        PlayerDataManager.SetGamePower(5);
+        PlayerDataManager.SetGamePower(0);
         PlayerDataManager.AddEndLessChallengeTime(100, 3);
-        DataManager.setCount(1, 10);
+        DataManager.setCount(4, 1);
         MenuUI.Instance.OnCookGameClick();
         TestWorld.Wait(1);
+        LevelInfoUI.Instance.OnBattleClick();                   // no stamina: the ticket stays
+        Assert.True(TestWorld.IsOpen("BuyPowerUI"));
+        Assert.Equal(1, DataManager.getCount(4));
+        BuyPowerUI.Instance.CloseUI();
+        TestWorld.Wait(1);
+        DataManager.setCount(4, 0);
+        PlayerDataManager.SetGamePower(5);
+        DataManager.setCount(1, 10);
         LevelInfoUI.Instance.OnBattleClick();
         BuyUI.Instance.OnBuyClick();
         ConfirmUI.Instance.OnClickOK();

@@ -494,5 +494,9 @@ public class Issue9Tests
         PlayerPrefManager.Instance.SavePlayerprefIntVal("Is360Login", 1);
         ChannelButton.RefreshButton();
         Assert.False(shown.gameObject.activeSelf);
+        PlayerPrefManager.Instance.SavePlayerprefIntVal("Is360Login", 0);
+        USDKUtils.UCommon.curChannel = UGameChannel.默认;
+        ChannelButton.RefreshButton();                          // logged out, each shows by its channel
+        Assert.False(hidden.gameObject.activeSelf || shown.gameObject.activeSelf);
     }
 }
