@@ -70,4 +70,20 @@ public class FrameworkTests
         LocalizationManager.Instance.SetTextLocalization(text, "no_such_key", 1);
         Assert.Equal("Serve 7 orders.", text.text);
     }
+
+    [Fact]
+    public void AListenerRemovedAfterANestedDispatchWaitsForTheOuterOneAndSkipsNoHandler()
+    {
+        var calls = new System.Collections.Generic.List<string>();
+        OnEvent first = null;
+        first = (sender, evt) => { calls.Add("first"); UGameEventDispatcher.dispatcherEvent(null, new UGameEvent("inner")); };
+        OnEvent second = (sender, evt) => { calls.Add("second"); UGameEventDispatcher.removeListener("outer", first); };
+        foreach (OnEvent handler in new[] { first, second, (sender, evt) => calls.Add("third") })
+            UGameEventDispatcher.addListener("outer", handler);
+        UGameEventDispatcher.dispatcherEvent(null, new UGameEvent("outer"));
+        Assert.Equal(new[] { "first", "second", "third" }, calls);
+        calls.Clear();
+        UGameEventDispatcher.dispatcherEvent(null, new UGameEvent("outer"));
+        Assert.Equal(new[] { "second", "third" }, calls);
+    }
 }

@@ -182,6 +182,8 @@ public class Issue9Tests
         Assert.Equal(new[] { "FPS:30", "[0.2]", "[0.5]", "[1]", "[2]", "[3]" }, EngineHost.GuiLines);
         Click("2");
         Assert.Equal(2f, Time.timeScale);
+        TestWorld.Wait(1);
+        Assert.Contains("FPS:30", EngineHost.GuiLines);         // frames per real second, whatever the speed
         for (int i = 0; i < 4; i++) Tap(10, 1070);
         Tap(1000, 1070); // a tap away from the corner starts the count again
         for (int i = 0; i < 4; i++) Tap(10, 1070);
