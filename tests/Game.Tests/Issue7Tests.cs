@@ -76,10 +76,13 @@ public class Issue7Tests
     {
         TestWorld.Start();
         DataManager.setLevel(10001, grillLevel);
+        DataManagerGuide.FindGuideDataByStep(1).scaleVal = 1.5f; // the guide shows the sausages enlarged
         ToMap();
         TestWorld.Tap(Map + "1/Level");
         Battle();
+        Assert.Equal(1.5f, GameObject.Find(Guide + "10002").transform.localScale.x);
         Press(Guide + "10002/ClickBtn");
+        Assert.Equal(Vector3.one, GameObject.Find(Stuff + "10002").transform.localScale);
         TestWorld.Wait(4.5f);
         Press(Guide + "Num_1/ClickBtn"); // the guide stands the first customer's patience still: full pay
         Press(Stuff + "10002/ClickBtn");
@@ -100,6 +103,7 @@ public class Issue7Tests
         Assert.Equal(2, PlayerDataManager.GetGuideStep());
         Assert.Equal(first + latePay, DataManager.getCount(201));
         Assert.Equal("Btn_map_01", GameObject.Find(Map + "1/Level/LevelIcon").GetComponent<Image>().sprite.name);
+        DataManagerGuide.FindGuideDataByStep(1).scaleVal = 1; // the tables stay loaded for the next test
     }
 
     [Fact]
