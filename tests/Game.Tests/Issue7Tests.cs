@@ -177,6 +177,22 @@ public class Issue7Tests
     }
 
     [Fact]
+    public void AStationUpgradedDuringALevelKeepsOneItemForItsNewLevel()
+    {
+        TestWorld.Start();
+        Play(3);
+        DataManager.addCount(201, 100);
+        GameUI.Instance.OnLevelUpClick();
+        LevelUp.Instance.itemParentTran.Find("10002").GetComponentsInChildren<StuffIcon>()[0].OnIconLvUpClick();
+        ConfirmUI.Instance.OnClickOK();
+        TestWorld.Wait(1.5f);
+        LevelUp.Instance.CloseUI();
+        TestWorld.Wait(1);
+        Assert.Equal(2, DataManagerFood.GetStuff(10002).GetStuffLv());
+        Assert.Equal(1, GameUI.Instance.stuffMgr.GetStuffBindVOList().Single(b => b.stuffId == 10002).GetItemCount());
+    }
+
+    [Fact]
     public void StoryShowsOnceAndTheWKeyWinsOnlyInTheEditor()
     {
         TestWorld.Start();
