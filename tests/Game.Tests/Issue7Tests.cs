@@ -193,6 +193,19 @@ public class Issue7Tests
     }
 
     [Fact]
+    public void AnAngryCustomerAfterAPayingOneInTheSameSeatShowsNoCoins()
+    {
+        TestWorld.Start();
+        Play(4);
+        WaitUntil(() => Npcs.GetAllNpcVO().Any(n => n.state == NPCState.WAIT));
+        NPCVO seat = Npcs.GetAllNpcVO().First(n => n.state == NPCState.WAIT);
+        seat.SetNPCGetAllFood();
+        WaitUntil(() => seat.state == NPCState.ENTER);          // the next customer in that seat is never served
+        WaitUntil(() => seat.state == NPCState.AngerLeave);
+        Assert.True(GameUI.Instance.stuffMgr.GetFoodGoldVO(seat.ind).GetGoldState());
+    }
+
+    [Fact]
     public void StoryShowsOnceAndTheWKeyWinsOnlyInTheEditor()
     {
         TestWorld.Start();
