@@ -362,6 +362,21 @@ public class Issue8Tests
     }
 
     [Fact]
+    public void EndlessOrdersTakeTheirConfiguredSharesAsCustomersAddUp()
+    {
+        OpenMap();
+        PlayerDataManager.AddChapterLevel(1, 3);
+        PlayerDataManager.SetGamePower(5);
+        MenuUI.Instance.OnCookGameClick();
+        TestWorld.Wait(1);
+        LevelInfoUI.Instance.OnBattleClick();
+        TestWorld.Wait(6);
+        var sizes = Enumerable.Range(0, 2000).Select(_ => GameUI.Instance.levelMgr.GetEndLessLevelFoodList(50, 100).Count).ToList();
+        Assert.InRange(sizes.Count(n => n == 3), 340, 440);     // by the 50th customer: 30% one dish, 50% two, 20% three
+        Assert.InRange(sizes.Count(n => n == 1), 540, 680);
+    }
+
+    [Fact]
     public void TheFirstWinOfLevelFiveAsksForARatingWithItsRewardOnce()
     {
         OpenMap(4);
