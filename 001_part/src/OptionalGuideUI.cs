@@ -43,8 +43,7 @@ public class OptionalGuideUI : UPanelBase<OptionalGuideUI>
         if (posObj == null)
         {
             DortanorLog.Error("当前路径下查找不到组件：" + str);
-            guideData = null;
-            base.HidePanelSelf();
+            HideUI();
             return;
         }
         // The 0.3 s delay lets the opened UI lay out before the target position is read. z is then

@@ -89,7 +89,7 @@ public class ShopUI : UPanelBase<ShopUI>
 
     void CreateShopIcon()
     {
-        // When a tab has no entries, the function hides the icons of the previous tab and returns.
+        // When a tab has no entries, the last loop hides every icon of the previous tab.
         List<UDataShop> shopList = totleShopList.FindAll(o => o.tag == (int)curShopType);
 
         itemImgObj.SetActive(curShopType == shopType.eItem);
@@ -97,12 +97,7 @@ public class ShopUI : UPanelBase<ShopUI>
         powerImgObj.SetActive(curShopType == shopType.Power);
 
         if (shopList == null || shopList.Count <= 0)
-        {
             DortanorLog.Log("数值查找失败");
-            for (int i = 0; i < iconList.Count; i++)
-                iconList[i].gameObject.SetActive(false);
-            return;
-        }
 
         // Icons are pooled: existing ones are reused by index and new ones are only created when
         // there aren't enough; any surplus icons are hidden below.
