@@ -4,12 +4,12 @@ using Xunit;
 /// <summary>
 /// The booster offer, and panels that are made anew each time they open.
 /// </summary>
-public class Issue14Tests
+public class PanelTests
 {
     [Fact]
     public void AnOpenBoosterNoneOwnedOffersTheShopAndCancelCloses()
     {
-        Issue8Tests.OpenMap(passed: 1);
+        MapTests.OpenMap(passed: 1);
         LevelInfoUI.Show(2);
         TestWorld.Wait(2);
         GameObject booster = TestWorld.Panel("LevelInfoUI/Bg/Items/2002");
@@ -29,7 +29,7 @@ public class Issue14Tests
     [Fact]
     public void APanelClosedAndOpenedAgainShowsTheProgressMadeMeanwhile()
     {
-        Issue8Tests.OpenMap();
+        MapTests.OpenMap();
         ChapterUI.Show();
         ChapterUI.Instance.OnCloseUI();
         TestWorld.Wait(1);

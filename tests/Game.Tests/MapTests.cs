@@ -8,7 +8,7 @@ using Xunit;
 /// The map's progress screens: upgrades, shop, stamina, daily tasks, book, chests, gates, chapters,
 /// endless mode, rating, the currency dialog and the optional guide.
 /// </summary>
-public class Issue8Tests
+public class MapTests
 {
     const string Root = "UIScene/Canvas/_NormalRoot/";
     const string Map = Root + "MenuUI/Map/Chapter1/Level/";

@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>
 /// Panels only their static Show opens, the debug tools, the iOS bridge and the SDK-facing libraries.
 /// </summary>
-public class Issue9Tests
+public class PopupToolAndBridgeTests
 {
     // The SDK-facing classes are internal to Game: reached by name, as the Player's `call` does.
     static object Call(object self, string type, string method, params object[] args) =>
@@ -423,17 +423,17 @@ public class Issue9Tests
         first = (s, e) =>
         {
             calls.Add("first");
-            UGameEventDispatcher.removeListener("Issue9", first);
-            UGameEventDispatcher.addListener("Issue9", late);
-            UGameEventDispatcher.addListener("Issue9", passing);
-            UGameEventDispatcher.removeListener("Issue9", passing);
+            UGameEventDispatcher.removeListener("Test", first);
+            UGameEventDispatcher.addListener("Test", late);
+            UGameEventDispatcher.addListener("Test", passing);
+            UGameEventDispatcher.removeListener("Test", passing);
         };
-        UGameEventDispatcher.addListener("Issue9", first);
-        UGameEventDispatcher.addListener("Issue9", last);
-        UGameEventDispatcher.dispatcherEvent(null, new UGameEvent("Issue9"));
+        UGameEventDispatcher.addListener("Test", first);
+        UGameEventDispatcher.addListener("Test", last);
+        UGameEventDispatcher.dispatcherEvent(null, new UGameEvent("Test"));
         Assert.Equal(new[] { "first", "last" }, calls);
         calls.Clear();
-        UGameEventDispatcher.dispatcherEvent(null, new UGameEvent("Issue9"));
+        UGameEventDispatcher.dispatcherEvent(null, new UGameEvent("Test"));
         Assert.Equal(new[] { "last", "late" }, calls);
     }
 
@@ -443,17 +443,17 @@ public class Issue9Tests
         TestWorld.Start();
         object rank = typeof(GameBoot).Assembly.GetType("UCommonRank").GetProperty("Instance").GetValue(null);
         object set = null;
-        Call(rank, "UCommonRank", "SetRanks", "issue9", 30f, "", (Action<float, float, string>)((score, ext, reply) => set = (score, ext, reply)));
-        Assert.Equal((30f, -1f, "{\"rank_type\":\"issue9\",\"rank_num\":1}"), set);
+        Call(rank, "UCommonRank", "SetRanks", "test", 30f, "", (Action<float, float, string>)((score, ext, reply) => set = (score, ext, reply)));
+        Assert.Equal((30f, -1f, "{\"rank_type\":\"test\",\"rank_num\":1}"), set);
         CommonRankData ranks = null;
-        Call(rank, "UCommonRank", "GetRanks", "issue9", 10, "", (Action<CommonRankData>)(d => ranks = d));
+        Call(rank, "UCommonRank", "GetRanks", "test", 10, "", (Action<CommonRankData>)(d => ranks = d));
         Assert.Equal((30f, USDKUtils.UUser.UID), (ranks.list.Single().score, ranks.list[0].uid));
 
         object pvp = typeof(GameBoot).Assembly.GetType("UCommonPVPRank").GetProperty("Instance").GetValue(null);
         Assert.Equal("SDKLinkUI", ((Component)pvp).name);
         var replies = new List<string>();
-        Call(pvp, "UCommonPVPRank", "SetPvpRank", "issue9", 12f, (Action<string>)replies.Add);
-        Call(pvp, "UCommonPVPRank", "GetPvpRank", "issue9", 1, 10, false, (Action<string>)replies.Add);
+        Call(pvp, "UCommonPVPRank", "SetPvpRank", "test", 12f, (Action<string>)replies.Add);
+        Call(pvp, "UCommonPVPRank", "GetPvpRank", "test", 1, 10, false, (Action<string>)replies.Add);
         var rankNum = ((Dictionary<string, object>)((Dictionary<string, object>)MiniJSON.Json.Deserialize(replies[0]))["data"])["rank_num"];
         var entry = (Dictionary<string, object>)((List<object>)((Dictionary<string, object>)MiniJSON.Json.Deserialize(replies[1]))["rank_list"])[0];
         Assert.Equal((1L, 12L), (rankNum, entry["score"]));

@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>
 /// Playing a level from the map: cooking and serving, the result, rescue, pause, story, guide.
 /// </summary>
-public class Issue7Tests
+public class LevelTests
 {
     const string Map = "UIScene/Canvas/_NormalRoot/MenuUI/Map/Chapter1/Level/Slot";
     const string Stuff = "UIScene/Canvas/_NormalRoot/GameUI/LevelParent/Kitchen_1/Stuff/";
