@@ -12,7 +12,8 @@ public static class TestWorld
 {
     public static void Start(bool emptySave = true)
     {
-        string dir = Path.Combine(Path.GetTempPath(), "game-tests-save");
+        // Its own save folder, so that test runs of two checkouts on one machine keep apart.
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests-save-" + Environment.ProcessId);
         if (emptySave && Directory.Exists(dir)) Directory.Delete(dir, true);
         EngineHost.LogToConsole = false;
         EngineHost.SetSaveDir(dir);
