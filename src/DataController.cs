@@ -69,19 +69,19 @@ public class DataController : MonoBehaviour
     void ConfirmPay(int itemId, int count, int chargeId, float moeny, string message, System.Action<bool> callback)
     {
         string coinName = ULanguageManager.GetString("coin");
-        string goldName = ULanguageManager.GetString("diamond");
+        string diamondName = ULanguageManager.GetString("diamond");
         // Only itemId 1 is treated as coins; every other id falls back to the diamond video
         // reward.
-        TypeVideo type2 = itemId == 1 ? TypeVideo.Coin : TypeVideo.Diamond;
+        TypeVideo videoType = itemId == 1 ? TypeVideo.Coin : TypeVideo.Diamond;
         ConfirmUI.Show(ULanguageManager.GetString("Hint"), message, "Tick to buy", ULanguageManager.GetString("OK"),
-            ULanguageManager.GetString("Free") + (type2 == TypeVideo.Diamond ? goldName : coinName), isOk =>
+            ULanguageManager.GetString("Free") + (videoType == TypeVideo.Diamond ? diamondName : coinName), isOk =>
             {
                 // The result is passed to callback before the popup is hidden, so callback runs
                 // while ConfirmUI is still showing.
                 callback.Invoke(isOk);
 
                 ConfirmUI.Hide();
-            }, false, false, -1000, type2);
+            }, false, false, -1000, videoType);
     }
 
     public void Start()
