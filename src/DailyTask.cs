@@ -148,9 +148,9 @@ public class DailyTask : UPanelBase<DailyTask>
         else
         {
             // Seconds left until 22:00. At 21:30:15 that is 79200 - 77415 = 1785.
-            int str = endTime * 60 * 60;
-            int nowStr = (nowTime.Hours * 60 * 60) + (nowTime.Minutes * 60) + nowTime.Seconds;
-            reduceTime = str - nowStr;
+            int endSecond = endTime * 60 * 60;
+            int nowSecond = (nowTime.Hours * 60 * 60) + (nowTime.Minutes * 60) + nowTime.Seconds;
+            reduceTime = endSecond - nowSecond;
             // Starting at 1 makes the first Update tick at once instead of waiting a second.
             delTime = 1f;
         }
