@@ -75,9 +75,9 @@ public class BookUI : UPanelBase<BookUI>
         // levels keep no guaranteed order, because List.Sort is not stable.
         foodDataList.Sort((a, b) =>
         {
-            int a1 = DortanorInstanceEasy<StuffDataManager>.Instance.CalculateFoodDeLockLevel(a.id);
-            int a2 = DortanorInstanceEasy<StuffDataManager>.Instance.CalculateFoodDeLockLevel(b.id);
-            return a1.CompareTo(a2);
+            int aLevel = DortanorInstanceEasy<StuffDataManager>.Instance.CalculateFoodDeLockLevel(a.id);
+            int bLevel = DortanorInstanceEasy<StuffDataManager>.Instance.CalculateFoodDeLockLevel(b.id);
+            return aLevel.CompareTo(bLevel);
         });
         totleCnt = foodDataList.Count;
         // The book opens on the spread that holds the first newly unlocked food, so its reveal
