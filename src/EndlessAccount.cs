@@ -68,14 +68,14 @@ public class EndlessAccount : UPanelBase<EndlessAccount>
 
         // One diamond is awarded per full 100 coins, capped at 20. For example, 1250 gives 12 and
         // 2500 gives 20. Under 100 coins, the diamond object is hidden and nothing is granted.
-        var hInt = awardNum / 100;
-        if (hInt > 20)
-            hInt = 20;
-        diamondObj.SetActive(hInt > 0);
-        if (hInt > 0)
+        var diamondNum = awardNum / 100;
+        if (diamondNum > 20)
+            diamondNum = 20;
+        diamondObj.SetActive(diamondNum > 0);
+        if (diamondNum > 0)
         {
-            diamondNumTxt.text = hInt.ToString();
-            DataManager.addCount(1, hInt);
+            diamondNumTxt.text = diamondNum.ToString();
+            DataManager.addCount(1, diamondNum);
         }
 
         PlayerDataManager.SetEndLessScore(levelMgr.UData().level, awardNum);
