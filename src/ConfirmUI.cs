@@ -85,7 +85,7 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
         // Anything other than Coin, None included, is handled as Diamond, so the video always pays
         // one of the two.
         m_type = (type == TypeVideo.Coin) ? TypeVideo.Coin : TypeVideo.Diamond;
-        bool isGolderAward = (type == TypeVideo.Coin) ? true : false;
+        bool isGolderAward = type == TypeVideo.Coin;
         bool isVideo = GMGSDK.hasAdType(PushType.Video);
         videoObj.SetActive(isVideo);
         goldVideoObj.SetActive(isGolderAward);
@@ -169,8 +169,8 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
                     // "itemId_amount", e.g. type 5 with 200 gives "5_200".
                     DortanorInstanceEasy<ChapterDataManager>.Instance.AddChapterMoney(goldVideoAward);
                     int type = DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapterMoneyType();
-                    string str = type + "_" + goldVideoAward;
-                    AwardDisPlayUI.Show(str, 1, null,
+                    string coinAwardStr = type + "_" + goldVideoAward;
+                    AwardDisPlayUI.Show(coinAwardStr, 1, null,
                         () =>
                         {
                         });
@@ -178,8 +178,8 @@ public class ConfirmUI : UPanelBase<ConfirmUI>
                 case TypeVideo.Diamond:
                     // Diamonds use item id 1 directly, giving "1_20" with the default award.
                     DataManager.addCount(1, diamondVideoAward);
-                    string str2 = 1 + "_" + diamondVideoAward;
-                    AwardDisPlayUI.Show(str2, 1, null,
+                    string diamondAwardStr = 1 + "_" + diamondVideoAward;
+                    AwardDisPlayUI.Show(diamondAwardStr, 1, null,
                         () =>
                         {
                         });
