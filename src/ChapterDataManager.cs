@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
 {
     int curChapter = 0;
-    private int curLevelD = 1;
+    private int curLevelId = 1;
     //章节的ID
     public int SetChapter
     {
@@ -72,10 +72,10 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
         }
         int starCondition = chapterDt.starOpen;//获取到下一章节开启的条件
         int curStarNum = DortanorInstanceEasy<GameCommonLogicMgr>.Instance.CalculateChapterStarNum(curId);
-        int levelCondition = PlayerDataManager.GetChapterLevel(curId);
+        int chapterLevel = PlayerDataManager.GetChapterLevel(curId);
         // Both thresholds must hold. For example starOpen 30 and levelOpen 10 need at least 30
         // stars and level progress 10 in the current chapter.
-        if (curStarNum >= starCondition && levelCondition >= chapterDt.levelOpen)//满足下一个章节的条件
+        if (curStarNum >= starCondition && chapterLevel >= chapterDt.levelOpen)//满足下一个章节的条件
         {
             // The unlock is saved before the reward and animation flags, so a failure further on
             // never blocks the chapter twice.
@@ -134,14 +134,14 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
             return false;
         }
 
-        UDataEndLessLevel levelData1 = DataManagerLevel.GetEndLessData(levelId);
-        if (levelData1 == null)
+        UDataEndLessLevel endlessData = DataManagerLevel.GetEndLessData(levelId);
+        if (endlessData == null)
         {
             DortanorLog.Error("无尽关卡配置错误：" + levelId);
             return false;
         }
         int chapterLevel = PlayerDataManager.GetChapterLevel(chapterId);
-        int openCondition = levelData1.openCondition;
+        int openCondition = endlessData.openCondition;
         // Progress must reach the endless level's openCondition, otherwise a tip is shown and
         // false returned without opening the level info.
         if (chapterLevel < openCondition)
@@ -172,8 +172,8 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
             return false;
         }
 
-        int levelCondition = PlayerDataManager.GetChapterLevel(chapterData.chapter + 1);
-        if (levelCondition < nextChapterDt.levelOpen)
+        int nextChapterLevel = PlayerDataManager.GetChapterLevel(chapterData.chapter + 1);
+        if (nextChapterLevel < nextChapterDt.levelOpen)
         {
             return false;
         }
@@ -246,11 +246,11 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
     }
     public int GetCurLevelID()
     {
-        return curLevelD;
+        return curLevelId;
     }
 
     public void SetCurLevelID(int curID)
     {
-        curLevelD = curID;
+        curLevelId = curID;
     }
 }
