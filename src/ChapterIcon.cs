@@ -53,20 +53,20 @@ public class ChapterIcon : MonoBehaviour
         chapterName.gameObject.SetActive(!chapterData.chapterOpen);
         LoadSpriteManager.LoadSpriteByName(chapterImg, chapterData.Icon, false);
 
-        bool isInclude = false;
+        bool isUnlocked = false;
         int haveCount = DataManager.getCount(chapterData.id);
         // Owning at least one of the chapter's item marks it as unlocked; chapter 1 or lower is
         // granted that item here so it starts unlocked.
         if (haveCount >= 1)
         {
-            isInclude = true;
+            isUnlocked = true;
         }
         else
         {
             if (chapterData.chapter <= 1)
             {
                 DataManager.setCount(chapterData.id, 1);
-                isInclude = true;
+                isUnlocked = true;
             }
         }
 
@@ -75,7 +75,7 @@ public class ChapterIcon : MonoBehaviour
         int totalStarNum = DortanorInstanceEasy<GameCommonLogicMgr>.Instance.CalculateChapterAllStarNum(chapterData.chapter);
         starNumTxt.text = curStarNum + "/" + totalStarNum;
         // A chapter with no stars, like the icon fill below, keeps 0.
-        starSld.value = totalStarNum > 0 ? (float)curStarNum / (float)totalStarNum : 0;
+        starSld.value = totalStarNum > 0 ? (float)curStarNum / totalStarNum : 0;
 
         float curStarFloat = 0;
         // Each star icon covers an equal share of the progress. With 3 icons and 50% progress the
@@ -83,7 +83,7 @@ public class ChapterIcon : MonoBehaviour
         float modelFloat = 1f / starParent.childCount;
         if (totalStarNum > 0)
         {
-            curStarFloat = (float)curStarNum / (float)totalStarNum;
+            curStarFloat = (float)curStarNum / totalStarNum;
         }
         for (int i = 0; i < starParent.childCount; i++)
         {
@@ -96,24 +96,24 @@ public class ChapterIcon : MonoBehaviour
 
         // A locked chapter still counts as reachable on the card when the previous chapter meets
         // its thresholds, even before the item is granted.
-        if (isInclude == false)
+        if (isUnlocked == false)
         {
             int curLevel = PlayerDataManager.GetChapterLevel(chapterData.chapter - 1);
             int curStar = DortanorInstanceEasy<GameCommonLogicMgr>.Instance.CalculateChapterStarNum(chapterData.chapter - 1);
             if (curStar >= chapterData.starOpen && curLevel >= chapterData.levelOpen)
             {
-                isInclude = true;
+                isUnlocked = true;
             }
         }
         lockObj.SetActive(false);
         btnObj.SetActive(false);
-        topObj.SetActive(chapterData.chapterOpen && isInclude);
-        lockDesTxt.gameObject.SetActive(!isInclude && chapterData.chapterOpen);
-        levelOpenTxt.gameObject.SetActive(!isInclude && chapterData.chapterOpen);
+        topObj.SetActive(chapterData.chapterOpen && isUnlocked);
+        lockDesTxt.gameObject.SetActive(!isUnlocked && chapterData.chapterOpen);
+        levelOpenTxt.gameObject.SetActive(!isUnlocked && chapterData.chapterOpen);
         string desString = ULanguageManager.GetString("staropen");
         // Format arguments are {0} previous chapter, {1} star threshold, {2} level threshold.
         lockDesTxt.text = string.Format(desString, chapterData.chapter - 1, chapterData.starOpen, chapterData.levelOpen);
-        if (!isInclude)
+        if (!isUnlocked)
         {
             int curStar =
                 DortanorInstanceEasy<GameCommonLogicMgr>.Instance.CalculateChapterStarNum(chapterData.chapter - 1);
@@ -128,12 +128,12 @@ public class ChapterIcon : MonoBehaviour
 
         bool isOpen = DortanorInstanceEasy<ChapterDataManager>.Instance.JudgeChapterIsOpen(chapterData);
         LoadSpriteManager.ChangeSpriteGray(cupImg, !isOpen);
-        LoadSpriteManager.ChangeSpriteGray(chapterImg, !isInclude);
+        LoadSpriteManager.ChangeSpriteGray(chapterImg, !isUnlocked);
 
         int curChapter = DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapter;
         // The current, unlocked chapter is drawn slightly faded to mark the selection; zero
         // duration applies it at once.
-        float alphaVal = (curChapter == chapterData.chapter && isInclude) ? 0.785f : 1f;
+        float alphaVal = (curChapter == chapterData.chapter && isUnlocked) ? 0.785f : 1f;
         chapterImg.CrossFadeAlpha(alphaVal, 0, true);
 
         levelOpenTxt.text = string.Format(ULanguageManager.GetString("chapterLevelOpen"),
@@ -146,19 +146,19 @@ public class ChapterIcon : MonoBehaviour
         }
         else
         {
-            UDataEndLessLevel levelData1 = DataManagerLevel.GetEndLessData(endId);
-            if (levelData1 == null)
+            UDataEndLessLevel endlessData = DataManagerLevel.GetEndLessData(endId);
+            if (endlessData == null)
             {
                 DortanorLog.Error("无尽关卡配置错误：" + endId);
             }
             else
             {
                 int chapterLevel = PlayerDataManager.GetChapterLevel(chapterData.chapter);
-                int openCondition = levelData1.openCondition;
+                int openCondition = endlessData.openCondition;
                 // The endless entry appears only once the chapter's progress reaches
                 // openCondition, matching the check in EnterCookGame.
                 endlessObj.SetActive(chapterLevel >= openCondition);
-                endlessNameTxt.text = levelData1.name;
+                endlessNameTxt.text = endlessData.name;
             }
         }
     }
