@@ -34,7 +34,7 @@ public class BuyPowerUI : UPanelBase<BuyPowerUI> {
     {
         int power = PlayerDataManager.GetGamePower();
         // At 5 or more power the purchase is refused with a tip, before any payment starts.
-        if (power >= 5)
+        if (power >= PlayerDataManager.maxPower)
         {
             DortanorInstanceEasy<TipsUIManager>.Instance.ShowTips("menuui_powertips");
             return;
@@ -74,7 +74,7 @@ public class BuyPowerUI : UPanelBase<BuyPowerUI> {
     public void WatchVideo()
     {
         int power = PlayerDataManager.GetGamePower();
-        if (power >= 5)
+        if (power >= PlayerDataManager.maxPower)
         {
             DortanorInstanceEasy<TipsUIManager>.Instance.ShowTips("menuui_powertips");
             return;

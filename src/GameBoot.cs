@@ -62,12 +62,12 @@ public class GameBoot : MonoBehaviour
     {
         string used = PlayerDataManager.GetUsePowerTime();
         int power = PlayerDataManager.GetGamePower();
-        if (power >= 5 || string.IsNullOrEmpty(used)) return;
+        if (power >= PlayerDataManager.maxPower || string.IsNullOrEmpty(used)) return;
         long moment = long.Parse(used);
         long seconds = (DateTime.Now.Ticks - moment) / TimeSpan.TicksPerSecond;
-        int earned = (int)(seconds / 900);
+        int earned = (int)(seconds / PlayerDataManager.recoverTime);
         PlayerDataManager.AddGamePower(earned);
-        PlayerDataManager.SetUsePowerTime(power + earned < 5 ? (moment + earned * 900 * TimeSpan.TicksPerSecond).ToString() : string.Empty);
-        PowerTimeManager.instance.SetStartTime(900 - (int)(seconds % 900));
+        PlayerDataManager.SetUsePowerTime(power + earned < PlayerDataManager.maxPower ? (moment + earned * PlayerDataManager.recoverTime * TimeSpan.TicksPerSecond).ToString() : string.Empty);
+        PowerTimeManager.instance.SetStartTime(PlayerDataManager.recoverTime - (int)(seconds % PlayerDataManager.recoverTime));
     }
 }
