@@ -53,12 +53,12 @@ public class GameLevelMgr
                 string[] wFoodGroup = data.specialFood.Split(';');
                 for (int i = 0; i < wFoodGroup.Length; i++)
                 {
-                    string[] foodId = wFoodGroup[i].Split('_');
+                    string[] wFoodIds = wFoodGroup[i].Split('_');
                     List<int> wGroupLst = new List<int>();
-                    for (int j = 0; j < foodId.Length; j++)
+                    for (int j = 0; j < wFoodIds.Length; j++)
                     {
-                        int wfoodIds = int.Parse(foodId[j]);
-                        wGroupLst.Add(wfoodIds);
+                        int wFoodId = int.Parse(wFoodIds[j]);
+                        wGroupLst.Add(wFoodId);
                     }
                     specialFoodLList.Add(wGroupLst);
                 }
@@ -167,15 +167,15 @@ public class GameLevelMgr
         if (!string.IsNullOrEmpty(data.fixFood))
         {
             wFixGroup = true;
-            string[] wFoodNameList = data.fixFood.Split(';');
-            for (int i = 0; i < wFoodNameList.Length; i++)
+            string[] wFoodGroup = data.fixFood.Split(';');
+            for (int i = 0; i < wFoodGroup.Length; i++)
             {
-                string[] wId = wFoodNameList[i].Split('_');
+                string[] wFoodIds = wFoodGroup[i].Split('_');
                 List<int> wGroupLst = new List<int>();
-                for (int j = 0; j < wId.Length; j++)
+                for (int j = 0; j < wFoodIds.Length; j++)
                 {
-                    int wfoodIds = int.Parse(wId[j]);
-                    wGroupLst.Add(wfoodIds);
+                    int wFoodId = int.Parse(wFoodIds[j]);
+                    wGroupLst.Add(wFoodId);
                 }
                 wTargetList.Add(wGroupLst);
                 fixGroupList.Add(wGroupLst);
@@ -201,12 +201,12 @@ public class GameLevelMgr
                     // more foods, a food may appear at most twice in one group.
                     if (int.Parse(countList[i]) >= 3 && wIdList.Count >= 2)
                     {
-                        int wInt = 0;
+                        int wSameCnt = 0;
                         for (int k = 0; k < wFoodList.Count; k++)
                         {
-                            if (wFoodList[k] == foodID) wInt++;
+                            if (wFoodList[k] == foodID) wSameCnt++;
                         }
-                        if (wInt < 2)
+                        if (wSameCnt < 2)
                         {
                             wFoodList.Add(foodID);
                             p--;
@@ -255,13 +255,13 @@ public class GameLevelMgr
         foodTypeIdList.Clear();
         for (int i = 0; i < typeIds.Length; i++)
         {
-            int wInt = int.Parse(typeIds[i]);
+            int wMemberId = int.Parse(typeIds[i]);
             // A type member is used only if it is in the level's food library and every stuff it
             // needs is unlocked (level above zero).
-            bool wIsActiveFood = JudgeFoodIsInLib(wInt);
+            bool wIsActiveFood = JudgeFoodIsInLib(wMemberId);
             if (!wIsActiveFood) continue;
-            bool mm = true;
-            int[] stuffId = DataManagerFood.GetFood(wInt).stuff;
+            bool wStuffOpen = true;
+            int[] stuffId = DataManagerFood.GetFood(wMemberId).stuff;
             for (int j = 0; j < stuffId.Length; j++)
             {
                 UDataStuff uData;
@@ -269,12 +269,12 @@ public class GameLevelMgr
                 int wLv = PlayerDataManager.GetStuffInitLv(uData);
                 if (wLv <= 0)
                 {
-                    mm = false;
+                    wStuffOpen = false;
                     break;
                 }
             }
-            if (!mm) continue;
-            foodTypeIdList.Add(wInt);
+            if (!wStuffOpen) continue;
+            foodTypeIdList.Add(wMemberId);
         }
         // When no member qualifies, the requested id is kept so the caller still gets a food.
         if (foodTypeIdList == null || foodTypeIdList.Count <= 0)
@@ -401,14 +401,14 @@ public class GameLevelMgr
     /// 要求玩家领取最能拼出的食物
     /// </summary>
     /// <param name="foodList"></param>
-    /// <param name="isSort">是否填充模板</param>
+    /// <param name="hasFixGroup">是否填充模板</param>
     /// <returns></returns>
-    private List<List<int>> SortFoodList(List<List<int>> foodList, bool isSort)
+    private List<List<int>> SortFoodList(List<List<int>> foodList, bool hasFixGroup)
     {
         // Without fixed groups, the two one-food groups of lowest summed complex go first and also
         // become the served fixed queue.
         List<List<int>> targetList = new List<List<int>>();
-        if (!isSort)
+        if (!hasFixGroup)
         {
             //wShortList 中存储的是单个单个表列的食物组合
             List<List<int>> wShortList = new List<List<int>>();
@@ -450,9 +450,9 @@ public class GameLevelMgr
         for (int i = 0; i < wTemp.Count; i++)
         {
             randomIndex = random.Next(wTemp.Count);
-            List<int> fode = wTemp[randomIndex];
+            List<int> wSwap = wTemp[randomIndex];
             wTemp[randomIndex] = wTemp[i];
-            wTemp[i] = fode;
+            wTemp[i] = wSwap;
         }
         targetList.AddRange(wTemp);
 
@@ -464,13 +464,13 @@ public class GameLevelMgr
         int wComplex = 0;
         for (int i = 0; i < foodList.Count; i++)
         {
-            int a = foodList[i];
-            UDataFood wId = DataManagerFood.GetFood(a);
-            if (wId == null)
+            int foodId = foodList[i];
+            UDataFood foodData = DataManagerFood.GetFood(foodId);
+            if (foodData == null)
             {
-                DortanorLog.Error(new object[] { "查找不到食物的数据:" + a });
+                DortanorLog.Error(new object[] { "查找不到食物的数据:" + foodId });
             }
-            else wComplex += wId.complex;
+            else wComplex += foodData.complex;
         }
         return wComplex;
     }
@@ -560,13 +560,13 @@ public class GameLevelMgr
     public List<int> GetNewRuleFoodList()
     {
         List<int> wFoodList = new List<int>();
-        int wInt = RandomCurGroupCount();
+        int wGroupCnt = RandomCurGroupCount();
         List<int> wFoodLib = GetFoodLib();
         List<int> wCurList = new List<int>();
-        while (wFoodList.Count < wInt)
+        while (wFoodList.Count < wGroupCnt)
         {
-            int wId = UnityEngine.Random.Range(0, wFoodLib.Count);
-            int wFoodId = wFoodLib[wId];
+            int wIndex = UnityEngine.Random.Range(0, wFoodLib.Count);
+            int wFoodId = wFoodLib[wIndex];
             bool wIsAdd = true;
             // Limits apply only while some food is still allowed; after every library food has
             // been rejected once, picks are accepted unchecked so the loop ends.
@@ -603,13 +603,13 @@ public class GameLevelMgr
     {
         // Until the window is full no food can exceed the repeat limit.
         if (conDiffrenetList == null || conDiffrenetList.Count < diffrentNum) return true;
-        int wInt = 0;
+        int wSameCnt = 0;
         for (int i = 0; i < conDiffrenetList.Count; i++)
         {
-            if (conDiffrenetList[i] == foodId) wInt++;
+            if (conDiffrenetList[i] == foodId) wSameCnt++;
         }
         // With diffrentNum 2 and a window of [5,5], food 5 is refused.
-        return wInt < diffrentNum;
+        return wSameCnt < diffrentNum;
     }
     /// <summary>
     /// 每轮食物的组合都应该少于等于规定好的个数
@@ -622,12 +622,12 @@ public class GameLevelMgr
         if (wCurMaxNum <= 0) return true;
         // A food's cap never exceeds the round size.
         if (wCurMaxNum > curFoodNum) wCurMaxNum = curFoodNum;
-        int wInt = 0;
+        int wSameCnt = 0;
         for (int i = 0; i < alreadyEatList.Count; i++)
         {
-            if (alreadyEatList[i] == foodId) wInt++;
+            if (alreadyEatList[i] == foodId) wSameCnt++;
         }
-        return wCurMaxNum > wInt;
+        return wCurMaxNum > wSameCnt;
     }
 
     /// <summary>
@@ -641,12 +641,12 @@ public class GameLevelMgr
         {
             // Picks a weighted slot in 0..foodGroupNum-1; Random.Range throws or loops forever if
             // the weights total zero.
-            int foodNum = Random.Range(0, foodGroupNum);
-            int canEatNum = 0;
-            int wInt = CalculateFoodGroup(foodNum, ref canEatNum);
+            int slot = Random.Range(0, foodGroupNum);
+            int weight = 0;
+            int wGroupCnt = CalculateFoodGroup(slot, ref weight);
             // Entries with zero weight are skipped by redrawing.
-            if (canEatNum <= 0) continue;
-            wFoodCnt = wInt;
+            if (weight <= 0) continue;
+            wFoodCnt = wGroupCnt;
         }
         return wFoodCnt;
     }
@@ -654,24 +654,24 @@ public class GameLevelMgr
     /// <summary>
     /// 计算一组食物能有多少种组合
     /// </summary>
-    /// <param name="groupNum"></param>
+    /// <param name="slot"></param>
     /// <returns></returns>
-    private int CalculateFoodGroup(int groupNum, ref int num)
+    private int CalculateFoodGroup(int slot, ref int weight)
     {
         string[] itemCnt = data.countLib.Split(';');
-        int wInt = 0;
+        int wWeightSum = 0;
         for (int i = 0; i < itemCnt.Length; i++)
         {
             string[] showList = itemCnt[i].Split('_');
-            wInt += int.Parse(showList[1]);
+            wWeightSum += int.Parse(showList[1]);
             // Cumulative weights: with "1_3;2_2", slots 0-2 give size 1 and slots 3-4 give size 2.
-            if (wInt > groupNum)
+            if (wWeightSum > slot)
             {
-                num = int.Parse(showList[1]);
+                weight = int.Parse(showList[1]);
                 return int.Parse(showList[0]);
             }
         }
-        Debug.LogError("查找不到组合数:" + groupNum);
+        Debug.LogError("查找不到组合数:" + slot);
         return 1;
     }
 
