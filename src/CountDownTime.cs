@@ -7,7 +7,7 @@ public class CountDownTime : MonoBehaviour
 {
 	[DortanorInspectorLabel("图片缩放时间")]
 	public float scaleTime = 1;
-	private int initTime = 0;
+	private int leftTime = 0;
 	private float initScale = 0;
 	private System.Action OnTimeEnd = null;
 	private Image img = null;
@@ -21,7 +21,7 @@ public class CountDownTime : MonoBehaviour
 	/// callback never fires.
 	/// </summary>
 	public void SetCountDownTime(int time, float scale = 5, System.Action OnTimeEnd = null) {
-		initTime = time;
+		leftTime = time;
 		initScale = scale;
 		this.OnTimeEnd = OnTimeEnd;
 		delTime = 0;
@@ -29,16 +29,16 @@ public class CountDownTime : MonoBehaviour
 	}
 
 	void Update () {
-		if(initTime <= 0) return;
+		if(leftTime <= 0) return;
 
 		delTime += Time.deltaTime;
 		// Counts one tick for each full second of scaled time; any remainder beyond the second is
 		// dropped.
 		if(delTime < 1) return;
 		delTime = 0;
-		initTime -- ;
-		if(initTime > 0) {
-			SetScale(initTime);
+		leftTime -- ;
+		if(leftTime > 0) {
+			SetScale(leftTime);
 		}
 		else {
 			img.gameObject.SetActive(false);
