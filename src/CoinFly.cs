@@ -13,13 +13,13 @@ public class CoinFly : MonoBehaviour
     private List<Vector3> coinPosList = null;
     private List<Transform> particleList = null;
     private Action OnCoinFlyEnd = null;
-    private int goldCnt = 0;
+    private int arriveCnt = 0;
 
     public void InitCoinFlyData(List<Transform> coinTranList, List<Vector3> coinPosList, List<Transform> particleList) {
         this.goldTranList = coinTranList;
         this.coinPosList = coinPosList;
         this.particleList = particleList;
-        goldCnt = 0;
+        arriveCnt = 0;
     }
 
     public void StartCoinFly(Transform endTran,Action OnFlyEnd) {
@@ -32,7 +32,7 @@ public class CoinFly : MonoBehaviour
     /// when each coin owns one particle.
     /// </summary>
     private IEnumerator PlayCoinFlyAnim( Transform endTran) {
-        goldCnt = 0;
+        arriveCnt = 0;
         for (int i = 0; i < goldTranList.Count; i++) {
             FlyAnim flyAnim = goldTranList[i].GetComponent<FlyAnim>();
             if (flyAnim == null) flyAnim = goldTranList[i].gameObject.AddComponent<FlyAnim>();
@@ -44,10 +44,10 @@ public class CoinFly : MonoBehaviour
 
     private void OnFlyEnd(Transform trans) {
         // Positions are restored in arrival order. The nth coin to land gets coinPosList[n].
-        trans.localPosition = coinPosList[goldCnt];
-        goldCnt++;
+        trans.localPosition = coinPosList[arriveCnt];
+        arriveCnt++;
         // The end callback fires once, when the arrival count reaches the coin count.
-        if (goldCnt >= goldTranList.Count) {
+        if (arriveCnt >= goldTranList.Count) {
             if (OnCoinFlyEnd != null) OnCoinFlyEnd();
         }
     }
