@@ -68,7 +68,7 @@ public class ChapterUI : UPanelBase<ChapterUI>
             else
             {
                 GameObject objPrefab = Resources.Load("UIPrefabs/ChapterIcon/ChapterIcon") as GameObject;
-                iconObj = Instantiate(objPrefab) as GameObject;
+                iconObj = Instantiate(objPrefab);
                 DortanorMonoUtil.ResetLocal(iconObj.transform, iconParent);
                 iconObj.name = "ChapterIcon";
                 chapterIconList.Add(iconObj);
