@@ -98,8 +98,8 @@ public class CopyrightDataManager : DortanorInstanceEasy<CopyrightDataManager>
         List<UDataStuff> _stuffList = DataManagerFood.GetStuffDataListBySection(chapter);
         for (int i = 0; i < _stuffList.Count; i++)
         {
-            int curlevel = _stuffList[i].openLevel;
-            if (curlevel > levelId)
+            int openLevel = _stuffList[i].openLevel;
+            if (openLevel > levelId)
             {
                 continue;
             }
