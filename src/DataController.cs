@@ -260,8 +260,8 @@ public class DataController : MonoBehaviour
         // Defaults are indexed by i - 2000, so i must be 2000 to 2006; anything else throws
         // IndexOutOfRangeException. Example: i = 2001 reads key "country_invitation_count_1" with
         // default 20.
-        int[] cs = new int[] { 7, 20, 5, 6, 4, 2, 6 };
-        return GetIntParam("country_invitation_count_" + (i - 2000), cs[i - 2000]);
+        int[] defaultCounts = new int[] { 7, 20, 5, 6, 4, 2, 6 };
+        return GetIntParam("country_invitation_count_" + (i - 2000), defaultCounts[i - 2000]);
     }
     public int GetRandomSkinRateInMain()
     {
