@@ -75,10 +75,10 @@ public class AwardDisPlayUI : UPanelBase<AwardDisPlayUI>
                 item = itemIconList[i];
             else
             {
-                UnityEngine.Object obj = Resources.Load("UIPrefabs/GameIcon/ItemIcon") as GameObject;
-                GameObject go = GameObject.Instantiate(obj) as GameObject;
-                DortanorMonoUtil.ResetLocal(go.transform,iconParent);
-                item = go.GetComponent<ItemIcon>();
+                UnityEngine.Object prefab = Resources.Load("UIPrefabs/GameIcon/ItemIcon") as GameObject;
+                GameObject iconObj = GameObject.Instantiate(prefab) as GameObject;
+                DortanorMonoUtil.ResetLocal(iconObj.transform,iconParent);
+                item = iconObj.GetComponent<ItemIcon>();
                 itemIconList.Add(item);
             }
             item.gameObject.SetActive(true);
