@@ -190,8 +190,7 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
     public int GetChapterMoney()
     {
         int dataId = GetChapterMoneyType();
-        int money = DataManager.getCount(dataId);
-        return money;
+        return DataManager.getCount(dataId);
     }
     //章节的货币的类型
     public int GetChapterMoneyType()
@@ -220,8 +219,7 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
         UDataItem itemData = GetChapterMoneyItemData();
         if (itemData == null)
             return;
-        string iconName = itemData.icon;
-        LoadSpriteManager.LoadSpriteByName(img, iconName, false);
+        LoadSpriteManager.LoadSpriteByName(img, itemData.icon, false);
     }
     //获得当前章节的货币图片名字
     public string GetChapterMoneyImage()
@@ -229,8 +227,7 @@ public class ChapterDataManager : DortanorInstanceEasy<ChapterDataManager>
         UDataItem itemData = GetChapterMoneyItemData();
         if (itemData == null)
             return string.Empty;
-        string iconName = itemData.icon;
-        return iconName;
+        return itemData.icon;
     }
     public UDataItem GetChapterMoneyItemData()
     {

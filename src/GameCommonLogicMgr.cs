@@ -108,8 +108,7 @@ public class GameCommonLogicMgr :DortanorInstanceEasy<GameCommonLogicMgr>{
             UDataLevel uLevel = allLevelList[i];
             // Special levels award no stars toward the chapter total.
             if (uLevel.specialLevel) continue;
-            int val = PlayerDataManager.GetPassLevelStar(uLevel);
-            starCnt += val;
+            starCnt += PlayerDataManager.GetPassLevelStar(uLevel);
         }
 
         return starCnt;
@@ -202,8 +201,7 @@ public class GameCommonLogicMgr :DortanorInstanceEasy<GameCommonLogicMgr>{
             int selTarIndex = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetStringPlayerPrefVal("SpecialLevelList", leveldata.level);
             string tarNumStr = ServerDataManager.instance.GetServerLevelData(leveldata, eServerDataType.levelCondition);
             string[] allTarNum = tarNumStr.Split(';');
-            string resultStr = allTarNum[selTarIndex];
-            return resultStr;
+            return allTarNum[selTarIndex];
         }else
         return allTar[starVal];
 
@@ -224,8 +222,7 @@ public class GameCommonLogicMgr :DortanorInstanceEasy<GameCommonLogicMgr>{
         } else {
             string winCOndition = FindLevelTarget(leveldata);
             string[] winStr = winCOndition.Split('_');
-            LevelWinCondition winC = (LevelWinCondition)int.Parse(winStr[0]);
-            return winC;
+            return (LevelWinCondition)int.Parse(winStr[0]);
         }
     }
 

@@ -112,8 +112,7 @@ public class GameLevelMgr
     /// <returns></returns>
     public List<int> GetFoodLib()
     {
-        List<int> wIdList = DortanorInstanceEasy<OptionalGuideManager>.Instance.FindFoodLib(data.foodLib);
-        return wIdList;
+        return DortanorInstanceEasy<OptionalGuideManager>.Instance.FindFoodLib(data.foodLib);
     }
 
     /// <summary>
@@ -122,8 +121,7 @@ public class GameLevelMgr
     /// <returns></returns>
     public List<int> GetNpcLib()
     {
-        List<int> wNpcList = DortanorInstanceEasy<OptionalGuideManager>.Instance.FindFoodLib(data.npcLib);
-        return wNpcList;
+        return DortanorInstanceEasy<OptionalGuideManager>.Instance.FindFoodLib(data.npcLib);
     }
 
 
@@ -283,8 +281,7 @@ public class GameLevelMgr
             return foodId;
         }
         int target = UnityEngine.Random.Range(0, foodTypeIdList.Count);
-        int targetFoodId = foodTypeIdList[target];
-        return targetFoodId;
+        return foodTypeIdList[target];
     }
 
 
