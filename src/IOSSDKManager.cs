@@ -990,23 +990,23 @@ public class IOSSDKManager : MonoBehaviour
             go.AddComponent<IOSSDK>();
         }
 
-        GameObject go2 = GameObject.Find("StoreKitManager");
+        GameObject storeKitObject = GameObject.Find("StoreKitManager");
 
-        if (go2 == null)
+        if (storeKitObject == null)
         {
-            go2 = new GameObject("StoreKitManager");
+            storeKitObject = new GameObject("StoreKitManager");
         }
-        if (go2.GetComponent<StoreKitManager>() == null)
+        if (storeKitObject.GetComponent<StoreKitManager>() == null)
         {
-            go2.AddComponent<StoreKitManager>();
+            storeKitObject.AddComponent<StoreKitManager>();
         }
-        if (go2.GetComponent<StoreKitBinding>() == null)
+        if (storeKitObject.GetComponent<StoreKitBinding>() == null)
         {
-            go2.AddComponent<StoreKitBinding>();
+            storeKitObject.AddComponent<StoreKitBinding>();
         }
-        if (go2.GetComponent<IOSPaymentManager>() == null)
+        if (storeKitObject.GetComponent<IOSPaymentManager>() == null)
         {
-            go2.AddComponent<IOSPaymentManager>();
+            storeKitObject.AddComponent<IOSPaymentManager>();
         }
         if (needDestroy)
         {
