@@ -1423,10 +1423,10 @@ public class IOSSDK : MonoBehaviour
             // 3, result 0 and time 0. "5" gives position 5 and leaves result and time at 0. A null
             // message leaves all three at 0.
             try {
-             string[] value = returnValue.Split('_');
-             position = int.Parse(value[0]);
-             result = int.Parse(value[1]);
-             time = float.Parse (value[2]);
+             string[] fields = returnValue.Split('_');
+             position = int.Parse(fields[0]);
+             result = int.Parse(fields[1]);
+             time = float.Parse (fields[2]);
                    
                     // Audio is restored here only for position 1, and only if all three fields
                     // parsed, because this follows the last Parse. For any other position this
