@@ -262,7 +262,7 @@ public class IOSSDKManager : MonoBehaviour
         // Set before the native call, so a managers that wakes while the SDK is still starting
         // will not start it a second time.
         isAlreadyInit = true;
-        IOSSDK.InitGameCenter(new OnServerCallback(this.initSDK));
+        IOSSDK.InitGameCenter(initSDK);
         Debug.LogError("End Init IOSSDK");
     }
 
