@@ -148,9 +148,9 @@ public class UGameDataManager
     private static UGameDataItem  GetData(int dataId, bool autoAdd = false)
     {
         UGameDataItem data = null;
-        // 1000 is GameDatakeys.FLAG_NOT_CLEAR_GAMEING. Ids 0–999 go to Items_Full; 1000 and up go
+        // Ids below GameDatakeys.FLAG_NOT_CLEAR_GAMEING (0–999) go to Items_Full; 1000 and up go
         // to Items_Gaming.
-        if (dataId < 1000)
+        if (dataId < GameDatakeys.FLAG_NOT_CLEAR_GAMEING)
         {
             Items_Full.TryGetValue(dataId, out data);
             if (data == null && autoAdd)
