@@ -52,9 +52,8 @@ public class UGameEventDispatcher
             // handler in one dispatch ends with it removed.
             if (!wasDispatching && cacheadd.Count > 0)
             {
-                foreach (var keyValuePair in cacheadd)
+                foreach (var item in cacheadd)
                 {
-                    KeyValuePair<string,OnEvent> item =(KeyValuePair<string,OnEvent>) keyValuePair;
                     if (!events.ContainsKey(item.Key))
                     { events[item.Key] = new List<OnEvent>();}
                     // A handler is kept once per tag, as in addListener.
@@ -67,9 +66,8 @@ public class UGameEventDispatcher
             }
             if (!wasDispatching && cacheRemove.Count > 0)
             {
-                foreach (var keyValuePair in cacheRemove)
+                foreach (var item in cacheRemove)
                 {
-                    KeyValuePair<string, OnEvent> item = (KeyValuePair<string, OnEvent>)keyValuePair;
                     if (events.ContainsKey(item.Key))
                         events[item.Key].Remove(item.Value);
                 }
