@@ -16,7 +16,7 @@ class UCommonPVPRank : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = FindObjectOfType<UCommonPVPRank>() as UCommonPVPRank;
+                _instance = FindObjectOfType<UCommonPVPRank>();
             }
             
             // The component is added to the "SDKLinkUI" object. If that object is missing, it logs

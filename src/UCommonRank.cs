@@ -14,7 +14,7 @@ class UCommonRank : MonoBehaviour
         {
             if (_instance == null)
             {
-                _instance = FindObjectOfType<UCommonRank>() as UCommonRank; 
+                _instance = FindObjectOfType<UCommonRank>(); 
             }
             
             // Without an "SDKLinkUI" object in the scene, this logs an error and makes one.
