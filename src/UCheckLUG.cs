@@ -12,9 +12,8 @@ class UCheckLUG : MonoBehaviour {
         // return null.
         if (instance != null)
             return instance;
-        UCheckLUG checkLUG = FindObjectOfType<UCheckLUG>();
 
-        return checkLUG;
+        return FindObjectOfType<UCheckLUG>();
     }
 
     void Start()
