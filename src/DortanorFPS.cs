@@ -84,7 +84,7 @@ public class DortanorFPS : MonoBehaviour
     #region Speed
     float[] speedArr = new float[5] { 0.2f, 0.5f, 1f, 2f, 3f };
     bool speedBln = false;
-    float speedTime;
+    float lastTapTime;
     Rect speedRect = new Rect();
 
     void InitSpeed()
@@ -142,28 +142,28 @@ public class DortanorFPS : MonoBehaviour
         {
             if (Input.touchCount == 1)
             {
-                Touch t1 = Input.touches[0];
-                if (t1.phase == TouchPhase.Began)
+                Touch touch = Input.touches[0];
+                if (touch.phase == TouchPhase.Began)
                 {
-                    UpdateTouch(t1.position);
+                    UpdateTouch(touch.position);
                 }
             }
         }
     }
 
-    void UpdateTouch(Vector2 vc2)
+    void UpdateTouch(Vector2 tapPos)
     {
         // A tap more than half a second after the last one only restarts timing, so the first tap
         // of a run is never counted.
-        if (Time.realtimeSinceStartup - speedTime > 0.5f)
+        if (Time.realtimeSinceStartup - lastTapTime > 0.5f)
         {
-            speedTime = Time.realtimeSinceStartup;
+            lastTapTime = Time.realtimeSinceStartup;
             return;
         }
-        speedTime = Time.realtimeSinceStartup;
+        lastTapTime = Time.realtimeSinceStartup;
         // Screen coordinates have y going up, so this is a bottom-left area twice the size of the
         // label.
-        if (vc2.x < labRec.xMax * 2 && vc2.y > Screen.height - labRec.yMax * 2)
+        if (tapPos.x < labRec.xMax * 2 && tapPos.y > Screen.height - labRec.yMax * 2)
         {
             touchNum += 1;
             // The fifth quick tap in a row toggles the buttons; a tap outside the area resets the
