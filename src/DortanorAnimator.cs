@@ -33,17 +33,16 @@ public class DortanorAnimator : MonoBehaviour
 	/// </summary>
 	private void PlayAnim()
 	{
-		// The local shadows the anim field, so the field must be reached as this.anim below.
-		var anim = this.GetComponent<Animator>();
-		if (anim == null)
+		var animator = this.GetComponent<Animator>();
+		if (animator == null)
 		{
 			DortanorLog.Error("找不到动画控制器");
 			return;
 		}
 
-		anim.Play(this.anim, this.layer, this.time);
+		animator.Play(this.anim, this.layer, this.time);
 		// Evaluating with zero delta applies the pose at once, so the chosen time shows without
 		// waiting for the next frame.
-		anim.Update(0f);
+		animator.Update(0f);
 	}
 }
