@@ -19,19 +19,19 @@ public static class DortanorMonoUtil
     /// <summary>
     /// Shared static scratch values, overwritten by every call; not for use across threads.
     /// </summary>
-    private static Vector3 vec;
-    private static Vector3 vec2;
+    private static Vector3 pos;
+    private static Vector3 scale;
     private static Quaternion quat;
 
     /// <summary> 重置pos,rot,scale至原點 (僅限子物件)</summary>
     public static void ResetLocal(this Transform tr)
     {
-        vec.Set(0f, 0f, 0f);
-        tr.localPosition = vec;
+        pos.Set(0f, 0f, 0f);
+        tr.localPosition = pos;
         quat.Set(0f, 0f, 0f, 1f);
         tr.localRotation = quat;
-        vec2.Set(1f, 1f, 1f);
-        tr.localScale = vec2;
+        scale.Set(1f, 1f, 1f);
+        tr.localScale = scale;
     }
     /// <summary> 重置pos,rot,scale為父物件位置 (僅限子物件)</summary>
     public static void ResetLocal(this Transform tr, Transform parent)
@@ -46,9 +46,9 @@ public static class DortanorMonoUtil
         // Fields not flagged keep their current local value, captured before reparenting, so they
         // are not converted to world space.
         if ((resetType & ResetLocalType.POS) != 0)
-            vec.Set(0f, 0f, 0f);
+            pos.Set(0f, 0f, 0f);
         else
-            vec = tr.localPosition;
+            pos = tr.localPosition;
 
         if ((resetType & ResetLocalType.ROT) != 0)
             quat.Set(0f, 0f, 0f, 1f);
@@ -56,15 +56,15 @@ public static class DortanorMonoUtil
             quat = tr.localRotation;
 
         if ((resetType & ResetLocalType.SCALE) != 0)
-            vec2.Set(1f, 1f, 1f);
+            scale.Set(1f, 1f, 1f);
         else
-            vec2 = tr.localScale;
+            scale = tr.localScale;
 
         // Setting parent can change local values, so the captured ones are written back after it.
         tr.parent = parent;
-        tr.localPosition = vec;
+        tr.localPosition = pos;
         tr.localRotation = quat;
-        tr.localScale = vec2;
+        tr.localScale = scale;
     }
 
     /// <summary> 設定layer (僅限GameObject)</summary>
