@@ -12,8 +12,7 @@ public class USDKManager : MonoBehaviour
                 instance = FindObjectOfType<USDKManager>();
                 if (instance == null)
                 {
-                    GameObject go = new GameObject("SDKManager");
-                    instance = go.AddComponent<USDKManager>();
+                    instance = new GameObject("SDKManager").AddComponent<USDKManager>();
                 }
             }
             return instance;
