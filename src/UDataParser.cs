@@ -6,10 +6,8 @@ using UnityEngine;
 class UDataParser : IUDataParser
 {
     private List<object> datas = new List<object>();
-    private Type t = null;
     public override IUDataParser Init(Type t, TextAsset data)
     {
-        this.t = t;
         base.Init(t, data);
         LoadConfig();
         return this;
@@ -31,7 +29,7 @@ class UDataParser : IUDataParser
     {
         // Requires the record type to have a public parameterless constructor; GetConstructor
         // returns null otherwise and the Invoke below would throw.
-        ConstructorInfo ctor = t.GetConstructor(new Type[0]);
+        ConstructorInfo ctor = type.GetConstructor(new Type[0]);
         object item = ctor.Invoke(new object[0]);
         
 		var keyIterator=values.Keys.GetEnumerator();
