@@ -341,11 +341,11 @@ public static class DataManager
     /// The caller's action runs at most once, then it is cleared so a repeated SDK callback doesn't
     /// fire it again.
     /// </summary>
-    static void callback_dealPay(UPayResult reason,int itemID,int itemCount)
+    static void callback_dealPay(UPayResult result,int itemID,int itemCount)
     {
         if (s_callbackDealPay != null)
         {
-            s_callbackDealPay(reason.code == UPayResultCode.Success);
+            s_callbackDealPay(result.code == UPayResultCode.Success);
             s_callbackDealPay = null;
         }
     }
