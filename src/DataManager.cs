@@ -127,7 +127,7 @@ public static class DataManager
     /// <returns></returns>
     public static int getCount(int id)
     {
-        if (id == 2)
+        if (id == (int)CurrentType.Coin)
             id = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter).chapterMoney;
         return UPlayerUtils.GetInt(KEY_COUNT + id, 0);
     }
@@ -141,7 +141,7 @@ public static class DataManager
     {
         // Id 2 is stored under the current chapter's chapterMoney id, so each chapter keeps its
         // own balance. Listeners still receive 2. A missing chapter row throws here.
-        if (id == 2)
+        if (id == (int)CurrentType.Coin)
         {
             UDataChapter cData = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter);
             int chapterMoney = cData.chapterMoney;
@@ -159,7 +159,7 @@ public static class DataManager
     /// <param name="count"></param>
     public static void addCount(int id, int count)
     {
-        if (id == 2)
+        if (id == (int)CurrentType.Coin)
         {
             UDataChapter cData = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter);
             int chapterMoney = cData.chapterMoney;
@@ -180,7 +180,7 @@ public static class DataManager
         // Nothing is deducted when the balance is short. For example, balance 5 with useCount 8
         // returns false and leaves 5.
         int lastcount = 0;
-        if (id == 2)
+        if (id == (int)CurrentType.Coin)
         {
             UDataChapter cData = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter);
             int chapterMoney = cData.chapterMoney;
