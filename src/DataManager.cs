@@ -143,8 +143,7 @@ public static class DataManager
         // own balance. Listeners still receive 2. A missing chapter row throws here.
         if (id == (int)CurrentType.Coin)
         {
-            UDataChapter cData = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter);
-            int chapterMoney = cData.chapterMoney;
+            int chapterMoney = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter).chapterMoney;
             UPlayerUtils.Save(KEY_COUNT + chapterMoney, count);
         }
         else
@@ -161,8 +160,7 @@ public static class DataManager
     {
         if (id == (int)CurrentType.Coin)
         {
-            UDataChapter cData = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter);
-            int chapterMoney = cData.chapterMoney;
+            int chapterMoney = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter).chapterMoney;
             UPlayerUtils.Save(KEY_COUNT + chapterMoney,getCount(chapterMoney)  + count);
         }
         else
@@ -182,8 +180,7 @@ public static class DataManager
         int lastcount = 0;
         if (id == (int)CurrentType.Coin)
         {
-            UDataChapter cData = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter);
-            int chapterMoney = cData.chapterMoney;
+            int chapterMoney = DataManagerLevel.GetChapterDataById(PlayerDataManager.curChapter).chapterMoney;
             lastcount = getCount(chapterMoney);
         }
         else
