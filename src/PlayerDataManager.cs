@@ -32,8 +32,7 @@ public static class PlayerDataManager
     private const string guideStep = "guideStep";
 
     /// <summary>
-    /// Stamina cap; the power methods below compare against the literal 5, so both must change
-    /// together.
+    /// Stamina cap.
     /// </summary>
     public const int maxPower = 5;
     public const int recoverTime = 900;
@@ -514,10 +513,10 @@ public static class PlayerDataManager
     {
         // Capping at 5 also clears the power-use time, which the cap appears to tie to recovery
         // being finished.
-        if (powerNum > 5)
+        if (powerNum > maxPower)
         {
             SetUsePowerTime(string.Empty);
-            powerNum = 5;
+            powerNum = maxPower;
         }
         DataManager.setCount(CurrentType.Power, powerNum);
     }
@@ -526,10 +525,10 @@ public static class PlayerDataManager
     {
         int powerNum = GetGamePower();
         powerNum += addNum;
-        if (powerNum > 5)
+        if (powerNum > maxPower)
         {
             SetUsePowerTime(string.Empty);
-            powerNum = 5;
+            powerNum = maxPower;
         }
         DataManager.setCount(CurrentType.Power, powerNum);
     }
@@ -544,8 +543,8 @@ public static class PlayerDataManager
         if (power > maxPower)
         {
             SetUsePowerTime(string.Empty);
-            DataManager.setCount(CurrentType.Power, 5);
-            power = 5;
+            DataManager.setCount(CurrentType.Power, maxPower);
+            power = maxPower;
         }
         return power;
     }
