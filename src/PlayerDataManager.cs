@@ -84,8 +84,7 @@ public static class PlayerDataManager
             return curLevel;
 
         int openLv = data.openLevel;
-        int curPassID = PlayerDataManager.curChapter;
-        int passLevel = PlayerDataManager.GetChapterLevel(curPassID);
+        int passLevel = PlayerDataManager.GetChapterLevel(PlayerDataManager.curChapter);
         if (openLv == 0 || openLv <= passLevel)
         {
             PlayerDataManager.SetStuffLv(data);
@@ -114,8 +113,7 @@ public static class PlayerDataManager
 
     public static void SetStuffNum(this UDataStuff data, int num)
     {
-        int id = data.id;
-        UPlayerUtils.Save(StuffNum + id, num);
+        UPlayerUtils.Save(StuffNum + data.id, num);
     }
 
     public static int GetStuffNum(this UDataStuff data)
@@ -206,8 +204,7 @@ public static class PlayerDataManager
         if (curStar >= star)
             return;
 
-        int id = level.id;
-        UPlayerUtils.Save(PassLevelStar + id, star);
+        UPlayerUtils.Save(PassLevelStar + level.id, star);
     }
 
     public static int GetPassLevelStar(this UDataLevel level)
