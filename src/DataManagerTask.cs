@@ -11,11 +11,11 @@ public class DataManagerTask
         taskList = UDataManager.Find<UDataTask>();
     }
 
-    public static UDataTask FindTaskDataByType(int taskId)
+    public static UDataTask FindTaskDataByType(int taskType)
     {
         for(int i = 0; i < taskList.Count; ++i)
         {
-            if(taskList[i].taskType == taskId)
+            if(taskList[i].taskType == taskType)
             {
                 return taskList[i];
             }
