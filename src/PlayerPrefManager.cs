@@ -126,7 +126,7 @@ public class PlayerPrefManager : DortanorInstanceEasy<PlayerPrefManager>
     /// Reads entries of the form "id;count|id;count" and sums the counts for the given id, e.g.
     /// "201;1|201;2" with id 201 gives 3.
     /// </summary>
-    public int GetStringPlayerPrefVal(string key, int val)
+    public int GetStringPlayerPrefVal(string key, int keyId)
     {
         string dataStr = GetPlayerprefStringVal(key);
         if (string.IsNullOrEmpty(dataStr))
@@ -138,7 +138,7 @@ public class PlayerPrefManager : DortanorInstanceEasy<PlayerPrefManager>
         {
             string[] chapterArray = chapterStrand[i].Split(';');
             int id = int.Parse(chapterArray[0]);
-            if (id == val)
+            if (id == keyId)
                 count += int.Parse(chapterArray[1]);
         }
         return count;
