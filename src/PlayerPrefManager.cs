@@ -238,8 +238,8 @@ public class PlayerPrefManager : DortanorInstanceEasy<PlayerPrefManager>
         }
         else
         {
-            string[] va = val.Split(';');
-            int changeId = int.Parse(va[0]);
+            string[] valParts = val.Split(';');
+            int changeId = int.Parse(valParts[0]);
             string temp = string.Empty;
             string[] chapterStrand = dataStr.Split('|');
             for (int i = 0; i < chapterStrand.Length; ++i)
