@@ -47,16 +47,16 @@ public class SDKSupport : MonoBehaviour
     /// Hides the image when the name is empty or not found in images; the name comparison is exact
     /// and case-sensitive.
     /// </summary>
-    public void SetSprite(Image im, string st)
+    public void SetSprite(Image im, string spriteName)
     {
-        if (string.IsNullOrEmpty(st))
+        if (string.IsNullOrEmpty(spriteName))
         {
             im.enabled = false;
             return;
         }
         for (int i = 0; i < images.Length; i++)
         {
-            if (st.CompareTo(images[i].name) == 0)
+            if (spriteName.CompareTo(images[i].name) == 0)
             {
                 im.enabled = true;
                 im.sprite = images[i];
