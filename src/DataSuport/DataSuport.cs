@@ -81,8 +81,7 @@ public class DataSuport : UDataSupport
     /// <returns>数据结构，如111:1:true，j_message来解析</returns>
     public override string GetPakcageData()
     {
-        string str = "";
-        return str;
+        return "";
     }
     #endregion
 
