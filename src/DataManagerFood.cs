@@ -167,8 +167,8 @@ public class DataManagerFood
             }
             // A StuffType that is null or whose first part isn't an integer throws here.
             string[] strArr = stuffData[i].StuffType.Split('_');
-            int typeD = int.Parse(strArr[0]);
-            if (type != typeD)
+            int stuffType = int.Parse(strArr[0]);
+            if (type != stuffType)
             {
                 continue;
             }
@@ -210,8 +210,8 @@ public class DataManagerFood
                 continue;
             }
             string[] strArr = stuffData[i].StuffType.Split('_');
-            int typeD = int.Parse(strArr[0]);
-            if (type != typeD)
+            int stuffType = int.Parse(strArr[0]);
+            if (type != stuffType)
             {
                 continue;
             }
