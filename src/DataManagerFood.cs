@@ -22,16 +22,16 @@ public class DataManagerFood
         stuffDic = new Dictionary<int, DataStuffVO>();
         for (int i = 0; i < stuffData.Count; i++)
         {
-            UDataStuff tData = stuffData[i];
+            UDataStuff stuff = stuffData[i];
             // Row 10000 is left out of the lookup.
-            if (tData.id == 10000)
+            if (stuff.id == 10000)
             {
                 continue;
             }
             
             DataStuffVO vo = new DataStuffVO();
-            vo.stuff = tData;
-            stuffDic.Add(tData.id, vo);
+            vo.stuff = stuff;
+            stuffDic.Add(stuff.id, vo);
 
           
         }
