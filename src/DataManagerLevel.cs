@@ -90,15 +90,15 @@ public class DataManagerLevel
 
     public static List<UDataLevel> FindAllLevelDtaBySection(int section)
     {
-        List<UDataLevel> ld = new List<UDataLevel>();
+        List<UDataLevel> levels = new List<UDataLevel>();
 
         for (int i = 0; i < data.Count; i++)
         {
             if (data[i].section == section)
-                ld.Add(data[i]);
+                levels.Add(data[i]);
         }
 
-        return ld;
+        return levels;
     }
 
     /// <summary>
@@ -106,14 +106,14 @@ public class DataManagerLevel
     /// </summary>
     public static List<UDataLevel> FindAllLevelDtaByUpgradeSection(int section)
     {
-        List<UDataLevel> ld = new List<UDataLevel>();
+        List<UDataLevel> levels = new List<UDataLevel>();
 
         for (int i = 0; i < data.Count; i++)
         {
             if (data[i].stuffSection == section)
-                ld.Add(data[i]);
+                levels.Add(data[i]);
         }
 
-        return ld;
+        return levels;
     }
 }
