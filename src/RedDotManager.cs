@@ -115,7 +115,7 @@ public class RedDotManager : DortanorInstanceEasy<RedDotManager>
                 Debug.LogError("任务数值查找不到：" + int.Parse(wReadArray[i]));
                 continue;
             }
-            int wProgress = DortanorInstanceEasy<TaskDataManager>.Instance.CheckDialyTaskIsCompent(wData.taskType);
+            int wProgress = DortanorInstanceEasy<TaskDataManager>.Instance.GetDailyTaskProgress(wData.taskType);
             if (wProgress < wData.taskNum) continue;
             int wIsGet = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetStringPlayerPrefVal("DailyTaskTypeAward", wData.taskType);
             // Any completed task with its reward unclaimed shows the dot.

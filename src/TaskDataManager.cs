@@ -115,7 +115,7 @@ public class TaskDataManager : DortanorInstanceEasy<TaskDataManager>
     /// <summary>
     /// Returns the saved progress count for taskType.
     /// </summary>
-    public int CheckDialyTaskIsCompent(int taskType)
+    public int GetDailyTaskProgress(int taskType)
     {
         int savedNum = PlayerPrefManager.Instance.GetStringPlayerPrefVal("DailyTaskCollectData", taskType);
         return savedNum;

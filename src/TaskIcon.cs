@@ -43,7 +43,7 @@ public class TaskIcon : MonoBehaviour
         LocalizationManager.Instance.SetTextLocalization(taskNameTxt, taskData.name);
         LocalizationManager.Instance.SetTextLocalization(taskDesTxt, taskData.describe, taskData.taskNum);
         // 1.查找占比
-        int savedNum = TaskDataManager.Instance.CheckDialyTaskIsCompent(taskData.taskType);
+        int savedNum = TaskDataManager.Instance.GetDailyTaskProgress(taskData.taskType);
         // Fill fraction, e.g. 3 of 5 gives 0.6.
         taskSld.fillAmount = ((float)savedNum / (float)taskData.taskNum);
         taskPercentTxt.text = savedNum + "/" + taskData.taskNum;
@@ -87,7 +87,7 @@ public class TaskIcon : MonoBehaviour
 
     public void OnFlushClick()
     {
-        int savedNum = TaskDataManager.Instance.CheckDialyTaskIsCompent(taskData.taskType);
+        int savedNum = TaskDataManager.Instance.GetDailyTaskProgress(taskData.taskType);
         // A finished task cannot be swapped.
         if (savedNum >= taskData.taskNum)
         {
