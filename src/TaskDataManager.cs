@@ -68,7 +68,7 @@ public class TaskDataManager : DortanorInstanceEasy<TaskDataManager>
         }
         string str = PlayerPrefManager.Instance.GetPlayerprefStringVal("DailyTaskData", "");
         string[] strArray = str.Split('_');
-        List<string> serverData = strArray.ToList();
+        List<string> taskTypeList = strArray.ToList();
 
         List<UDataTask> allTask = DataManagerTask.FindAllTaskData();
 
@@ -79,10 +79,10 @@ public class TaskDataManager : DortanorInstanceEasy<TaskDataManager>
         {
             int ranIndex = UnityEngine.Random.Range(0, allTask.Count);
             int taskType = allTask[ranIndex].taskType;
-            if (!serverData.Contains(taskType.ToString()) && dailyType != taskType)
+            if (!taskTypeList.Contains(taskType.ToString()) && dailyType != taskType)
             {
                 randomNum = taskType;
-                str = string.Join("_", serverData.Select(t => t == dailyType.ToString() ? taskType.ToString() : t));
+                str = string.Join("_", taskTypeList.Select(t => t == dailyType.ToString() ? taskType.ToString() : t));
                 break;
             }
         }
@@ -100,9 +100,9 @@ public class TaskDataManager : DortanorInstanceEasy<TaskDataManager>
         string typeStr = ((int)taskType).ToString();
         string str = PlayerPrefManager.Instance.GetPlayerprefStringVal("DailyTaskData", "");
         string[] strArray = str.Split('_');
-        List<string> serverData = strArray.ToList();
+        List<string> taskTypeList = strArray.ToList();
         // Progress is recorded only for types in today's list. Other types are ignored.
-        if (!serverData.Contains(typeStr))
+        if (!taskTypeList.Contains(typeStr))
         {
             return;
         }
