@@ -17,14 +17,14 @@ public class StuffSingleMuch : StuffItemBase
         UDataStuff orngData = bindVO.stuffData;
         // The cup count equals the stored level of the related stuff, with a minimum of 1, for
         // example level 3 shows three cups.
-        UDataStuff nextData = DortanorInstanceEasy<StuffDataManager>.Instance.FindCurStuffLastStuff(orngData.id);
-        int nextLevel = PlayerDataManager.GetStuffInitLv(nextData);
-        if (nextLevel <= 0) nextLevel = 1;
+        UDataStuff prevData = DortanorInstanceEasy<StuffDataManager>.Instance.FindCurStuffLastStuff(orngData.id);
+        int prevLevel = PlayerDataManager.GetStuffInitLv(prevData);
+        if (prevLevel <= 0) prevLevel = 1;
 
-        List<Transform> movePosList = CalculateCupPosTran(nextLevel);
+        List<Transform> movePosList = CalculateCupPosTran(prevLevel);
 
         //==============================
-        int num = nextLevel;
+        int num = prevLevel;
         int max = orngData.countMax;
         for (int i = 1; i <= max; i++)
         {
@@ -165,15 +165,15 @@ public class StuffSingleMuch : StuffItemBase
     {
         UDataStuff stuffData = bindVO.stuffData;
 
-        UDataStuff nextData = DortanorInstanceEasy<StuffDataManager>.Instance.FindCurStuffLastStuff(stuffData.id);
+        UDataStuff prevData = DortanorInstanceEasy<StuffDataManager>.Instance.FindCurStuffLastStuff(stuffData.id);
         // Unlike OnInit, the level is not clamped to 1 here; CalculateCupPosTran still treats 0 or
         // less as level 1.
-        int nextlevel = PlayerDataManager.GetStuffLv(nextData);
+        int prevLevel = PlayerDataManager.GetStuffLv(prevData);
 
-        List<Transform> movePosList = CalculateCupPosTran(nextlevel);
+        List<Transform> movePosList = CalculateCupPosTran(prevLevel);
 
         //==============================
-        int num = nextlevel;
+        int num = prevLevel;
         int max = stuffData.countMax;
 
 
