@@ -180,9 +180,9 @@ public class StuffItemBase
                 {
                     if (itemVo.GetItemState() != StuffItemState.COMPLETE)
                         continue;
-                    List<KeyValuePair<string, int>> fivePactList = bindVO.stuffVO.foodList;
-                    string key = fivePactList[itemVo.GetItemInd()].Key;
-                    string newKey = fivePactList[ind].Key;
+                    List<KeyValuePair<string, int>> foodList = bindVO.stuffVO.foodList;
+                    string key = foodList[itemVo.GetItemInd()].Key;
+                    string newKey = foodList[ind].Key;
                     if (key.Length + 6 != newKey.Length || !newKey.StartsWith(key)) continue;
                 }
                 itemVo.SetNumTransAnim(ind);
