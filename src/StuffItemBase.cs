@@ -117,14 +117,14 @@ public class StuffItemBase
         StuffModelType modelType = bindVO.modelType;
         if (modelType == StuffModelType.单品多个)
         {
-            UDataStuff tmpStu = DortanorInstanceEasy<StuffDataManager>.Instance.FindCurStuffLastStuff(bindVO.stuffData.id);
-            if (tmpStu != null)
+            UDataStuff prevStuff = DortanorInstanceEasy<StuffDataManager>.Instance.FindCurStuffLastStuff(bindVO.stuffData.id);
+            if (prevStuff != null)
             {
-                Dictionary<int, StuffBindVO> progress = UPanelBase<GameUI>.Instance.stuffMgr.GetFoodStuffbindVODic();
-                StuffBindVO stuffItemVO;
-                if (progress.TryGetValue(tmpStu.id, out stuffItemVO))
+                Dictionary<int, StuffBindVO> bindVODic = UPanelBase<GameUI>.Instance.stuffMgr.GetFoodStuffbindVODic();
+                StuffBindVO prevBindVO;
+                if (bindVODic.TryGetValue(prevStuff.id, out prevBindVO))
                 {
-                    var dotween = stuffItemVO.item.trans.GetComponent<DG.Tweening.DOTweenAnimation>();
+                    var dotween = prevBindVO.item.trans.GetComponent<DG.Tweening.DOTweenAnimation>();
                     if (dotween != null)
                         dotween.DORestart();
                 }
