@@ -16,7 +16,7 @@ public class StuffSpecialSingleMuch : StuffItemBase
         UDataStuff stuffData = bindVO.stuffData;
         // The same background sprite is used both for each slot's BG image and for any Image on
         // its stuff key nodes.
-        string dougImg = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffGameBgSprite(stuffData);
+        string bgImgName = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffGameBgSprite(stuffData);
 
         int stuffNum = GetNum();
         int max = stuffData.countMax;
@@ -33,7 +33,7 @@ public class StuffSpecialSingleMuch : StuffItemBase
             }
 
             numTran.gameObject.SetActive( true);
-            AddNumStuff(stuffData, numTran,dougImg);
+            AddNumStuff(stuffData, numTran,bgImgName);
         }
     }
 
