@@ -36,7 +36,7 @@ public class StuffMuchSingle : StuffItemBase
 
         //Step.1
         //开始遍历该调料种类的数量
-        string img = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffLvSprite(bindVO.stuffData);
+        string imgName = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffLvSprite(bindVO.stuffData);
         int curStuffLv = GetLevel();
 
         // Slot nodes are numbered from 1 to countMax, while item indexes passed to AddBtnClick and
@@ -66,7 +66,7 @@ public class StuffMuchSingle : StuffItemBase
             StuffItemVO VO = null;
             // Item VOs are appended in slot order, so the list index matches i - 1 only while
             // every slot up to stuffNum exists.
-            AddLevelStuff(stuffData, numTrans,ref VO, img);
+            AddLevelStuff(stuffData, numTrans,ref VO, imgName);
             //添加引导
             NoticeGuide(stuffData,VO);
         }
@@ -335,7 +335,7 @@ public class StuffMuchSingle : StuffItemBase
         int num = PlayerDataManager.GetStuffNum( stuffData);
 
         int level = PlayerDataManager.GetStuffLv(stuffData);
-        string img = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffLvSprite(bindVO.stuffData);
+        string imgName = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffLvSprite(bindVO.stuffData);
 
         for (int i = 1; i <= max; i++)
         {
@@ -348,8 +348,8 @@ public class StuffMuchSingle : StuffItemBase
             //如果当前数量节点开启则进行升级动作
             if (numT.gameObject.activeSelf)
             {
-                Image img2 = DortanorMonoUtil.Find<Image>(numT,"BG/Image");
-                LoadSpriteManager.LoadSpriteByName(img2, img, false);
+                Image bgImg = DortanorMonoUtil.Find<Image>(numT,"BG/Image");
+                LoadSpriteManager.LoadSpriteByName(bgImg, imgName, false);
                 continue;
             }
 
@@ -357,7 +357,7 @@ public class StuffMuchSingle : StuffItemBase
             AddBtnClick(numT, i - 1);
 
             StuffItemVO VO = null;
-            AddLevelStuff(stuffData, numT, ref VO,img);
+            AddLevelStuff(stuffData, numT, ref VO,imgName);
 
             // New slots created by an upgrade start idle and skip the guide handling done at init.
             VO.SetStuffActive(-1, false, true);
