@@ -266,8 +266,8 @@ public class StuffMuchSingle : StuffItemBase
         Image lajiImg = UPanelBase<GameUI>.Instance.diffuseTran.GetComponent<Image>();
         // The trash sprite name is built from the trash level, for example trashIndex 2 gives
         // "lv2_garbage_open", swapped back to "_close" when the flight ends.
-        string str = "lv"+UPanelBase<GameUI>.Instance.trashIndex + "_garbage_open";
-        LoadSpriteManager.LoadSpriteByName(lajiImg, str, false);
+        string spriteName = "lv"+UPanelBase<GameUI>.Instance.trashIndex + "_garbage_open";
+        LoadSpriteManager.LoadSpriteByName(lajiImg, spriteName, false);
 
         Image img = DortanorMonoUtil.Find<Image>(flyFoodTran,"Image");
         if (img != null) img.DOFade(0.5f, 0.3f);
@@ -284,8 +284,8 @@ public class StuffMuchSingle : StuffItemBase
             flyFoodTran.gameObject.SetActive(false);
             if (img != null) img.DOFade(1f, 0f);
 
-            str = "lv" + UPanelBase<GameUI>.Instance.trashIndex + "_garbage_close";
-            LoadSpriteManager.LoadSpriteByName(lajiImg, str, false);
+            spriteName = "lv" + UPanelBase<GameUI>.Instance.trashIndex + "_garbage_close";
+            LoadSpriteManager.LoadSpriteByName(lajiImg, spriteName, false);
 
             flyFoodTran.localScale = Vector3.one;
             // Reports the discarded node to the NPC manager after the animation, so any handling
