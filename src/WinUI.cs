@@ -443,10 +443,10 @@ public class WinUI : UPanelBase<WinUI>
     private void InitFailUI()
     {
         targetObj.SetActive(true);
-        int passCnt = PlayerDataManager.GetPassLevelStar(levelMgr.UData());
+        int starNum = PlayerDataManager.GetPassLevelStar(levelMgr.UData());
 
         for (int i = 0; i < starParent.childCount; i++)
-            starParent.GetChild(i).gameObject.SetActive(passCnt > (i));
+            starParent.GetChild(i).gameObject.SetActive(starNum > (i));
 
         Animator ani = GetComponent<Animator>();
         if (ani == null)
