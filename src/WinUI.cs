@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections;
 using USDKUtils;
 using System;
 
@@ -74,8 +73,7 @@ public class WinUI : UPanelBase<WinUI>
     public static void Show(GameLevelMgr lvMger, int finishNum, bool isWin, LevelNPCMgr npcMgr)
     {
 
-        UPanelManager upMger = USingletonMono<UPanelManager>.Instance;
-        upMger.OpenPanel(C_NAME);
+        USingletonMono<UPanelManager>.Instance.OpenPanel(C_NAME);
         Instance.levelMgr = lvMger;
         // Show writes the fields before InitData runs, because InitData reads levelMgr, npcMgr and
         // finishNum; the caller's isWin is also passed straight in.
@@ -337,7 +335,7 @@ public class WinUI : UPanelBase<WinUI>
             string modelPath = DataManagerRole.FindRoleData(modelId).roleModel;
 
             GameObject model = Resources.Load("Players/" + modelPath) as GameObject;
-            modelObj = Instantiate(model) as GameObject;
+            modelObj = Instantiate(model);
             DortanorMonoUtil.ResetLocal(modelObj.transform, modelParent);
 
         }
@@ -465,7 +463,7 @@ public class WinUI : UPanelBase<WinUI>
 
         failTargetTxt.text = finishNum + "/" + ownNum;
         // The float division fills the bar with the progress ratio; for 12 of 30 it fills to 0.4.
-        failSldImg.fillAmount = (float)finishNum / (float)ownNum;
+        failSldImg.fillAmount = (float)finishNum / ownNum;
 
         //记录游戏结束打点
         int useItemCount = DortanorInstanceEasy<GameCommonLogicMgr>.Instance.CalculateGameItemUseCnt(npcMgr.ItemUseDic);
