@@ -414,7 +414,7 @@ public class WinUI : UPanelBase<WinUI>
                 PlayerDataManager.SetUsePowerTime(DateTime.Now.Ticks.ToString());
 
             // The power timer is started with 900.
-            PowerTimeManager.instance.SetStartTime(900);
+            PowerTimeManager.instance.SetStartTime(PlayerDataManager.recoverTime);
             PlayerDataManager.SetGamePower(cPower - needPower);
         }
 
