@@ -185,7 +185,7 @@ public class ShopUI : UPanelBase<ShopUI>
     void RefeshCoin(int id)
     {
         // Currency id 1 is the diamond count.
-        dimonCountText.text = DataManager.getCount(1).ToString(); //钻石的数量更新
+        dimonCountText.text = DataManager.getCount(CurrentType.Diamond).ToString(); //钻石的数量更新
         goldNumTxt.text = DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapterMoney().ToString(); //金币的数量更新
 
         string playTimeStr = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefStringVal("InfinitePowerStarTime");

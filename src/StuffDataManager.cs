@@ -123,7 +123,7 @@ public class StuffDataManager : DortanorInstanceEasy<StuffDataManager>
         else if (priceData.priceInDiamond > 0)
         {
             int payVal = priceData.priceInDiamond;
-            int curVal = DataManager.getCount(1);
+            int curVal = DataManager.getCount(CurrentType.Diamond);
             if (curVal < payVal) return false;
         }
         return true;
