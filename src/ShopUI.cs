@@ -202,7 +202,7 @@ public class ShopUI : UPanelBase<ShopUI>
         else if (string.IsNullOrEmpty(playTimeStr))
         {
             int powerNum = PlayerDataManager.GetGamePower();
-            powerNumTxt.text = powerNum + "/" + 5;
+            powerNumTxt.text = powerNum + "/" + PlayerDataManager.maxPower;
             powerNumTxt.gameObject.SetActive(true);
         }
         else
