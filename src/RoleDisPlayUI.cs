@@ -63,7 +63,7 @@ public class RoleDisPlayUI : UPanelBase<RoleDisPlayUI>
         // Loads from Resources under Players/ using roleModel; a missing prefab makes Instantiate
         // fail.
         GameObject modelObj = Resources.Load("Players/" + roleData.roleModel) as GameObject;
-        levelModelObj = Instantiate(modelObj) as GameObject;
+        levelModelObj = Instantiate(modelObj);
         DortanorMonoUtil.ResetLocal(levelModelObj.transform, modelParent);
 
 

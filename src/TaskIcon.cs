@@ -45,7 +45,7 @@ public class TaskIcon : MonoBehaviour
         // 1.查找占比
         int savedNum = TaskDataManager.Instance.GetDailyTaskProgress(taskData.taskType);
         // Fill fraction, e.g. 3 of 5 gives 0.6.
-        taskSld.fillAmount = ((float)savedNum / (float)taskData.taskNum);
+        taskSld.fillAmount = ((float)savedNum / taskData.taskNum);
         taskPercentTxt.text = savedNum + "/" + taskData.taskNum;
 
         // The swap button shows only while the task is unfinished. Once finished, the done and

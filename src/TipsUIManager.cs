@@ -50,7 +50,7 @@ public class TipsUIManager : DortanorInstanceEasy<TipsUIManager>
         }
         else
         {
-            GameObject go = Object.Instantiate(USingletonMono<UPanelManager>.Instance.tipsPrefab) as GameObject;
+            GameObject go = Object.Instantiate(USingletonMono<UPanelManager>.Instance.tipsPrefab);
             Text t = go.GetComponent<Text>();
             // New texts need the scene path UIScene/Canvas/_TipRoot; without it the Find result is
             // null and this throws.
