@@ -19,10 +19,10 @@ public class SDKManager : DortanorInstanceEasy<SDKManager>
         {
             // The saved value, defaulting to 1, is used directly as the volume for all three
             // channels.
-            int wInt = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("MusicIsMuit", 1);
-            USoundManager.SetVolume("UI", wInt);
-            USoundManager.SetVolume("FX", wInt);
-            USoundManager.SetVolume("Music", wInt);
+            int wVolume = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("MusicIsMuit", 1);
+            USoundManager.SetVolume("UI", wVolume);
+            USoundManager.SetVolume("FX", wVolume);
+            USoundManager.SetVolume("Music", wVolume);
             switch (code)
             {
                 // Only the reward code counts as success; every other code shows a tip.
@@ -57,10 +57,10 @@ public class SDKManager : DortanorInstanceEasy<SDKManager>
         USoundManager.SetVolume("Music", 0);
         GMGSDK.ShowAdAndVideo((int)vType, (b1, pushType, code, f1) =>
         {
-            int wInt = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("MusicIsMuit", 1);
-            USoundManager.SetVolume("UI", wInt);
-            USoundManager.SetVolume("FX", wInt);
-            USoundManager.SetVolume("Music", wInt);
+            int wVolume = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("MusicIsMuit", 1);
+            USoundManager.SetVolume("UI", wVolume);
+            USoundManager.SetVolume("FX", wVolume);
+            USoundManager.SetVolume("Music", wVolume);
             switch (code)
             {
                 case AdPlayResultCode.AD_NOTICE_VIDEOPLAYREWARD:
@@ -96,10 +96,10 @@ public class SDKManager : DortanorInstanceEasy<SDKManager>
         USoundManager.SetVolume("Music", 0);
         GMGSDK.ShowAdAndVideo((int)vType, (bool b1, PushType pushType, AdPlayResultCode code, int f1) =>
         {
-            int wInt = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("MusicIsMuit", 1);
-            USoundManager.SetVolume("UI", wInt);
-            USoundManager.SetVolume("FX", wInt);
-            USoundManager.SetVolume("Music", wInt);
+            int wVolume = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("MusicIsMuit", 1);
+            USoundManager.SetVolume("UI", wVolume);
+            USoundManager.SetVolume("FX", wVolume);
+            USoundManager.SetVolume("Music", wVolume);
         });
     }
 
