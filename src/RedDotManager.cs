@@ -106,7 +106,7 @@ public class RedDotManager : DortanorInstanceEasy<RedDotManager>
         // Stored task types are '_'-joined; none saved yet means no dot.
         if (string.IsNullOrEmpty(wReadTask)) return false;
         string[] wReadArray = wReadTask.Split('_');
-        int wInt = 0;
+        int wDoneNum = 0;
         for (int i = 0; i < wReadArray.Length; i++)
         {
             UDataTask wData = DataManagerTask.FindTaskDataByType(int.Parse(wReadArray[i]));
@@ -120,10 +120,10 @@ public class RedDotManager : DortanorInstanceEasy<RedDotManager>
             int wIsGet = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetStringPlayerPrefVal("DailyTaskTypeAward", wData.taskType);
             // Any completed task with its reward unclaimed shows the dot.
             if (wIsGet == 0) return true;
-            wInt++;
+            wDoneNum++;
         }
         // The box reward needs at least two completed tasks, all claimed.
-        if (wInt < 2) return false;
+        if (wDoneNum < 2) return false;
         int wIsGetBoxNumber = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("DailyTaskBoxAward", 0);
         if (wIsGetBoxNumber == 0) return true;
         return false;
