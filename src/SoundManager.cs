@@ -13,7 +13,7 @@ public class SoundManager : DortanorInstanceEasy<SoundManager>
 	private float bgSoundFadeTime = 1f;
 	private float fadeTime = 0.5f;
 	private string guideAudioName = string.Empty;
-	private float roleFadeIn = 0.5f;
+	private float roleFadeTime = 0.5f;
 	private string roleAudio = string.Empty;
 	/// <summary>
 	/// Reference counts for ambient sounds, keyed by name; a sound plays while its count is above
@@ -80,7 +80,7 @@ public class SoundManager : DortanorInstanceEasy<SoundManager>
 			if (!string.IsNullOrEmpty(roleAudio))
 			{
 
-				USoundManager.FadeOut(roleAudio, roleFadeIn, () => { roleAudio = ""; });
+				USoundManager.FadeOut(roleAudio, roleFadeTime, () => { roleAudio = ""; });
 			}
 		}
 		else
@@ -88,7 +88,7 @@ public class SoundManager : DortanorInstanceEasy<SoundManager>
 			if (!string.IsNullOrEmpty(roleAudio))
 				USoundManager.Stop(roleAudio);
 
-			USoundManager.FadeIn(soundName, roleFadeIn);
+			USoundManager.FadeIn(soundName, roleFadeTime);
 
 			roleAudio = soundName;
 		}
