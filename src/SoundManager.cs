@@ -129,30 +129,30 @@ public class SoundManager : DortanorInstanceEasy<SoundManager>
 	public void RemoveStuffAudio(string audioName) {
 		if(string.IsNullOrEmpty(audioName)) return;
 
-		int m;
+		int count;
 		// Names that were never added, or were already removed, are ignored, so extra removals
 		// cannot drive the count negative.
-		if(!stuffAudioDic.TryGetValue(audioName, out m)) return;
-		m--;
+		if(!stuffAudioDic.TryGetValue(audioName, out count)) return;
+		count--;
 		// Only the last holder stops the sound; for example, two plays and one removal leave it
 		// playing with a count of one.
-		if(m <= 0) {
+		if(count <= 0) {
 			stuffAudioDic.Remove(audioName);
 			bool isPlaying  = USoundManager.IsPlaying(audioName);
 			if(isPlaying) 
 				USoundManager.Stop(audioName);
 		}
 		else 
-			stuffAudioDic[audioName] = m;
+			stuffAudioDic[audioName] = count;
 	}
 
 	public void RemoveAllStuffAudio() {
 		if(stuffAudioDic == null || stuffAudioDic.Count <= 0) return;
 
-		foreach(var j in stuffAudioDic.Keys) {
-			bool isPlaying  = USoundManager.IsPlaying(j);
+		foreach(var audioName in stuffAudioDic.Keys) {
+			bool isPlaying  = USoundManager.IsPlaying(audioName);
 			if(isPlaying) 
-				USoundManager.Stop(j);
+				USoundManager.Stop(audioName);
 		}
 		stuffAudioDic.Clear();
 	}
