@@ -5,26 +5,26 @@ using DG.Tweening;
 
 public class SlideShopPage : MonoBehaviour, IEndDragHandler, IBeginDragHandler, IDragHandler
 {
-    private Vector3 startPos1;
+    private Vector3 startPos;
 
-    private Vector3 endPos1;
+    private Vector3 endPos;
 
     public ScrollRect scroll;
 
 
     public void OnBeginDrag(PointerEventData eventData)
     {
-        startPos1 = eventData.position;
+        startPos = eventData.position;
     }
 
 
     public void OnEndDrag(PointerEventData eventData)
     {
-        endPos1 = eventData.position;
+        endPos = eventData.position;
 
         // A drag to the left calls MoveGrid(true); any other drag, including no horizontal
         // movement at all, calls MoveGrid(false).
-        if (endPos1.x - startPos1.x < 0)
+        if (endPos.x - startPos.x < 0)
         {
             UPanelBase<ShopUI>.Instance.MoveGrid(true);
         }
