@@ -15,8 +15,7 @@ public class StoryDataManager : DortanorInstanceEasy<StoryDataManager>
         }
         else
         {
-            int storyId = storyData.storyId;
-            StoryUI.Show(storyId, OnStoryEnd);
+            StoryUI.Show(storyData.storyId, OnStoryEnd);
             return true;
         }
 
@@ -32,8 +31,7 @@ public class StoryDataManager : DortanorInstanceEasy<StoryDataManager>
         List<UDataStory> totleStoryList = DataManagerGuide.GetAllStoryList();
         for (int i = 0; i < totleStoryList.Count; i++)
         {
-            int openNum = totleStoryList[i].openCondition;
-            StoryOpenCondition tempConditon = (StoryOpenCondition)openNum;
+            StoryOpenCondition tempConditon = (StoryOpenCondition)totleStoryList[i].openCondition;
             if ((int)tempConditon == 0 || condition != tempConditon)
                 continue;
             bool isComplete = CheckStoryIdIsComplete(totleStoryList[i].storyId);
