@@ -26,21 +26,21 @@ public class StuffSingle : StuffItemBase
         bindVO.ClearItemVO();
         for (int i = 1; i <= bindVO.stuffData.levelMax; i++)
         {
-            Transform no = trans.Find(TAG_LV + i);
-            if (no == null) return;
+            Transform lvTran = trans.Find(TAG_LV + i);
+            if (lvTran == null) return;
 
             if (i != level)
             {
-                no.gameObject.SetActive( false);
+                lvTran.gameObject.SetActive( false);
                 continue;
             }
 
-            no.gameObject.SetActive( true);
+            lvTran.gameObject.SetActive( true);
             //创建调料
             StuffItemVO itemVO = new StuffItemVO(bindVO.stuffData, null);
             for (int stuffInd = 0; stuffInd < bindVO.stuffKeys.Length; stuffInd++)
             {
-                itemVO.AddStuffTrans(no.Find(bindVO.stuffKeys[stuffInd]));
+                itemVO.AddStuffTrans(lvTran.Find(bindVO.stuffKeys[stuffInd]));
             }
             bindVO.AddItemVO(itemVO);
             itemVO.SetStuffActive( 0, false, true);
