@@ -62,8 +62,8 @@ public class StuffSingleAutoHand : StuffItemBase
         string imgName = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffLvSprite(bindVO.stuffData);
 
         //step2
-        Image fImg = DortanorMonoUtil.Find<Image>(trans,"BG/Image");
-        LoadSpriteManager.LoadSpriteByName(fImg, imgName, false);
+        Image bgImg = DortanorMonoUtil.Find<Image>(trans,"BG/Image");
+        LoadSpriteManager.LoadSpriteByName(bgImg, imgName, false);
     }
 
     protected override void OnMoveCallback(int ind)
