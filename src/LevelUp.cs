@@ -251,7 +251,7 @@ public class LevelUp : UPanelBase<LevelUp>
         // Entering from outside a level recommends from the chapter data. From inside a level it
         // uses the ingredients bound to the running game.
         if (stateType == GameStateType.Enter)
-            stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffId(chapterCnt);
+            stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffData(chapterCnt);
         else
             stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindGameRecommondStuffData();
 
@@ -407,7 +407,7 @@ public class LevelUp : UPanelBase<LevelUp>
         diamondTxt.text = DataManager.getCount(1).ToString();
         // The recommendation always comes from the chapter data here, even when the screen was
         // opened from inside a level.
-        stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffId(chapterCnt);
+        stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffData(chapterCnt);
         isShowRedDot = DortanorInstanceEasy<StuffDataManager>.Instance.CheckIsShowRedDot(chapterCnt);
 
         CreateStuffIcon(curUIFlag);

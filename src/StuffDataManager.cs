@@ -50,7 +50,7 @@ public class StuffDataManager : DortanorInstanceEasy<StuffDataManager>
     /// </summary>
     /// <param name="chapterId"></param>
     /// <returns></returns>
-    public UDataStuff FindRecommondStuffId(int chapterId)
+    public UDataStuff FindRecommondStuffData(int chapterId)
     {
         // 寻找未满等级的数据中
         int minLv = int.MaxValue;
@@ -103,7 +103,7 @@ public class StuffDataManager : DortanorInstanceEasy<StuffDataManager>
     /// <returns></returns>
     public bool CheckIsShowRedDot(int chapterId)
     {
-        UDataStuff stuffData = FindRecommondStuffId(chapterId);
+        UDataStuff stuffData = FindRecommondStuffData(chapterId);
         if (stuffData == null) return false;
 
         int curVideoTimes = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("LevelUpWatchTimes", 0);
@@ -189,7 +189,7 @@ public class StuffDataManager : DortanorInstanceEasy<StuffDataManager>
             if (stuffData.id > 10000 && stuffData.id < 10999)
             {
                 int maxLevel = stuffData.levelMax;
-                // This uses GetStuffLv, while FindRecommondStuffId uses GetStuffInitLv. Otherwise
+                // This uses GetStuffLv, while FindRecommondStuffData uses GetStuffInitLv. Otherwise
                 // the rules match: skip maxed and unopened ingredients, prefer the lowest level,
                 // and on a tie take the lower priority.
                 int curLevel = PlayerDataManager.GetStuffLv(stuffData);
