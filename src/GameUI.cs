@@ -558,8 +558,8 @@ public class GameUI : UPanelBase<GameUI>
             doubleHitTimeSld.fillAmount = 1f;
         doubleHitWaitTime = 0f;
         // The shown combo is capped at 5; the combo texts appear only from 2 upward.
-        if (hitNum > 5)
-            hitNum = 5;
+        if (hitNum > GameConstData.maxDoubleHit)
+            hitNum = GameConstData.maxDoubleHit;
         hitTxt.gameObject.SetActive(hitNum >= 2);
         doubleHitTxt.gameObject.SetActive(hitNum >= 2);
         sldBgObj.SetActive(hitNum >= 2);

@@ -154,8 +154,8 @@ public class LevelNPCMgr
         set
         {
             doubleHitNum = value;
-            if (doubleHitNum > 5)
-                doubleHitNum = 5;
+            if (doubleHitNum > GameConstData.maxDoubleHit)
+                doubleHitNum = GameConstData.maxDoubleHit;
             UPanelBase<GameUI>.Instance.FlushPlayerDoubleHit(doubleHitNum);
         }
     }
