@@ -236,7 +236,7 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
             // Gold-count goals drop to 80% once the level already has 3 or more stars, e.g. a
             // target of 1000 shows as 800. The same rate is kept on LevelInfoManager so the game
             // uses the figure shown here.
-            float rate =((winCondenum == LevelWinCondition.GoldNum && sendStarNum >= 3) ? 0.8f : 1);
+            float rate =((winCondenum == LevelWinCondition.GoldNum && sendStarNum >= 3) ? GameConstData.specialRate : 1);
             DortanorInstanceEasy<LevelInfoManager>.Instance.SpecialRate = rate;
 
             // The cast truncates toward zero, so 125 * 0.8 gives 100 and 99 * 0.8 gives 79. The

@@ -823,7 +823,7 @@ public class LevelNPCMgr
         enum_Target = (LevelWinCondition)conditionTarget;
         // Coin targets only need 80% once the level has three stars. Example: target 300 becomes
         // (int)(300*0.8)=240.
-        float gameWinRatio = enum_Target == LevelWinCondition.GoldNum && passGameStar >= 3 ? 0.8f : 1;//如果已经得三颗星，再次通关则需要达成总目标的80之就能获得胜利
+        float gameWinRatio = enum_Target == LevelWinCondition.GoldNum && passGameStar >= 3 ? GameConstData.specialRate : 1;//如果已经得三颗星，再次通关则需要达成总目标的80之就能获得胜利
         int targetNum = (int)(int.Parse(split[1]) * gameWinRatio);
         bool result = true;
         switch (enum_Target)
