@@ -184,7 +184,7 @@ public class GuideDataManager : DortanorInstanceEasy<GuideDataManager>
             return false;
 
         // The raw guideType value 3 is the double case.
-        return PlayerDataManager.guideData.guideType == 3;
+        return PlayerDataManager.guideData.guideType == (int)GuideType.DoubleHit;
     }
 
     public GuideType GetCurGuideType()
@@ -208,7 +208,7 @@ public class GuideDataManager : DortanorInstanceEasy<GuideDataManager>
     public bool CheckFoodIsCanStick()
     {
         // Up to level 5, sticking is always off. Outside a tutorial, it is always on.
-        if (UPanelBase<GameUI>.Instance.levelMgr.UData().level <= 5)
+        if (UPanelBase<GameUI>.Instance.levelMgr.UData().level <= GameConstData.foodStick)
         {
             return false;
         }
