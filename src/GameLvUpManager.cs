@@ -150,7 +150,7 @@ public class GameLvUpManager : DortanorInstanceEasy<GameLvUpManager>
         if (bindVO == null) return;
         int stfId = bindVO.stuffData.id;
         // Only ids above 10000 trigger the food sprite refresh.
-        if (stfId <= 10000) return;
+        if (stfId <= UDataStuff.MIN_ID) return;
 
         Dictionary<int, List<RectTransform>> foodRectDic = UPanelBase<GameUI>.Instance.stuffMgr.FindFoodModelLib();
         ChangeNPCFood(foodRectDic);
@@ -226,7 +226,7 @@ public class GameLvUpManager : DortanorInstanceEasy<GameLvUpManager>
     private StuffBindVO FindNextStuffBindData(StuffBindVO bindVo) {
         int kenID = bindVo.stuffData.nextStuff;
         // Ids of 10000 or less mean there is no next step.
-        if (kenID <= 10000) return null;
+        if (kenID <= UDataStuff.MIN_ID) return null;
         Dictionary<int, StuffBindVO> bindDic = UPanelBase<GameUI>.Instance.stuffMgr.GetFoodStuffbindVODic();
         StuffBindVO nextStuffVo;
         // A missing id is logged and returns null, which ends the caller's chain loop.

@@ -165,7 +165,7 @@ public class LevelStuffMgr
         UDataStuff data = DataManagerFood.GetStuff(stuffId);
         // Ids above 10000 count as a further stage; a nextStuff of 10000 or below marks this stuff
         // as the chain's end. A cycle in the data would recurse without end.
-        if (data.nextStuff <= 10000)
+        if (data.nextStuff <= UDataStuff.MIN_ID)
             return stuffId;
         else
             return GetNextStuffId(data.nextStuff);
@@ -223,7 +223,7 @@ public class LevelStuffMgr
         UDataStuff data = bindVO.stuffData;
         // Not yet at the end stage: advance the next stage's station, which must be present in
         // stuffdic or the lookup throws.
-        if(data.nextStuff > 10000)//还没有到终点原料
+        if(data.nextStuff > UDataStuff.MIN_ID)//还没有到终点原料
         {
             nextBindVO = this.stuffdic[data.nextStuff];
             return nextBindVO.item.ShowNextStuff(0);

@@ -195,7 +195,7 @@ public class LevelUp : UPanelBase<LevelUp>
         {
             // Only ids above 10000 become tabs. The type is the integer before the first '_' in
             // StuffType, so "3_x" is type 3, and a non-numeric prefix throws in int.Parse.
-            if (allStuffList[i].id <= 10000) continue;
+            if (allStuffList[i].id <= UDataStuff.MIN_ID) continue;
 
             string[] splits = allStuffList[i].StuffType.Split('_');
             int type = int.Parse(splits[0]);
