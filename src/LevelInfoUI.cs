@@ -301,10 +301,10 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
                     OnUseItemBack(itemData.id);
                     return;
                 }
-                UDataStage shopData = DataManagerShop.GetStageDataByType(5);
+                UDataStage shopData = DataManagerShop.GetStageDataByType((int)eItemType.Challenge);
                 if (shopData == null)
                 {
-                    DortanorLog.Error("查找不到道具数值:" + 5);
+                    DortanorLog.Error("查找不到道具数值:" + (int)eItemType.Challenge);
                     return;
                 }
                 string priceStr = shopData.Icon;
@@ -358,7 +358,7 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
             // The first time energy is used, the current time is recorded in ticks.
             // SetStartTime(900) runs on every start that spends energy.
             if (string.IsNullOrEmpty(useTimeStr)) PlayerDataManager.SetUsePowerTime(System.DateTime.Now.Ticks.ToString());
-            PowerTimeManager.instance.SetStartTime(900);
+            PowerTimeManager.instance.SetStartTime(PlayerDataManager.recoverTime);
             // The cost is subtracted without a lower bound. In EnterGame, a non-empty time string
             // skips the check, so power can go below zero.
             PlayerDataManager.SetGamePower(power - levelData.powerCost);
