@@ -51,8 +51,8 @@ public class LevelUp : UPanelBase<LevelUp>
     public Text levelUpName = null;
     public Image goldImg = null;
 
-    int chapterCnt = 0;
-    int curUIFlag = 0;
+    int stuffSection = 0;
+    int curStuffType = 0;
 
     #region 原料
 
@@ -77,14 +77,14 @@ public class LevelUp : UPanelBase<LevelUp>
 #endregion
     /// <summary>
     /// OpenPanel runs before Instance is touched, so Instance is expected to exist once the panel
-    /// is open. stuffSection becomes chapterCnt, which every data lookup on this screen uses.
+    /// is open. stuffSection is stored for every data lookup on this screen.
     /// </summary>
     public static void Show(Action OnBackFunc = null, GameStateType gameState = GameStateType.Enter,int stuffSection = 1)
     {
         USingletonMono<UPanelManager>.Instance.OpenPanel(C_NAME);
         Instance.OnLevelUpBack = OnBackFunc;
         Instance.stateType = gameState;
-        Instance.chapterCnt = stuffSection;
+        Instance.stuffSection = stuffSection;
         Instance.InitUI();
     }
 
@@ -160,8 +160,8 @@ public class LevelUp : UPanelBase<LevelUp>
         // skipped.
         for (int i = 0; i < btnList.Count; i++)
         {
-            int indexTemp = titleDic[titleBtnList[i]];
-            bool isShow = indexTemp == index;
+            int titleType = titleDic[titleBtnList[i]];
+            bool isShow = titleType == index;
             btnList[i].transform.Find("Image").gameObject.SetActive(isShow);
             float scale = isShow ? 1f : titleScale;
             Image img1 = DortanorMonoUtil.Find<Image>(btnList[i].transform, "TitleImg");
@@ -179,7 +179,7 @@ public class LevelUp : UPanelBase<LevelUp>
         int index = titleDic[obj];
         // Clicking the tab that is already selected does nothing, which avoids rebuilding the
         // cards.
-        if (index == curUIFlag) return;
+        if (index == curStuffType) return;
         CreateStuffIcon(index);
     }
 
@@ -189,7 +189,7 @@ public class LevelUp : UPanelBase<LevelUp>
     /// <returns></returns>
     private List<int> CalculateTitleCount()
     {
-        List<UDataStuff> allStuffList = DataManagerFood.GetStuffDataListBySection(chapterCnt);
+        List<UDataStuff> allStuffList = DataManagerFood.GetStuffDataListBySection(stuffSection);
         List<int> indexList = new List<int>();
         for (int i = 0; i < allStuffList.Count; i++)
         {
@@ -251,11 +251,11 @@ public class LevelUp : UPanelBase<LevelUp>
         // Entering from outside a level recommends from the chapter data. From inside a level it
         // uses the ingredients bound to the running game.
         if (stateType == GameStateType.Enter)
-            stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffData(chapterCnt);
+            stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffData(stuffSection);
         else
             stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindGameRecommondStuffData();
 
-        isShowRedDot = DortanorInstanceEasy<StuffDataManager>.Instance.CheckIsShowRedDot(chapterCnt);
+        isShowRedDot = DortanorInstanceEasy<StuffDataManager>.Instance.CheckIsShowRedDot(stuffSection);
 
         levelUpName.text = "";
 
@@ -282,10 +282,10 @@ public class LevelUp : UPanelBase<LevelUp>
     #region 原料相关
     private void CreateStuffIcon(int stuffType)
     {
-        // curUIFlag is set before the empty-data check, so a failed lookup still leaves this type
+        // curStuffType is set before the empty-data check, so a failed lookup still leaves this type
         // marked as current.
-        curUIFlag = stuffType;
-        List<UDataStuff> stuffUdataList = DataManagerFood.GetStuffDataListByType(stuffType, chapterCnt);
+        curStuffType = stuffType;
+        List<UDataStuff> stuffUdataList = DataManagerFood.GetStuffDataListByType(stuffType, stuffSection);
         if (stuffUdataList.Count <= 0)
         {
             Debug.LogError("查找不到当前类型的原料数据：" + stuffType);
@@ -301,25 +301,25 @@ public class LevelUp : UPanelBase<LevelUp>
 
         for (int i = 0; i < stuffUdataList.Count; i++)
         {
-            StuffIcon iconDepen = null;
+            StuffIcon stuffIcon = null;
             if (stuffIconList.Count > i)
-                iconDepen = stuffIconList[i];
+                stuffIcon = stuffIconList[i];
             else
             {
                 var prefab = Resources.Load("UIPrefabs/LevelUpIcon/StuffIcon") as GameObject;
                 GameObject obj = Instantiate<GameObject>(prefab);
                 DortanorMonoUtil.ResetLocal(obj.transform, itemParentTran);
 
-                iconDepen = obj.transform.Find("StuffIcon").GetComponent<StuffIcon>();
-                stuffIconList.Add(iconDepen);
+                stuffIcon = obj.transform.Find("StuffIcon").GetComponent<StuffIcon>();
+                stuffIconList.Add(stuffIcon);
             }
 
-            iconDepen.transform.parent.gameObject.SetActive(true);
-            iconDepen.transform.parent.name = stuffUdataList[i].id.ToString();
+            stuffIcon.transform.parent.gameObject.SetActive(true);
+            stuffIcon.transform.parent.name = stuffUdataList[i].id.ToString();
             // Only the recommended ingredient's card can show the red dot, and only when
             // CheckIsShowRedDot allowed it.
             bool isRedDot = stuffData != null && stuffData.id == stuffUdataList[i].id && isShowRedDot;
-            iconDepen.InitStuffIcon(stuffUdataList[i], OnLvUpBackFunc, isRedDot, curLevel, isShowBtn, OnWatchVideoFailFunc);
+            stuffIcon.InitStuffIcon(stuffUdataList[i], OnLvUpBackFunc, isRedDot, curLevel, isShowBtn, OnWatchVideoFailFunc);
         }
 
         for (int i = stuffUdataList.Count; i < stuffIconList.Count; i++) stuffIconList[i].transform.parent.gameObject.SetActive(false);
@@ -407,10 +407,10 @@ public class LevelUp : UPanelBase<LevelUp>
         diamondTxt.text = DataManager.getCount(1).ToString();
         // The recommendation always comes from the chapter data here, even when the screen was
         // opened from inside a level.
-        stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffData(chapterCnt);
-        isShowRedDot = DortanorInstanceEasy<StuffDataManager>.Instance.CheckIsShowRedDot(chapterCnt);
+        stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffData(stuffSection);
+        isShowRedDot = DortanorInstanceEasy<StuffDataManager>.Instance.CheckIsShowRedDot(stuffSection);
 
-        CreateStuffIcon(curUIFlag);
+        CreateStuffIcon(curStuffType);
     }
 
     public void CloseUI()
