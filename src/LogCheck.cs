@@ -3,10 +3,10 @@ using UnityEngine.UI;
 
 public class LogCheck : MonoBehaviour
 {
-    private float tie = 0;
+    private float holdTime = 0;
     void Awake()
     {
-        tie = 0;
+        holdTime = 0;
         DontDestroyOnLoad(this);
     }
     // Update is called once per frame
@@ -16,12 +16,12 @@ public class LogCheck : MonoBehaviour
         // so the five seconds may add up over several holds.
         if (Input.touchCount >= 2)
         {
-            tie += Time.deltaTime;
+            holdTime += Time.deltaTime;
             // Reset before opening so the log does not reopen every frame while the touches stay
             // down.
-            if (tie >= 5)
+            if (holdTime >= 5)
             {
-                tie = 0;
+                holdTime = 0;
                 LogUI.ShowUI();
                 return;
             }
