@@ -471,14 +471,14 @@ public class LevelNPCMgr
             if (npcHideList.Count == 0 || npcModelList.Count == 0)
                 return;
 
-            bool level = CalculateIsCanCreatNpc();
-            if (level == false)
+            bool canCreate = CalculateIsCanCreatNpc();
+            if (canCreate == false)
                 return;
             // The count goes up before the food group is built, so the first customer gets
             // curNpcNum 1 in SetFoodGroup.
             setNpcCreateNum = 1;
             //随机出身份位置
-            int randomNPCHide = UnityEngine.Random.Range(0, (int)this.npcHideList.Count);
+            int randomNPCHide = UnityEngine.Random.Range(0, this.npcHideList.Count);
             NPCVO curNpc = npcVOData[npcHideList[randomNPCHide]];
             npcHideList.RemoveAt(randomNPCHide);
             npcShowList.Add(curNpc.ind);
