@@ -567,17 +567,17 @@ public class LevelNPCMgr
     /// <summary>
     /// 食物飞行之后执行
     /// </summary>
-    void OnFoodFlyEnd(NPCVO itemVO)
+    void OnFoodFlyEnd(NPCVO npcVO)
     {
-        NPCFoodGroupVO foodVO = itemVO.foodGroup;
+        NPCFoodGroupVO foodVO = npcVO.foodGroup;
         foodVO.ShowDoubleHitNum(GetDoubleHitNum);
-        itemVO.SetNpcCanLeave(true);
+        npcVO.SetNpcCanLeave(true);
         // Marks the customer as fully served or partly served, depending on whether the food group
         // is complete.
         if (foodVO.IsComplete())
-            itemVO.SetNPCGetAllFood();
+            npcVO.SetNPCGetAllFood();
         else
-            itemVO.SetNPCGetFood();
+            npcVO.SetNPCGetFood();
     }
     /// <summary>
     /// 寻找可用NPC
@@ -940,19 +940,19 @@ public class LevelNPCMgr
             itemUseDic.Add((int)itemType, 1);
 
         UDataStage curStage = DataManagerShop.GetStageDataByType((int)itemType);
-        float condition = curStage.itemEffect;
+        float itemEffect = curStage.itemEffect;
         if (itemType == eItemType.TIME_NotEnough)
         {
-            UPanelBase<GameUI>.Instance.SetDownTime((int)condition);
+            UPanelBase<GameUI>.Instance.SetDownTime((int)itemEffect);
             UPanelBase<GameUI>.Instance.SetShowLostUI();
             // levelTime goes up by the item's effect, so customers spawn for longer. The shown
             // countdown is updated separately.
-            levelTime += condition;
+            levelTime += itemEffect;
         }
         else if (itemType == eItemType.Target_NotEnought)
         {
-            NPCCnt += (int)condition;
-            UPanelBase<GameUI>.Instance.SetNPCTotleCnt((int)condition);
+            NPCCnt += (int)itemEffect;
+            UPanelBase<GameUI>.Instance.SetNPCTotleCnt((int)itemEffect);
         }
         else
         {
