@@ -210,14 +210,14 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
             DortanorInstanceEasy<ChapterDataManager>.Instance.SetChapterMoneyImage(goldImg);
             levelTxt.text = DortanorInstanceEasy<LocalizationManager>.Instance.GetLocalizationText("levelName", levelData.level);
             int keyStar = levelData.keyStar;
-            int sendStarNum = PlayerDataManager.GetPassLevelStar(levelData);
+            int passStarNum = PlayerDataManager.GetPassLevelStar(levelData);
 
             bool isShowKeyAnim = DortanorInstanceEasy<PlayerPrefManager>.Instance.CheckPlayerPrefVal("IsShowKeyAnim", levelData.level);
             for (int i = 0; i < starParent.childCount; i++)
             {
                 // A star shows as earned when its index is below the earned count. With 2 stars
                 // earned, children 0 and 1 are lit.
-                string imgName = sendStarNum > i ? "Img_ready_01" : "Img_ready_02";
+                string imgName = passStarNum > i ? "Img_ready_01" : "Img_ready_02";
                 Transform starTrans = starParent.GetChild(i);
                 LoadSpriteManager.LoadSpriteByName(starTrans.GetComponent<Image>(), imgName, false);
                 // The key marker only shows after the key animation has been recorded for this
@@ -236,7 +236,7 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
             // Gold-count goals drop to 80% once the level already has 3 or more stars, e.g. a
             // target of 1000 shows as 800. The same rate is kept on LevelInfoManager so the game
             // uses the figure shown here.
-            float rate =((winCondenum == LevelWinCondition.GoldNum && sendStarNum >= 3) ? GameConstData.specialRate : 1);
+            float rate =((winCondenum == LevelWinCondition.GoldNum && passStarNum >= 3) ? GameConstData.specialRate : 1);
             DortanorInstanceEasy<LevelInfoManager>.Instance.SpecialRate = rate;
 
             // The cast truncates toward zero, so 125 * 0.8 gives 100 and 99 * 0.8 gives 79. The
@@ -285,12 +285,12 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
         {
             //无尽关卡
             UDataEndLessLevel endLessData = DataManagerLevel.GetEndLessData(levelData.level);
-            int haveTime = PlayerDataManager.GetEndlessChallengeTime(levelData.level);
-            int buyTime = endLessData.chanllengeCnt;
+            int usedCnt = PlayerDataManager.GetEndlessChallengeTime(levelData.level);
+            int challengeCnt = endLessData.chanllengeCnt;
             // Once the used challenge count reaches the configured count, an item with id 4 is
             // spent if the player has one. Otherwise the buy dialog opens and the level does not
             // start.
-            if( buyTime <= haveTime)
+            if( challengeCnt <= usedCnt)
             {
                 int count = DataManager.getCount(4);
                 if(count >0)
@@ -504,13 +504,13 @@ public class LevelInfoUI : UPanelBase<LevelInfoUI>
 
         // Tapping a slot toggles it. A selected skill hides the count and shows the selection
         // mark, and a second tap reverses that.
-        bool isSkill = DortanorInstanceEasy<LevelInfoManager>.Instance.SkillDtaIsOwn(skillId);
+        bool isSelected = DortanorInstanceEasy<LevelInfoManager>.Instance.SkillDtaIsOwn(skillId);
 
         var numBgTrans = itemObj.transform.Find("NumBg");
         Transform selectTrans = itemObj.transform.Find("select");
-        numBgTrans.gameObject.SetActive(isSkill);
-        selectTrans.gameObject.SetActive(!isSkill);
-        if (!isSkill)
+        numBgTrans.gameObject.SetActive(isSelected);
+        selectTrans.gameObject.SetActive(!isSelected);
+        if (!isSelected)
             DortanorInstanceEasy<LevelInfoManager>.Instance.AddGameSkill(skillId);
         else
             DortanorInstanceEasy<LevelInfoManager>.Instance.RemoveGameSkill(skillId);
