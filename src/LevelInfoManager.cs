@@ -290,9 +290,9 @@ public class LevelInfoManager : DortanorInstanceEasy<LevelInfoManager>
         // "1_30;2_5" with 1 star gives type 2.
         string str = ServerDataManager.instance.GetServerLevelData(levelData, eServerDataType.levelType);
         string[] arr = str.Split(';');
-        string str1 = arr[curLevelStar];
-        string str2 = str1.Split('_')[0];
-        return (elevelType)int.Parse(str2);
+        string entry = arr[curLevelStar];
+        string typeStr = entry.Split('_')[0];
+        return (elevelType)int.Parse(typeStr);
     }
 
     public void SetCurLevelTypeImage(Image img, UDataLevel levelData)
@@ -319,10 +319,9 @@ public class LevelInfoManager : DortanorInstanceEasy<LevelInfoManager>
 
         string str = ServerDataManager.instance.GetServerLevelData(levelData, eServerDataType.levelType);
         string[] arr = str.Split(';');
-        string str1 = arr[curLevelStar];
         // Same entry as FindCurLevelType, but the part after '_' is read as the target value.
-        string str2 = arr[curLevelStar].Split('_')[1];
-        return int.Parse(str2);
+        string valueStr = arr[curLevelStar].Split('_')[1];
+        return int.Parse(valueStr);
     }
     #endregion
 
@@ -346,9 +345,9 @@ public class LevelInfoManager : DortanorInstanceEasy<LevelInfoManager>
         // Each ';'-separated entry is the whole integer of a fail condition, indexed the same way
         // by stars.
         string[] arr = str.Split(';');
-        string str1 = arr[curLevelStar];
+        string entry = arr[curLevelStar];
 
-        LevelLostCondition resCondition = (LevelLostCondition)int.Parse(str1);
+        LevelLostCondition resCondition = (LevelLostCondition)int.Parse(entry);
 
         return resCondition;
     }
