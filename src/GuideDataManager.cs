@@ -145,24 +145,24 @@ public class GuideDataManager : DortanorInstanceEasy<GuideDataManager>
         if (!PlayerDataManager.isInGuide || PlayerDataManager.guideData == null)
             return false;
 
-        string demiStuff = PlayerDataManager.guideData.stuffArr;
-        if (string.IsNullOrEmpty(demiStuff))
+        string stuffStr = PlayerDataManager.guideData.stuffArr;
+        if (string.IsNullOrEmpty(stuffStr))
             return false;
 
         // stuffArr holds '|'-separated entries of "id;count;index". For example "5;2;1|7;1;0" with
         // stuffId 7 sets index to 0 and returns curNum < 1.
-        string[] stuffArr = demiStuff.Split('|');
+        string[] stuffArr = stuffStr.Split('|');
         for (int i = 0; i < stuffArr.Length; i++)
         {
             string[] stuffInfo = stuffArr[i].Split(';');
 
-            int stuffIndex = int.Parse(stuffInfo[0]);
+            int entryStuffId = int.Parse(stuffInfo[0]);
             int stuffNum = int.Parse(stuffInfo[1]);
             // index is overwritten by every entry read before a match, so it can be left holding
             // an unmatched entry's value when false is returned.
             index = int.Parse(stuffInfo[2]);
 
-            if (stuffIndex == stuffId)
+            if (entryStuffId == stuffId)
                 return curNum < stuffNum;
         }
         return false;
