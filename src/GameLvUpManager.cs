@@ -195,17 +195,17 @@ public class GameLvUpManager : DortanorInstanceEasy<GameLvUpManager>
             if (!trans.name.StartsWith("Stuff_")) continue;
             string[] strArr = trans.name.Split('_');
             if (strArr.Length < 2) continue;
-            int val = 0;
+            int stuffId = 0;
             string foodSp = string.Empty;
             if (strArr.Length == 2) {
                 //--------nextFood
-                val = int.Parse(strArr[1]);
-                foodSp = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffLvLastSprite(val);
+                stuffId = int.Parse(strArr[1]);
+                foodSp = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffLvLastSprite(stuffId);
             }
             else {
                 //--------nextStuff
-                val = int.Parse(strArr[2]);
-                foodSp = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffGameRipeSprite(val);
+                stuffId = int.Parse(strArr[2]);
+                foodSp = DortanorInstanceEasy<StuffDataManager>.Instance.GetStuffGameRipeSprite(stuffId);
 
             }
 
@@ -215,7 +215,7 @@ public class GameLvUpManager : DortanorInstanceEasy<GameLvUpManager>
             Image img = trans.GetComponent<Image>();
             if (img != null) LoadSpriteManager.LoadSpriteByName(img, foodSp, false);
             // The sprite load still runs with an empty name. The log only reports the missing id.
-            if (string.IsNullOrEmpty(foodSp)) Debug.LogError("食物图片查找不到：" + val);
+            if (string.IsNullOrEmpty(foodSp)) Debug.LogError("食物图片查找不到：" + stuffId);
 
         }
     }
@@ -224,13 +224,13 @@ public class GameLvUpManager : DortanorInstanceEasy<GameLvUpManager>
     /// 查询下当前原料素材下一步骤原料素材
     /// </summary>
     private StuffBindVO FindNextStuffBindData(StuffBindVO bindVo) {
-        int kenID = bindVo.stuffData.nextStuff;
+        int nextStuffId = bindVo.stuffData.nextStuff;
         // Ids of 10000 or less mean there is no next step.
-        if (kenID <= UDataStuff.MIN_ID) return null;
+        if (nextStuffId <= UDataStuff.MIN_ID) return null;
         Dictionary<int, StuffBindVO> bindDic = UPanelBase<GameUI>.Instance.stuffMgr.GetFoodStuffbindVODic();
         StuffBindVO nextStuffVo;
         // A missing id is logged and returns null, which ends the caller's chain loop.
-        if (!bindDic.TryGetValue(kenID, out nextStuffVo)) Debug.LogError("数值错误，查找不到：" + kenID);
+        if (!bindDic.TryGetValue(nextStuffId, out nextStuffVo)) Debug.LogError("数值错误，查找不到：" + nextStuffId);
         return nextStuffVo;
     }
 
