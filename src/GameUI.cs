@@ -330,8 +330,8 @@ public class GameUI : UPanelBase<GameUI>
             maxScoreObj.SetActive(endlessScore > 0);
             // With no saved endless score the max-score box is hidden, so the score panel shifts
             // 100 units along x to fill the gap.
-            float temp = endlessScore > 0 ? 0 : 100;//另外位置移动100
-            specialLvObj.transform.localPosition = new Vector3(temp, specialLvObj.transform.localPosition.y, 0);
+            float offsetX = endlessScore > 0 ? 0 : 100;//另外位置移动100
+            specialLvObj.transform.localPosition = new Vector3(offsetX, specialLvObj.transform.localPosition.y, 0);
         }
     }
     /// <summary>
@@ -469,12 +469,12 @@ public class GameUI : UPanelBase<GameUI>
         DortanorInstanceEasy<StuffDataManager>.Instance.CheckHaveNewFoodDeLock(levelMgr.UData());
         isShowDouble = true;
         int guideStep = levelMgr.UData().guideStep;
-        int tempStep = PlayerDataManager.GetGuideStep();
+        int savedStep = PlayerDataManager.GetGuideStep();
         if (guideStep > 0)
         {
             // The forced guide runs only while the player's saved step is behind this level's
             // step; combos stay hidden during it.
-            if (tempStep < guideStep)
+            if (savedStep < guideStep)
             {
                 PlayerDataManager.isInGuide = true;
                 isGuide = true;
@@ -489,12 +489,12 @@ public class GameUI : UPanelBase<GameUI>
                 PlayerDataManager.guideData = null;
                 // Outside the forced guide, combos are shown only once the saved guide step has
                 // reached 60.
-                isShowDouble = tempStep >= 60;
+                isShowDouble = savedStep >= 60;
             }
         }
         else
         {
-            isShowDouble = tempStep >= 60;
+            isShowDouble = savedStep >= 60;
         }
         stuffMgr.Init(tran);
         npcMgr.Init();
