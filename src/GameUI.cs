@@ -172,8 +172,7 @@ public class GameUI : UPanelBase<GameUI>
         guideCnt = 0;
         fingerTran.gameObject.SetActive(false);
 
-        int tempStar = PlayerDataManager.GetPassLevelStar(levelMgr.UData());
-        isOpenGuide = tempStar < 3 && levelMgr.UData().guideStep > 0;
+        isOpenGuide = PlayerDataManager.GetPassLevelStar(levelMgr.UData()) < 3 && levelMgr.UData().guideStep > 0;
         if (isOpenGuide) DortanorInstanceEasy<OptionalGuideManager>.Instance.InitFoodPath(LevelParent, levelMgr.UData());
 
         string bgName = levelMgr.UData().levelBg;
@@ -383,8 +382,7 @@ public class GameUI : UPanelBase<GameUI>
 
         // While a combo guide step is active, combo time does not build up and the optional guide
         // is not checked.
-        bool result = DortanorInstanceEasy<GuideDataManager>.Instance.CheckGuideTypeDouble();
-        if (result) return;
+        if (DortanorInstanceEasy<GuideDataManager>.Instance.CheckGuideTypeDouble()) return;
         doubleHitWaitTime += Time.deltaTime;
         if (doubleHitTimeSld.fillAmount > 0f)
             doubleHitTimeSld.fillAmount = (boubleHitTime - doubleHitWaitTime) / boubleHitTime;
@@ -427,8 +425,7 @@ public class GameUI : UPanelBase<GameUI>
 
     private bool CheckIsInGuide()
     {
-        bool result = PlayerDataManager.isInGuide && null != levelMgr && 7 == levelMgr.UData().level;
-        return result;
+        return PlayerDataManager.isInGuide && null != levelMgr && 7 == levelMgr.UData().level;
     }
 
     private void InitMgr()
@@ -529,7 +526,7 @@ public class GameUI : UPanelBase<GameUI>
 
         targetNum.text = curNum + "/" + starTargetNum;
         // The fill is not clamped, and the tween stops being started once the bar is full.
-        float width = (float)curNum / (float)starTargetNum;
+        float width = (float)curNum / starTargetNum;
         if (targetSld.fillAmount < 1f)
             targetSld.DOFillAmount(width, 0.5f);
         specialScoreTxt.text = curNum.ToString();
