@@ -46,7 +46,7 @@ public class GuideDataManager : DortanorInstanceEasy<GuideDataManager>
                 case UIConditionType.LevelUpType: 
                     // Passed by ref, but the method never reassigns it, so targetGuideData is
                     // unchanged afterwards.
-                    isCan = CheckStuffIsMaxLevel(ref targetGuideData);
+                    isCan = CheckStuffCanLevelUp(ref targetGuideData);
                     break;
             }
 
@@ -86,7 +86,7 @@ public class GuideDataManager : DortanorInstanceEasy<GuideDataManager>
     }
 
     //升级某一食材检测
-    private bool CheckStuffIsMaxLevel(ref UDataGuide guideData)
+    private bool CheckStuffCanLevelUp(ref UDataGuide guideData)
     {
         // Here levelCondition holds one ingredient id, and int.Parse throws on text that is not a
         // number. A value of 0 or less always allows the step.
