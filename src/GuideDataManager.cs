@@ -174,8 +174,7 @@ public class GuideDataManager : DortanorInstanceEasy<GuideDataManager>
         if (!PlayerDataManager.isInGuide || PlayerDataManager.guideData == null)
             return false;
 
-        bool isNpcInGame = PlayerDataManager.guideData.enterGame;
-        return isNpcInGame;
+        return PlayerDataManager.guideData.enterGame;
     }
 
     public bool CheckGuideTypeDouble()
@@ -216,7 +215,6 @@ public class GuideDataManager : DortanorInstanceEasy<GuideDataManager>
         if (!PlayerDataManager.isInGuide || PlayerDataManager.guideData == null)
             return true;
 
-        bool foodStick = PlayerDataManager.guideData.foodStick;
-        return foodStick;
+        return PlayerDataManager.guideData.foodStick;
     }
 }
