@@ -390,8 +390,7 @@ public class LevelStuffMgr
         if (this.stickTranDic.TryGetValue(foodId, out objList) == false)
         {
             objList = new List<GameObject>();
-            GameObject temp = this.InstanceStickTran(obj);
-            objList.Add(temp);
+            objList.Add(this.InstanceStickTran(obj));
             this.stickTranDic.Add(foodId, objList);
         }
     }
