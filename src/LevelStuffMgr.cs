@@ -542,11 +542,11 @@ public class LevelStuffMgr
             foodlist = levelMgr.GetEndLessLevelFoodList(createNum, levelMgr.UData().level);
         else
         {
-            List<int> infoodlist = GuideDataManager.Instance.GetGuideFood();
+            List<int> guideFoodList = GuideDataManager.Instance.GetGuideFood();
             // Guide foods are used only for the first order (createNum 1) and only outside special
             // levels.
-            if (infoodlist != null && infoodlist.Count > 0 && createNum == 1)
-                foodlist = infoodlist;
+            if (guideFoodList != null && guideFoodList.Count > 0 && createNum == 1)
+                foodlist = guideFoodList;
             else
                 foodlist = levelMgr.GetFoodList();
         }
