@@ -23,21 +23,21 @@ public static class LoadSpriteManager
         }
         else
         {
-            GameObject p = Resources.Load(spritePath + spName) as GameObject;           
-            if (p == null)
+            GameObject prefab = Resources.Load(spritePath + spName) as GameObject;           
+            if (prefab == null)
             {
                 Debug.LogError("该路径下加载不到图片：" + spritePath + spName);
             }
             else
             {
-                SpriteRenderer s = p.GetComponent<SpriteRenderer>();
-                if (s == null)
+                SpriteRenderer spriteRenderer = prefab.GetComponent<SpriteRenderer>();
+                if (spriteRenderer == null)
                 {
-                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + p);
+                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + prefab);
                 }
                 else
                 {
-                    img.sprite = s.sprite;
+                    img.sprite = spriteRenderer.sprite;
                     if (isSnap)
                         img.SetNativeSize();
                 }
@@ -57,21 +57,21 @@ public static class LoadSpriteManager
         }
         else
         {
-            GameObject p = Resources.Load(spritePath + spName) as GameObject;           
-            if (p == null)
+            GameObject prefab = Resources.Load(spritePath + spName) as GameObject;           
+            if (prefab == null)
             {
                 Debug.LogError("该路径下加载不到图片：" + spritePath + spName);
             }
             else
             {
-                SpriteRenderer s = p.GetComponent<SpriteRenderer>();
-                if (s == null)
+                SpriteRenderer spriteRenderer = prefab.GetComponent<SpriteRenderer>();
+                if (spriteRenderer == null)
                 {
-                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + p);
+                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + prefab);
                 }
                 else
                 {
-                    img.sprite = s.sprite;
+                    img.sprite = spriteRenderer.sprite;
                 }
             }
         }
@@ -90,27 +90,27 @@ public static class LoadSpriteManager
         }
         else
         {
-            GameObject p = Resources.Load(spritePath + spName) as GameObject;           
-            if (p == null)
+            GameObject prefab = Resources.Load(spritePath + spName) as GameObject;           
+            if (prefab == null)
             {
                 Debug.LogError("该路径下加载不到图片：" + spritePath + spName);
             }
             else
             {
-                SpriteRenderer s = p.GetComponent<SpriteRenderer>();
-                if (s == null)
+                SpriteRenderer spriteRenderer = prefab.GetComponent<SpriteRenderer>();
+                if (spriteRenderer == null)
                 {
-                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + p);
+                    Debug.LogError("当前对象没有绑定  SpriteRenderer:" + prefab);
                 }
                 else
                 {
-                    img.sprite = s.sprite;
+                    img.sprite = spriteRenderer.sprite;
                     // isSnap takes precedence, so isHightNative is ignored when both are set.
                     if (isSnap)
                         img.SetNativeSize();
 					else if (isHightNative) {
-						float swidth = s.sprite.rect.width;
-						float sheight = s.sprite.rect.height;
+						float swidth = spriteRenderer.sprite.rect.width;
+						float sheight = spriteRenderer.sprite.rect.height;
 						RectTransform rectTransform = img.GetComponent<RectTransform>();
 						if(swidth == sheight) 
 							rectTransform.sizeDelta = new Vector2(width, width);
