@@ -172,45 +172,45 @@ public class MyRichText : Text
             // Each character takes six vertices in the triangle stream, so the tag's first
             // character starts at startIndex * 6. For example, a tag at string index 10 starts at
             // vertex 60.
-            int num = quadProperty.startIndex * 6;
+            int firstVertex = quadProperty.startIndex * 6;
             // This skips tags whose first glyph has no full six-vertex block, for example when the
             // text is truncated by overflow.
-            if (num + 6 >= stream.Count)
+            if (firstVertex + 6 >= stream.Count)
             {
                 continue;
             }
-            for (int j = num; j < num + 6; j++)
+            for (int j = firstVertex; j < firstVertex + 6; j++)
             {
-                UIVertex value = stream[j];
+                UIVertex vertex = stream[j];
                 // Zeroing uv0 on the tag's first glyph makes it sample the font texture at the
                 // origin instead of a real glyph.
-                value.uv0 = Vector2.zero;
-                stream[j] = value;
+                vertex.uv0 = Vector2.zero;
+                stream[j] = vertex;
             }
-            // Vertices num and num+2 are opposite corners of the glyph quad, so their midpoint is
+            // Vertices firstVertex and firstVertex+2 are opposite corners of the glyph quad, so their midpoint is
             // its centre. downOffset is then added to y.
-            int num2 = num + 2;
-            if (num2 < stream.Count)
+            int oppositeVertex = firstVertex + 2;
+            if (oppositeVertex < stream.Count)
             {
-                UIVertex uIVertex = stream[num2];
-                UIVertex uIVertex2 = stream[num];
-                float x = (uIVertex.position.x + uIVertex2.position.x) * 0.5f;
-                float y = (uIVertex.position.y + uIVertex2.position.y) * 0.5f + quadProperty.hightOffSet;
+                UIVertex oppositeCorner = stream[oppositeVertex];
+                UIVertex firstCorner = stream[firstVertex];
+                float x = (oppositeCorner.position.x + firstCorner.position.x) * 0.5f;
+                float y = (oppositeCorner.position.y + firstCorner.position.y) * 0.5f + quadProperty.hightOffSet;
                 posList.Add(new Vector3(x, y, 0f));
             }
         }
         // Removal runs from the last tag to the first so that removing a later range never shifts
         // the vertex indices of earlier tags.
-        for (int num3 = qualist.Count - 1; num3 >= 0; num3--)
+        for (int i = qualist.Count - 1; i >= 0; i--)
         {
-            QuadProperty quadProperty2 = qualist[num3];
-            int num4 = quadProperty2.startIndex * 6;
-            int num5 = quadProperty2.quaLenght * 6;
+            QuadProperty quadProperty = qualist[i];
+            int removeStart = quadProperty.startIndex * 6;
+            int removeCount = quadProperty.quaLenght * 6;
             // The range is only removed when the whole tag fits in the stream. Otherwise its
             // vertices stay in the mesh.
-            if (num4 + num5 <= stream.Count)
+            if (removeStart + removeCount <= stream.Count)
             {
-                stream.RemoveRange(num4, num5);
+                stream.RemoveRange(removeStart, removeCount);
             }
         }
         toFill.Clear();
