@@ -400,9 +400,9 @@ public class NPCVO
     public void Update(float dt)
     {
         stateTime += dt;
-        // The naming is inverted. isAnger stays true while the remaining time is at least
+        // isCalm stays true while the remaining time is at least
         // angerTime, and in that state the bar shows, not foodBg.
-        bool isAnger = waitTime - curWaitTime >= angerTime;
+        bool isCalm = waitTime - curWaitTime >= angerTime;
         switch (state)
         {
             case NPCState.NONE:
@@ -447,19 +447,19 @@ public class NPCVO
                 }
                 break;
             case NPCState.AngerWait:
-                OnSliderProcess(dt, isAnger);
+                OnSliderProcess(dt, isCalm);
                 if (isGetAllFood)
                 {
                     SetState(NPCState.happyLeave);
                     return;
                 }
-                if (isAnger)
+                if (isCalm)
                     SetState(NPCState.WAIT);
                 else if (slider[1].fillAmount <= 0.01f && NpcCanLeave)
                     SetState(NPCState.AngerLeave);
                 break;
             case NPCState.WAIT:
-                OnSliderProcess(dt, isAnger);
+                OnSliderProcess(dt, isCalm);
                 //检查npc是否已拿走所有食物                
                 if (isGetAllFood)
                 {
@@ -468,7 +468,7 @@ public class NPCVO
                 }
 
                 // This switches to AngerWait when the remaining time falls below angerTime.
-                if (slider[1].fillAmount > 0.01f && !isAnger)
+                if (slider[1].fillAmount > 0.01f && !isCalm)
                     SetState(NPCState.AngerWait);
                 break;
             case NPCState.AngerLeave:
@@ -503,7 +503,7 @@ public class NPCVO
         }
     }
 
-    void OnSliderProcess(float dt, bool isAnger)
+    void OnSliderProcess(float dt, bool isCalm)
     {
         // The bar freezes during the guide and after the full order is served.
         if (PlayerDataManager.isInGuide || isGetAllFood)
@@ -511,8 +511,8 @@ public class NPCVO
         curWaitTime += dt;
         slider[1].fillAmount = 1 - curWaitTime / waitTime;
         slider[0].fillAmount = 1 - curWaitTime / waitTime;
-        slider[1].gameObject.SetActive(isAnger);
-        foodBg.gameObject.SetActive(!isAnger);
+        slider[1].gameObject.SetActive(isCalm);
+        foodBg.gameObject.SetActive(!isCalm);
         //传入位置信息，因为是Vo，其中的job和ind是变量，显示可能出现错误
         if (levelTarget == LevelWinCondition.FavorNum && isCanShowFavor)
             favorVo.SetFavorInit(slider[1].fillAmount >= 0.5f);
