@@ -174,20 +174,20 @@ public class NPCVO
         return slider[1].fillAmount;
     }
     //获取模块坐标信息
-    Vector2 GetPos(string str)
+    Vector2 GetPos(string markerName)
     {
-        RectTransform endTrans = DortanorMonoUtil.Find<RectTransform>(modelParentTrans, str);
-        Vector2 pos = modelParentTrans.anchoredPosition + endTrans.anchoredPosition;
+        RectTransform markerTrans = DortanorMonoUtil.Find<RectTransform>(modelParentTrans, markerName);
+        Vector2 pos = modelParentTrans.anchoredPosition + markerTrans.anchoredPosition;
         //Npc结束位置，特殊适配2:1的屏幕,其他屏幕也需要往左移一段距离让Npc出现在正确的位置
-        if (str == "End")
+        if (markerName == "End")
         {
-            float width_height_rate = (float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height;
+            float width_height_rate = (float)UnityEngine.Screen.width / UnityEngine.Screen.height;
             // The shift is applied only at a 2:1 aspect ratio, within 0.01.
             if (Mathf.Abs(width_height_rate - 2) <= 0.01f)
-                pos = modelParentTrans.anchoredPosition + endTrans.anchoredPosition + new Vector2(-50, 0);
+                pos = modelParentTrans.anchoredPosition + markerTrans.anchoredPosition + new Vector2(-50, 0);
 
         }
-        GameObject.Destroy(endTrans.gameObject);
+        GameObject.Destroy(markerTrans.gameObject);
         return pos;
     }
     //设置顾客获的食物
