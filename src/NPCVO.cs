@@ -547,8 +547,8 @@ public class NPCVO
             {
                 // The combo is capped at 5. The rate table is indexed from 0, so a 2-hit combo
                 // uses entry 1.
-                if (hitNum > 5)
-                    hitNum = 5;
+                if (hitNum > GameConstData.maxDoubleHit)
+                    hitNum = GameConstData.maxDoubleHit;
                 DoubleData data = doubleDataArr[hitNum - 1];
                 float rate = data.percentAdd;
                 // Only the extra part from the combo is recorded, for example 100 gold at rate 1.5
