@@ -130,10 +130,10 @@ public class MenuUI : UPanelBase<MenuUI>
             //初始化每级关卡的数据信息
             int levelSection = levelDataList[i].section;
             int levelId = levelDataList[i].level;
-            // isOpen is true when the level lies more than one past the last passed level, so it
+            // isLocked is true when the level lies more than one past the last passed level, so it
             // drives greying: a level is grey when locked, not when open. With passLvId 5, level 7
             // is grey and level 6 is playable.
-            bool isOpen = passLvId + 1 < levelId;
+            bool isLocked = passLvId + 1 < levelId;
             Transform keyTran = lvTran.Find("Key");
             int curStar = PlayerDataManager.GetPassLevelStar(levelDataList[i]);
             if (keyTran != null)
@@ -211,7 +211,7 @@ public class MenuUI : UPanelBase<MenuUI>
             }
             Image iconImg = lvTran.Find("Level/LevelIcon").GetComponent<Image>();
             LoadSpriteManager.LoadSpriteByName(iconImg, iconName, false);
-            LoadSpriteManager.ChangeSpriteGray(iconImg, isOpen);
+            LoadSpriteManager.ChangeSpriteGray(iconImg, isLocked);
             // curLevelTran marks the next level to play for the open effect. A gate level
             // qualifies only once enough keys are gathered, and special levels never do. If no
             // level qualifies, the previous value is left in place.
