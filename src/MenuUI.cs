@@ -102,9 +102,9 @@ public class MenuUI : UPanelBase<MenuUI>
         }
         InitLevelBgData(trans);
         int passLvId = PlayerDataManager.GetChapterLevel(curChapterId);
-        int openLevelId = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("HaveNewChapterOpen", 0);
+        int openChapterId = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("HaveNewChapterOpen", 0);
         UDataChapter chapterData = DataManagerLevel.GetChapterDataById(curChapterId);
-        bool isHaveOpen = !(openLevelId > 0 && curChapterId == openLevelId);
+        bool isHaveOpen = !(openChapterId > 0 && curChapterId == openChapterId);
         int curMaxSection = 1;
         int curSectionOpenLevel = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefIntVal("IsOpenSection", 0);
         if (curSectionOpenLevel > 0)
