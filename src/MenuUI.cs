@@ -908,7 +908,7 @@ public class MenuUI : UPanelBase<MenuUI>
         bool isInfinitPower = DortanorInstanceEasy<PlayerPrefManager>.Instance.CheckPlayerprefVal("IsInInfinitePowerStarTime");
         int power = PlayerDataManager.GetGamePower();
         // Buying is refused while infinite stamina runs or stamina is already at the cap of 5.
-        if (isInfinitPower || power >= 5)
+        if (isInfinitPower || power >= PlayerDataManager.maxPower)
         {
             DortanorInstanceEasy<TipsUIManager>.Instance.ShowTips("menuui_powertips");
             return;
@@ -934,8 +934,8 @@ public class MenuUI : UPanelBase<MenuUI>
         if (string.IsNullOrEmpty(starTime))
         {
             int power = PlayerDataManager.GetGamePower();
-            powerTxt.text = power + "/" + 5;
-            downTimeTxt.gameObject.SetActive(power < 5);
+            powerTxt.text = power + "/" + PlayerDataManager.maxPower;
+            downTimeTxt.gameObject.SetActive(power < PlayerDataManager.maxPower);
             
         }
         else
@@ -954,8 +954,8 @@ public class MenuUI : UPanelBase<MenuUI>
                 DortanorInstanceEasy<PlayerPrefManager>.Instance.SavePlayerprefStringVal("InfinitePowerStarTime", string.Empty);
                 DataManager.setCount(8, 0);
                 int power = PlayerDataManager.GetGamePower();
-                powerTxt.text = power + "/" + 5;
-                downTimeTxt.gameObject.SetActive(power < 5);
+                powerTxt.text = power + "/" + PlayerDataManager.maxPower;
+                downTimeTxt.gameObject.SetActive(power < PlayerDataManager.maxPower);
             }
             else
             {
@@ -977,7 +977,7 @@ public class MenuUI : UPanelBase<MenuUI>
         diamondTxt.text = DataManager.getCount(1).ToString();
         string starTime = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefStringVal("InfinitePowerStarTime", "");
         if (string.IsNullOrEmpty(starTime))
-            powerTxt.text = PlayerDataManager.GetGamePower() + "/" + 5;
+            powerTxt.text = PlayerDataManager.GetGamePower() + "/" + PlayerDataManager.maxPower;
         else
             powerTxt.text = string.Empty;
     }
@@ -988,8 +988,8 @@ public class MenuUI : UPanelBase<MenuUI>
     private void OnPowerAdd()
     {
         int power = PlayerDataManager.GetGamePower();
-        powerTxt.text = power + "/" + 5;
-        downTimeTxt.gameObject.SetActive(power < 5);
+        powerTxt.text = power + "/" + PlayerDataManager.maxPower;
+        downTimeTxt.gameObject.SetActive(power < PlayerDataManager.maxPower);
     }
     #endregion
 

@@ -66,7 +66,7 @@ public class PowerTimeManager : MonoBehaviour
 
         int curPower = PlayerDataManager.GetGamePower();
         // Refilling stops at 5 stamina. The text stays while unlimited time remains.
-        if (curPower >= 5)
+        if (curPower >= PlayerDataManager.maxPower)
         {
             // 关闭
             if (showTxt != null && endlessTime <= 0)
@@ -92,7 +92,7 @@ public class PowerTimeManager : MonoBehaviour
             // The refill moment is saved as DateTime ticks.
             PlayerDataManager.SetUsePowerTime(DateTime.Now.Ticks.ToString());
 
-            if (PlayerDataManager.GetGamePower() >= 5)
+            if (PlayerDataManager.GetGamePower() >= PlayerDataManager.maxPower)
             {
                 startTime = 0;
                 if (showTxt != null && endlessTime <= 0) showTxt.gameObject.SetActive(false);
@@ -100,7 +100,7 @@ public class PowerTimeManager : MonoBehaviour
             }
             else
             {
-                startTime = 900;
+                startTime = PlayerDataManager.recoverTime;
             }
 
             //调用UI界面体力增加
