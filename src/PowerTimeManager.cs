@@ -110,7 +110,7 @@ public class PowerTimeManager : MonoBehaviour
         if (showTxt != null && endlessTime <= 0)
         {
             // 展示
-            int min = (int)startTime / 60;
+            int min = startTime / 60;
             // e.g. 125 s is shown as "2:05".
             int secend = startTime % 60;
             string secStr = secend.ToString();
@@ -177,7 +177,7 @@ public class PowerTimeManager : MonoBehaviour
 
         if (timeText != null)
         {
-            int min = (int)endlessTime / 60;
+            int min = endlessTime / 60;
             int secend = endlessTime % 60;
             string secStr = secend.ToString();
             if (secStr.Length <= 1) secStr = "0" + secend;
