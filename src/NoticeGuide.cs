@@ -259,17 +259,17 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
         }
 
         // Empty describe hides both the text box and the character.
-        bool isTxtBg = string.IsNullOrEmpty(guideStep.describe);
+        bool noDescribe = string.IsNullOrEmpty(guideStep.describe);
 
         describeTxt.text = guideStep.describe;
-        if (!isTxtBg)
+        if (!noDescribe)
         {
             txtBgTran.localPosition = GetStringArrPos(guideStep.describPos);
             modelTran.localPosition = GetStringArrPos(guideStep.modelPos);
         }
 
-        txtBgTran.gameObject.SetActive(!isTxtBg);
-        modelTran.gameObject.SetActive(!isTxtBg);
+        txtBgTran.gameObject.SetActive(!noDescribe);
+        modelTran.gameObject.SetActive(!noDescribe);
 
         //创建食材物体
         if (!string.IsNullOrEmpty(guideStep.foodStuff))
@@ -495,20 +495,20 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
         {
             string targetPath = startPath + guide.selectTran;
             Debug.Log("======>" + targetPath);
-            GameObject txtObj = GameObject.Find(targetPath);
-            if (txtObj == null)
+            GameObject targetObj = GameObject.Find(targetPath);
+            if (targetObj == null)
             {
                 Debug.LogError("路径查找失败：" + targetPath);
                 return null;
             }
-            oldParentTran1 = txtObj.transform.parent;
-            path1Tran = txtObj.transform;
+            oldParentTran1 = targetObj.transform.parent;
+            path1Tran = targetObj.transform;
             // The original scale and position are kept so the animation can return the object to
             // them.
-            tran1Scale = txtObj.transform.localScale;
-            tran1Pos = txtObj.transform.localPosition;
-            txtObj.transform.SetParent(guideParent);
-            Vector3 curLocalPos = txtObj.transform.localPosition;
+            tran1Scale = targetObj.transform.localScale;
+            tran1Pos = targetObj.transform.localPosition;
+            targetObj.transform.SetParent(guideParent);
+            Vector3 curLocalPos = targetObj.transform.localPosition;
 
             float scaleVal = guideStep.scaleVal;
             string dragPos = guideStep.dragPos;
@@ -516,34 +516,34 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
 
             // scaleVal enlarges the target. With a 3-part dragPos, it starts offset, then after
             // disPlayTime flies back over flyTime while shrinking to the original scale.
-            txtObj.transform.localScale *= scaleVal;
+            targetObj.transform.localScale *= scaleVal;
             if (!string.IsNullOrEmpty(dragPos) && posArg.Length == 3) //使用移动
             {
                 // Buttons are disabled until the fly-back completes, so the player cannot click
                 // mid-animation.
                 isCanClick = false;
-                Button uBtn = txtObj.GetComponent<Button>();
+                Button uBtn = targetObj.GetComponent<Button>();
                 if (uBtn != null)
                     uBtn.enabled = false;
 
                 Button clickBtn = null;
                 if (!string.IsNullOrEmpty(guideStep.clickBtn))
                 {
-                    Transform tempTran = txtObj.transform.Find(guideStep.clickBtn);
+                    Transform tempTran = targetObj.transform.Find(guideStep.clickBtn);
                     clickBtn = tempTran.GetComponent<Button>();
                     if (clickBtn != null)
                         clickBtn.enabled = false;
                 }
 
-                txtObj.transform.localPosition += GetStringArrPos(dragPos);
+                targetObj.transform.localPosition += GetStringArrPos(dragPos);
 
-                effectObj1.transform.localPosition = txtObj.transform.localPosition;
+                effectObj1.transform.localPosition = targetObj.transform.localPosition;
                 effectObj1.SetActive(true);
 
                 DOVirtual.DelayedCall(disPlayTime, () =>
                 {
                     effectObj1.SetActive(false);
-                    txtObj.transform.DOLocalMove(curLocalPos, guideStep.flyTime).OnComplete(() =>
+                    targetObj.transform.DOLocalMove(curLocalPos, guideStep.flyTime).OnComplete(() =>
                     {
                         isCanClick = true;
                         if (uBtn != null)
@@ -551,19 +551,19 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
                         if (clickBtn != null)
                             clickBtn.enabled = true;
 
-                        int fingeRotate = guideStep.fingerRotate.Split(';').Length;
-                        fingerTran.gameObject.SetActive(fingeRotate >= 3);
+                        int fingerPartCount = guideStep.fingerRotate.Split(';').Length;
+                        fingerTran.gameObject.SetActive(fingerPartCount >= 3);
                         Vector3 newPos = curLocalPos + GetStringArrPos(guideStep.fingerRotate);
-                        if (fingeRotate >= 3)
+                        if (fingerPartCount >= 3)
                             fingerTran.localPosition = newPos;
 
                         effectObj2.SetActive(true);
                         effectObj2.transform.localPosition = newPos;
                     });
-                    txtObj.transform.DOScale(tran1Scale, guideStep.flyTime);
+                    targetObj.transform.DOScale(tran1Scale, guideStep.flyTime);
                 });
             }
-            return txtObj;
+            return targetObj;
         }
         return null;
     }
