@@ -114,17 +114,17 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
     private List<string> GetStuffLvPath(UDataStuff stuffData, Transform trans)
     {
         List<string> pathArr = new List<string>();
-        int pos = PlayerDataManager.GetStuffInitLv(stuffData);
+        int lv = PlayerDataManager.GetStuffInitLv(stuffData);
         // A level of 0 or below is treated as level 1, so a path is still chosen for stuff the
         // player has not upgraded.
-        if (pos <= 0)
-            pos = 1;
+        if (lv <= 0)
+            lv = 1;
 
         // The child must be named "LV_<level>", e.g. level 2 looks for "LV_2".
-        Transform child = trans.Find("LV_" + pos);
+        Transform child = trans.Find("LV_" + lv);
         if (child == null)
         {
-            DortanorLog.Error("查找不到对应的等级组件：" + pos);
+            DortanorLog.Error("查找不到对应的等级组件：" + lv);
             return null;
         }
         // Paths are relative to the Stuff parent: "<stuff id>/<child name>".
@@ -142,10 +142,10 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
         // Builds one path for each unlocked slot, "Num_1" up to "Num_<count>", with a count of at
         // least 1. Missing slots are logged and skipped, so list positions can shift against slot
         // numbers.
-        int pos = PlayerDataManager.GetStuffNum(stuffData);
-        if (pos <= 0)
-            pos = 1;
-        for (int i = 1; i <= pos; i++)
+        int count = PlayerDataManager.GetStuffNum(stuffData);
+        if (count <= 0)
+            count = 1;
+        for (int i = 1; i <= count; i++)
         {
             Transform child = trans.Find("Num_" + i);
             if (child == null)
@@ -214,9 +214,9 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
             stuffIdList.AddRange(stuffArr);
         }
 
-        int removeVal = 0;
+        int chosenStuffId = 0;
         bool hasVal = false;
-        StuffBindVO voV = null;
+        StuffBindVO chosenVo = null;
         for (int i = 0; i < stuffIdList.Count; i++)
         {
             int stuffId = stuffIdList[i];
@@ -226,30 +226,30 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
                 DortanorLog.Error("查找不到素材的数值：" + stuffId);
                 continue;
             }
-            voV = vo;
+            chosenVo = vo;
             UDataStuff stuffData = vo.stuffData;
-            int tempid = stuffId;
+            int stateStuffId = stuffId;
             int childInd = 0;
 
             // An id above 10000 in nextStuff means the state lives on that next stuff. A non-food
             // stuff without one takes its state from the parent food stuff, with childInd as its
             // place in the parent's endStuffList.
             if (stuffData.nextStuff > 10000)
-                tempid = stuffData.nextStuff;
+                stateStuffId = stuffData.nextStuff;
             else if (!vo.isFood)
             {
                 StuffBindVO parent = stuffVoDic[vo.stuffVO.foodStuffId];
                 childInd = parent.stuffVO.endStuffList.IndexOf(vo.stuffId);
-                tempid = parent.stuffId;
+                stateStuffId = parent.stuffId;
             }
-            StuffBindVO voV1;
-            if (!stuffVoDic.TryGetValue(tempid, out voV1))
+            StuffBindVO stateVo;
+            if (!stuffVoDic.TryGetValue(stateStuffId, out stateVo))
             {
-                DortanorLog.Error("查找不到素材的数值：" + tempid);
+                DortanorLog.Error("查找不到素材的数值：" + stateStuffId);
                 continue;
             }
 
-            stuffData = DataManagerFood.GetStuff(tempid);
+            stuffData = DataManagerFood.GetStuff(stateStuffId);
             StuffModelType modType = (StuffModelType)stuffData.modelType;
 
             // Multi-count single stuff is never recommended as a making step.
@@ -259,17 +259,17 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
             switch (modType)
             {
                 case StuffModelType.单品:
-                    hasVal = JudgeSingleFoodState(voV1);
+                    hasVal = JudgeSingleFoodState(stateVo);
                     break;
                 case StuffModelType.多个单品:
                     if (JudgeMuchSingleFoodClick(vo))
-                        hasVal = JudgeMuchSingleFoodState(voV1, childInd); //当前素材已经经历了点击制作操作，就需要判定是否还需要辅助，不需要就不推荐
+                        hasVal = JudgeMuchSingleFoodState(stateVo, childInd); //当前素材已经经历了点击制作操作，就需要判定是否还需要辅助，不需要就不推荐
                     break;
             }
             // The first stuff that still needs work wins, and the loop stops there.
             if (hasVal)
             {
-                removeVal = stuffId;
+                chosenStuffId = stuffId;
                 break;
             }
         }
@@ -278,19 +278,19 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
         if (hasVal)
         {
             //获取对应的素材
-            UDataStuff stuffData = DataManagerFood.GetStuff(removeVal);
+            UDataStuff stuffData = DataManagerFood.GetStuff(chosenStuffId);
             StuffModelType modType = (StuffModelType)stuffData.modelType;
             int itemInd;
             if (modType == StuffModelType.单品)
                 itemInd = 0;
             else
-                itemInd = GetMuchSingleFoodCompleteIndex(voV);
+                itemInd = GetMuchSingleFoodCompleteIndex(chosenVo);
 
             if (itemInd < 0)
                 return filterPath;
 
-            // The indexer throws if removeVal was not stored by InitFoodPath.
-            List<string> pathArr = foodPathDic[removeVal];
+            // The indexer throws if chosenStuffId was not stored by InitFoodPath.
+            List<string> pathArr = foodPathDic[chosenStuffId];
             filterPath = pathArr[itemInd];
         }
         return filterPath;
@@ -322,9 +322,9 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
                     continue;
 
                 List<KeyValuePair<string, int>> list = bindVO.stuffVO.foodList;
-                string str1 = list[itemVO.GetItemInd()].Key;
-                string str2 = list[val].Key;
-                if (str1.Length + 6 != str2.Length || !str2.StartsWith(str1))
+                string itemKey = list[itemVO.GetItemInd()].Key;
+                string wantedKey = list[val].Key;
+                if (itemKey.Length + 6 != wantedKey.Length || !wantedKey.StartsWith(itemKey))
                     continue;
             }
 
@@ -510,21 +510,21 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
             DortanorLog.Error("此NPC没有食物:" + minNPCVO.ind);
         }
 
-        int remIndex = 0;
+        int chosenFoodId = 0;
         // The first food other than 9008 or 0 is chosen. When none is found, the loop leaves the
         // last food's id, and only a last id of 0 falls back to the first entry.
         for (int i = 0; i < foodIdArr.Count; i++) //只能取非水=不是第一个，得到第二个的serviceId
         {
-            remIndex = foodIdArr[i].GetFoodId();
-            if (remIndex != 9008 && remIndex != 0)
+            chosenFoodId = foodIdArr[i].GetFoodId();
+            if (chosenFoodId != 9008 && chosenFoodId != 0)
             {
                 break;
             }
         }
 
-        if (remIndex == 0) //如果所有NPC只配置了水的食物
-            remIndex = foodIdArr[0].GetFoodId();
-        return remIndex;
+        if (chosenFoodId == 0) //如果所有NPC只配置了水的食物
+            chosenFoodId = foodIdArr[0].GetFoodId();
+        return chosenFoodId;
     }
 
     /// <summary>
