@@ -38,11 +38,11 @@ public class OptionalGuideUI : UPanelBase<OptionalGuideUI>
             return;
         }
 
-        string str = "UIScene/Canvas/_NormalRoot/" + guideData.path;
-        GameObject posObj = GameObject.Find(str);
+        string path = "UIScene/Canvas/_NormalRoot/" + guideData.path;
+        GameObject posObj = GameObject.Find(path);
         if (posObj == null)
         {
-            DortanorLog.Error("当前路径下查找不到组件：" + str);
+            DortanorLog.Error("当前路径下查找不到组件：" + path);
             HideUI();
             return;
         }
@@ -61,8 +61,7 @@ public class OptionalGuideUI : UPanelBase<OptionalGuideUI>
     {
         // Expects "x;y;z" as integers, e.g. "10;-20;0"; fewer parts or non-integers throw.
         string[] arrStr = pos.Split(';');
-        Vector3 vec = new Vector3(int.Parse(arrStr[0]), int.Parse(arrStr[1]), int.Parse(arrStr[2]));
-        return vec;
+        return new Vector3(int.Parse(arrStr[0]), int.Parse(arrStr[1]), int.Parse(arrStr[2]));
     }
 
     private bool CheckStuffIsMaxLevel(int stuffId)
