@@ -10,7 +10,7 @@ using UnityEngine.UI;
 public class NPCModelControl : MonoBehaviour
 {
     //控制spine的播放
-    Action<string, bool> mBackFunc = null;
+    Action<string, bool> SpineAnimFunc = null;
 
     //Spine面部表情的函数
     Action<string> FaceEmojiFunc = null;
@@ -30,15 +30,15 @@ public class NPCModelControl : MonoBehaviour
     //设置spine动画对应的方法
     public void SetSkeletonAnimFunc(Action<string, bool> Func)
     {
-        mBackFunc = Func;
+        SpineAnimFunc = Func;
     }
 
     //播放spine对应的动画
     public void PlaySpineAnim(string animName, bool loop)
     {
-        if (null != mBackFunc)
+        if (null != SpineAnimFunc)
         {
-            mBackFunc(animName, loop);
+            SpineAnimFunc(animName, loop);
         }
     }
 
