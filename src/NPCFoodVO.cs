@@ -19,7 +19,7 @@ public class NPCFoodVO
     public Vector3 foodScale = Vector3.one;
     private GameObject completeObj; //完成信息
     private RectTransform completeTrans;
-    private FoodState isComplete = FoodState.unfinished;//是否已完成
+    private FoodState foodState = FoodState.unfinished;//是否已完成
     private Transform foodParent = null; //食物的父级
     private Transform flyFoodTran = null; //飞行原料的父级
 
@@ -46,11 +46,11 @@ public class NPCFoodVO
         Hide();
     }
 
-    public void SetFood(UDataFood data, Vector3 isSpecialPos)
+    public void SetFood(UDataFood data, Vector3 pos)
     {
         this.data = data;
         hasFood = true;
-        specialPos = isSpecialPos;
+        specialPos = pos;
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ public class NPCFoodVO
         {
             return;
         }
-        isComplete = FoodState.unfinished;
+        foodState = FoodState.unfinished;
         foodTrans = stuffMgr.GetFoodTrans(data.id);
         if (foodTrans == null)
             DortanorLog.Error("食物创建失败");
@@ -113,10 +113,10 @@ public class NPCFoodVO
         }
         if (string.IsNullOrEmpty(data.stuff_gold))
             return num;
-        string[] str = data.stuff_gold.Split(',');
-        for (int i = 0; i < str.Length; i++)
+        string[] goldStuffIds = data.stuff_gold.Split(',');
+        for (int i = 0; i < goldStuffIds.Length; i++)
         {
-            int id = int.Parse(str[i]);
+            int id = int.Parse(goldStuffIds[i]);
             int lvGold = GetStuffLvGold(id);
             num += lvGold;
         }
@@ -152,7 +152,7 @@ public class NPCFoodVO
     public void Hide()
     {
         hasFood = false;
-        isComplete = FoodState.unfinished;
+        foodState = FoodState.unfinished;
         if (foodTrans != null)
         {
             foodTrans.gameObject.SetActive(false);
@@ -182,10 +182,10 @@ public class NPCFoodVO
             return FoodState.unfinished;
         if (data.id == foodId)
         {
-            if (isComplete == FoodState.Fly || isComplete == FoodState.Complete)
+            if (foodState == FoodState.Fly || foodState == FoodState.Complete)
                 return FoodState.unfinished;
             // Set before the tween starts, so a repeated click during the flight is refused.
-            isComplete = FoodState.Fly;
+            foodState = FoodState.Fly;
             flyFoodTran = stuffMgr.GetFoodTrans(foodId);
             flyFoodTran.localScale = foodScale;
             flyFoodTran.position = new Vector3(clickTran.position.x, clickTran.position.y, 0);
@@ -194,7 +194,7 @@ public class NPCFoodVO
             flyFoodTran.DOMove(foodTrans.position, 0.5f).OnComplete(() =>
             {
                 InitFoodTran();
-                isComplete = FoodState.Complete;
+                foodState = FoodState.Complete;
                 if (foodTrans != null)
                 {
                     foodTrans.gameObject.SetActive(false);
@@ -218,7 +218,7 @@ public class NPCFoodVO
                 UPanelBase<GameUI>.Instance.npcMgr.CalculateDoubleHit();
             });
             // Returns Fly, because Complete is set only in the tween callback.
-            return isComplete;
+            return foodState;
         }
         else
         {
@@ -233,7 +233,7 @@ public class NPCFoodVO
             return false;
         if (data.id == foodId)
         {
-            if (isComplete == FoodState.unfinished)
+            if (foodState == FoodState.unfinished)
                 return true;
             return false;
         }
@@ -246,7 +246,7 @@ public class NPCFoodVO
     //获取食物Id
     public int GetFoodId()
     {
-        if (!hasFood || data == null || isComplete != FoodState.unfinished)
+        if (!hasFood || data == null || foodState != FoodState.unfinished)
             return 0;
         return data.id;
     }
