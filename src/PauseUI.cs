@@ -169,8 +169,8 @@ public class PauseUI : UPanelBase<PauseUI>
         //道具不足，打开购买界面
         if (numCur <= 0)
         {
-            string str = ULanguageManager.GetString("itemnotenought");
-            BuyTipsUI.Show(str, OnBuyClick);
+            string tips = ULanguageManager.GetString("itemnotenought");
+            BuyTipsUI.Show(tips, OnBuyClick);
             return;
         }
         // CheckPauseSkill decides the toggle: when it reports the skill, the skill is removed and

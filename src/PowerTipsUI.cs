@@ -7,11 +7,11 @@ public class PowerTipsUI : UPanelBase<PowerTipsUI>
 {
     public const string C_NAME = "PowerTipsUI";
 
-    public static void Show(string str, UDataLevel levelData, System.Action actionFunc = null)
+    public static void Show(string levelName, UDataLevel levelData, System.Action actionFunc = null)
     {
         USingletonMono<UPanelManager>.Instance.OpenPanel(C_NAME);
         Instance.OnBackFunc = actionFunc;
-        Instance.InitUI(str, levelData);
+        Instance.InitUI(levelName, levelData);
     }
 
 
@@ -25,9 +25,9 @@ public class PowerTipsUI : UPanelBase<PowerTipsUI>
         specialBackFunction = OnCloseClick;
     }
 
-    public void InitUI(string str, UDataLevel levelData)
+    public void InitUI(string levelName, UDataLevel levelData)
     {
-        levelNameTxt.text = str;
+        levelNameTxt.text = levelName;
         // Special levels show the endless icon; all other levels show the energy icon.
         string iconName = levelData.specialLevel ? "endlessicon" : "Img_energy";
         LoadSpriteManager.LoadSpriteByName(iconImg, iconName);
