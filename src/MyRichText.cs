@@ -123,28 +123,28 @@ public class MyRichText : Text
         }
         for (int j = 0; j < qualist.Count; j++)
         {
-            GameObject gameObject = null;
+            GameObject imgGo = null;
             if (j < imgGoList.Count)
             {
-                gameObject = imgGoList[j];
-                gameObject.SetActive(true);
+                imgGo = imgGoList[j];
+                imgGo.SetActive(true);
             }
             else
             {
-                gameObject = new GameObject("RechImg");
-                RectTransform item = gameObject.AddComponent<RectTransform>();
-                gameObject.AddComponent<Image>();
-                gameObject.transform.SetParent(base.transform);
-                gameObject.transform.localScale = Vector3.one;
-                gameObject.transform.localPosition = Vector3.zero;
-                gameObject.transform.localRotation = Quaternion.identity;
-                imgGoList.Add(gameObject);
+                imgGo = new GameObject("RechImg");
+                imgGo.AddComponent<RectTransform>();
+                imgGo.AddComponent<Image>();
+                imgGo.transform.SetParent(base.transform);
+                imgGo.transform.localScale = Vector3.one;
+                imgGo.transform.localPosition = Vector3.zero;
+                imgGo.transform.localRotation = Quaternion.identity;
+                imgGoList.Add(imgGo);
             }
-            RectTransform component = gameObject.GetComponent<RectTransform>();
+            RectTransform rectTran = imgGo.GetComponent<RectTransform>();
             // The width value is a ratio of the height. For example, size 30 with width 1.5 gives
             // a 45 x 30 box.
-            component.sizeDelta = new Vector2(qualist[j].imgWeight * qualist[j].imgHight, qualist[j].imgHight);
-            LoadSpriteManager.LoadSpriteByName(gameObject.GetComponent<Image>(), qualist[j].imgName, false);
+            rectTran.sizeDelta = new Vector2(qualist[j].imgWeight * qualist[j].imgHight, qualist[j].imgHight);
+            LoadSpriteManager.LoadSpriteByName(imgGo.GetComponent<Image>(), qualist[j].imgName, false);
         }
         // Images from earlier, longer texts are hidden rather than destroyed, so they can be
         // reused.
@@ -168,7 +168,7 @@ public class MyRichText : Text
         for (int i = 0; i < qualist.Count; i++)
         {
             QuadProperty quadProperty = qualist[i];
-            GameObject gameObject = imgGoList[i];
+            GameObject imgGo = imgGoList[i];
             // Each character takes six vertices in the triangle stream, so the tag's first
             // character starts at startIndex * 6. For example, a tag at string index 10 starts at
             // vertex 60.
@@ -236,12 +236,12 @@ public class MyRichText : Text
         for (int i = 0; i < qualist.Count; i++)
         {
             QuadProperty quadProperty = qualist[i];
-            GameObject gameObject = imgGoList[i];
-            gameObject.SetActive(i < posList.Count);
+            GameObject imgGo = imgGoList[i];
+            imgGo.SetActive(i < posList.Count);
             if (i >= posList.Count)
                 continue;
-            RectTransform component = gameObject.GetComponent<RectTransform>();
-            component.localPosition = posList[i];
+            RectTransform rectTran = imgGo.GetComponent<RectTransform>();
+            rectTran.localPosition = posList[i];
         }
     }
 }
