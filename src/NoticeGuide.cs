@@ -325,7 +325,7 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
             // The step is stored before the click so gameplay queries see it while the player
             // acts.
             PlayerDataManager.guideData = guideStep;
-            GameObject path2Obj = null;
+            GameObject clickObj = null;
             GameObject path1Obj = InitClickPathTran(guideStep);
             if (path1Obj == null)
             {
@@ -333,9 +333,9 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
                 return;
             }
             if (string.IsNullOrEmpty(guideStep.clickBtn))
-                path2Obj = path1Obj;
+                clickObj = path1Obj;
             else
-                path2Obj = path1Obj.transform.Find(guideStep.clickBtn).gameObject;
+                clickObj = path1Obj.transform.Find(guideStep.clickBtn).gameObject;
 
             InitParentTrans(guideStep);
 
@@ -346,12 +346,12 @@ public class NoticeGuide : UPanelBase<NoticeGuide>
                     fingerTran.localPosition = path1Obj.transform.localPosition + GetStringArrPos(guideStep.fingerRotate);
             }
 
-            if (path2Obj == null)
+            if (clickObj == null)
                 Debug.LogError("路径查找失败");
             // Falls back to UButton when no Button is found.
-            this.clickBtn = path2Obj.GetComponent<Button>();
+            this.clickBtn = clickObj.GetComponent<Button>();
             if (this.clickBtn == null)
-                clickBtn = path2Obj.GetComponent<UButton>();
+                clickBtn = clickObj.GetComponent<UButton>();
             // The listener is removed in clickEvent so one click advances the step only once.
             clickBtn.onClick.AddListener(clickEvent);
         }

@@ -297,7 +297,7 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
     }
 
     //判定食物-多数量-单品素材状况
-    private bool JudgeMuchSingleFoodState(StuffBindVO bindVO, int val)
+    private bool JudgeMuchSingleFoodState(StuffBindVO bindVO, int childInd)
     {
         int itemCount = bindVO.stuffData.countMax;
 
@@ -308,10 +308,10 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
                 continue;
 
             StuffItemState state = itemVO.GetItemState();
-            // For val 0, a free (NONE) slot is enough. Otherwise a COMPLETE slot only counts when
+            // For childInd 0, a free (NONE) slot is enough. Otherwise a COMPLETE slot only counts when
             // the wanted foodList key is its own key plus six more characters, e.g. "ab" then "ab"
             // followed by six more.
-            if (val == 0)
+            if (childInd == 0)
             {
                 if (state != StuffItemState.NONE)
                     continue;
@@ -323,7 +323,7 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
 
                 List<KeyValuePair<string, int>> list = bindVO.stuffVO.foodList;
                 string itemKey = list[itemVO.GetItemInd()].Key;
-                string wantedKey = list[val].Key;
+                string wantedKey = list[childInd].Key;
                 if (itemKey.Length + 6 != wantedKey.Length || !wantedKey.StartsWith(itemKey))
                     continue;
             }
