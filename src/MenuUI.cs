@@ -66,8 +66,7 @@ public class MenuUI : UPanelBase<MenuUI>
         InitLevelInfo();
         specialBackFunction = OnBackLodingUI;
         //判断是否显示看视频文本
-        bool result = GMGSDK.hasAdType(PushType.NativeVideo);
-        watchVideoObj.SetActive(result);
+        watchVideoObj.SetActive(GMGSDK.hasAdType(PushType.NativeVideo));
         DortanorLog.Log("当前引导步数", PlayerDataManager.GetGuideStep());
         if (PlayerDataManager.GetGuideStep() > 24)
         {
