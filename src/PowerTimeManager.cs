@@ -14,7 +14,7 @@ public class PowerTimeManager : MonoBehaviour
 
     private bool isOpenDownTime = false;
     // 时间
-    private int startTime = 0;
+    private int refillCountdown = 0;
 
     private Action OnAddPower = null;
 
@@ -23,7 +23,7 @@ public class PowerTimeManager : MonoBehaviour
     private void Awake()
     {
         if (instance == null) instance = this;
-        initTime = 0;
+        refillTickTime = 0;
     }
 
     public void ClosePowerTime()
@@ -37,8 +37,8 @@ public class PowerTimeManager : MonoBehaviour
     public void SetStartTime(int time)
     {
         // 如果已经初始化了就不在初始化了
-        if (startTime == 0)
-            startTime = time;
+        if (refillCountdown == 0)
+            refillCountdown = time;
         isOpenDownTime = true;
     }
 
@@ -49,7 +49,7 @@ public class PowerTimeManager : MonoBehaviour
         OnAddPower = onPowerAdd;
     }
 
-    private float initTime = 0f;
+    private float refillTickTime = 0f;
 
     // Update is called once per frame
     void Update()
@@ -59,10 +59,10 @@ public class PowerTimeManager : MonoBehaviour
         CheckIsInInfinitePower();
 
         if (!isOpenDownTime) return;
-        initTime += UnityEngine.Time.deltaTime;
-        if (initTime < 1.0f) return;
+        refillTickTime += UnityEngine.Time.deltaTime;
+        if (refillTickTime < 1.0f) return;
 
-        initTime = 0f;
+        refillTickTime = 0f;
 
         int curPower = PlayerDataManager.GetGamePower();
         // Refilling stops at 5 stamina. The text stays while unlimited time remains.
@@ -80,8 +80,8 @@ public class PowerTimeManager : MonoBehaviour
 
 
         // Gives one stamina when the countdown runs out, with the next due 900 s (15 min) later.
-        startTime--;
-        if (startTime <= 0)
+        refillCountdown--;
+        if (refillCountdown <= 0)
         {
             // 保存体力
             PlayerDataManager.AddGamePower(1);
@@ -94,13 +94,13 @@ public class PowerTimeManager : MonoBehaviour
 
             if (PlayerDataManager.GetGamePower() >= PlayerDataManager.maxPower)
             {
-                startTime = 0;
+                refillCountdown = 0;
                 if (showTxt != null && endlessTime <= 0) showTxt.gameObject.SetActive(false);
                 isOpenDownTime = false;
             }
             else
             {
-                startTime = PlayerDataManager.recoverTime;
+                refillCountdown = PlayerDataManager.recoverTime;
             }
 
             //调用UI界面体力增加
@@ -110,9 +110,9 @@ public class PowerTimeManager : MonoBehaviour
         if (showTxt != null && endlessTime <= 0)
         {
             // 展示
-            int min = startTime / 60;
+            int min = refillCountdown / 60;
             // e.g. 125 s is shown as "2:05".
-            int secend = startTime % 60;
+            int secend = refillCountdown % 60;
             string secStr = secend.ToString();
             if (secStr.Length <= 1)
                 secStr = "0" + secend;
@@ -124,7 +124,7 @@ public class PowerTimeManager : MonoBehaviour
 
     public int endlessTime = 0;
 
-    private float starTime = 0;
+    private float infiniteTickTime = 0;
 
     private bool openDownTime = false;
 
@@ -133,7 +133,7 @@ public class PowerTimeManager : MonoBehaviour
     /// </summary>
     public void SetInfinitePower(Text txt, int allTime, Action onPowerAdd = null)
     {
-        starTime = 1f;
+        infiniteTickTime = 1f;
         openDownTime = true;
         timeText = txt;
         timeText.gameObject.SetActive(true);
@@ -160,9 +160,9 @@ public class PowerTimeManager : MonoBehaviour
     {
         if (!openDownTime) return;
 
-        starTime += UnityEngine.Time.deltaTime;
-        if (starTime < 1.0f) return;
-        starTime = 0;
+        infiniteTickTime += UnityEngine.Time.deltaTime;
+        if (infiniteTickTime < 1.0f) return;
+        infiniteTickTime = 0;
         // The unlimited time drops by one each second. At zero, the saved start time is cleared
         // and the count for id 8 is set to 0.
         endlessTime--;
