@@ -24,7 +24,7 @@ public class DataManagerFood
         {
             UDataStuff stuff = stuffData[i];
             // Row 10000 is left out of the lookup.
-            if (stuff.id == 10000)
+            if (stuff.id == UDataStuff.MIN_ID)
             {
                 continue;
             }
@@ -157,7 +157,7 @@ public class DataManagerFood
 
         for (int i = 0; i < stuffData.Count; i++)
         {
-            if (stuffData[i].id <= 10000)
+            if (stuffData[i].id <= UDataStuff.MIN_ID)
             {
                 continue;
             }
@@ -184,7 +184,7 @@ public class DataManagerFood
 
         for (int i = 0; i < stuffData.Count; i++)
         {
-            if (stuffData[i].id <= 10000)
+            if (stuffData[i].id <= UDataStuff.MIN_ID)
             {
                 continue;
             }
@@ -205,7 +205,7 @@ public class DataManagerFood
     {
         for (int i = 0; i < stuffData.Count; i++)
         {
-            if (stuffData[i].id <= 10000)
+            if (stuffData[i].id <= UDataStuff.MIN_ID)
             {
                 continue;
             }

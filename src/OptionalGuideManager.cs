@@ -102,7 +102,7 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
     private int GetNextStuffId(int stuffId)
     {
         UDataStuff stuffData = DataManagerFood.GetStuff(stuffId);
-        if (stuffData.nextStuff <= 10000)
+        if (stuffData.nextStuff <= UDataStuff.MIN_ID)
             return stuffId;
         return GetNextStuffId(stuffData.nextStuff);
     }
@@ -234,7 +234,7 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
             // An id above 10000 in nextStuff means the state lives on that next stuff. A non-food
             // stuff without one takes its state from the parent food stuff, with childInd as its
             // place in the parent's endStuffList.
-            if (stuffData.nextStuff > 10000)
+            if (stuffData.nextStuff > UDataStuff.MIN_ID)
                 stateStuffId = stuffData.nextStuff;
             else if (!vo.isFood)
             {
@@ -402,7 +402,7 @@ public class OptionalGuideManager : DortanorInstanceEasy<OptionalGuideManager>
         for (int i = 0; i < list.Count; i++)
         {
             // Only ids above 10000 are scanned, the same range GetNextStuffId follows as links.
-            if (list[i].id <= 10000)
+            if (list[i].id <= UDataStuff.MIN_ID)
                 continue;
 
             int tempId = list[i].id;

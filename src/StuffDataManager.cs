@@ -60,7 +60,7 @@ public class StuffDataManager : DortanorInstanceEasy<StuffDataManager>
         for (int i = 0; i < dataList.Count; i++)
         {
             // 前15个顺序的id数据
-            if (dataList[i].id > 10000 && dataList[i].id < 10999)
+            if (dataList[i].id > UDataStuff.MIN_ID && dataList[i].id < UDataStuff.MAX_ID)
             {
                 int maxLevel = dataList[i].levelMax;
                 // Unopened ingredients (level 0 or below) and maxed ones are skipped. Of the rest,
@@ -186,7 +186,7 @@ public class StuffDataManager : DortanorInstanceEasy<StuffDataManager>
             if (stuffData == null) continue;
 
             // 前15个顺序的id数据
-            if (stuffData.id > 10000 && stuffData.id < 10999)
+            if (stuffData.id > UDataStuff.MIN_ID && stuffData.id < UDataStuff.MAX_ID)
             {
                 int maxLevel = stuffData.levelMax;
                 // This uses GetStuffLv, while FindRecommondStuffData uses GetStuffInitLv. Otherwise
