@@ -237,7 +237,7 @@ public class LevelUp : UPanelBase<LevelUp>
     private void OnGameCurrentChange(int num)
     {
         goldNumTxt.text = DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapterMoney().ToString();
-        diamondTxt.text = DataManager.getCount(1).ToString();
+        diamondTxt.text = DataManager.getCount(CurrentType.Diamond).ToString();
     }
     #endregion
 
@@ -404,7 +404,7 @@ public class LevelUp : UPanelBase<LevelUp>
     private void FlushData(bool isOk)
     {
         goldNumTxt.text = DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapterMoney().ToString();
-        diamondTxt.text = DataManager.getCount(1).ToString();
+        diamondTxt.text = DataManager.getCount(CurrentType.Diamond).ToString();
         // The recommendation always comes from the chapter data here, even when the screen was
         // opened from inside a level.
         stuffData = DortanorInstanceEasy<StuffDataManager>.Instance.FindRecommondStuffData(stuffSection);

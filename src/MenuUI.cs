@@ -973,7 +973,7 @@ public class MenuUI : UPanelBase<MenuUI>
     private void OnBuyItemBack(int num)
     {
         goldTxt.text = DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapterMoney().ToString();
-        diamondTxt.text = DataManager.getCount(1).ToString();
+        diamondTxt.text = DataManager.getCount(CurrentType.Diamond).ToString();
         string starTime = DortanorInstanceEasy<PlayerPrefManager>.Instance.GetPlayerprefStringVal("InfinitePowerStarTime", "");
         if (string.IsNullOrEmpty(starTime))
             powerTxt.text = PlayerDataManager.GetGamePower() + "/" + PlayerDataManager.maxPower;
@@ -1106,7 +1106,7 @@ public class MenuUI : UPanelBase<MenuUI>
         CheckDailyTaskRedDot();
         OnBookUIBack();
         goldTxt.text = DortanorInstanceEasy<ChapterDataManager>.Instance.GetChapterMoney().ToString();
-        diamondTxt.text = DataManager.getCount(1).ToString();
+        diamondTxt.text = DataManager.getCount(CurrentType.Diamond).ToString();
         ShowPowerData();
         s_rect.onValueChanged.RemoveListener(new UnityAction<Vector2>(OnScrollRectChanged));
         s_rect.onValueChanged.AddListener(new UnityAction<Vector2>(OnScrollRectChanged));
