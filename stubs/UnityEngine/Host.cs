@@ -27,6 +27,8 @@ namespace UnityEngine
         public static event Action<float, float> FrameTick;
 
         public static bool LogToConsole { get; set; } = true;
+        /// <summary>Application.isEditor: false, a player build, unless the host runs as the editor.</summary>
+        public static bool IsEditor { get; set; }
         public static bool QuitRequested => Application.quitRequested;
         public static IReadOnlyList<GameObject> Roots => World.roots.ToArray();
         public static IReadOnlyList<string> GuiLines => GUI.lastFrame;
@@ -41,6 +43,7 @@ namespace UnityEngine
             GUI.click = null;
             GUI.lastFrame = new List<string>();
             Application.quitRequested = false;
+            IsEditor = false;
             Random.InitState(0);
             PlayerPrefs.Reload();
             WorldReset?.Invoke();

@@ -46,7 +46,7 @@ namespace UnityEngine
 
         // A desktop player: every iOS/Android branch takes its off-device path.
         public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
+        public static bool isEditor => EngineHost.IsEditor;
         public static bool isPlaying => true;
         public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
         public static void OpenURL(string url) => Console.Error.WriteLine("[OpenURL] " + url);

@@ -55,15 +55,16 @@ public class LevelTests
         WinAndGoBack();
     }
 
-    /// <summary>A win as the code's W shortcut makes it, which a player build leaves to the editor; then back to the map.</summary>
+    /// <summary>A win by the W shortcut, which a player build leaves to the editor; then back to the map.</summary>
     internal static void WinAndGoBack()
     {
         EngineHost.PressKey(KeyCode.W);
         TestWorld.Wait(1);
         Assert.False(TestWorld.IsOpen("WinUI"));
-        GameUI.Instance.SetGameSate(GameStateType.Over, false, false);
-        WinUI.Show(GameUI.Instance.levelMgr, 9999, true, Npcs);
+        EngineHost.IsEditor = true;
+        EngineHost.PressKey(KeyCode.W);
         TestWorld.Wait(1);
+        EngineHost.IsEditor = false;
         Assert.True(WinUI.Instance.winTitleObj.activeSelf);
         WinUI.Instance.OnBgClick();
         TestWorld.Wait(1);
